@@ -1,0 +1,695 @@
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Results screen for a finished run. Score and coin bonuses are computed in initWithData, and
+/// rewards and records are written once in OnAnimaEnd.
+/// </summary>
+public class GameResult : MonoBehaviour, IState, IFrameEvent
+{
+	public enum ONCE_ITEM
+	{
+		COIN_UP_PERCEN20 = 3
+	}
+
+	/// <summary>
+	/// Tutorials and mission wins share value 44, so these names are aliases and cannot be told
+	/// apart by value.
+	/// </summary>
+	private enum SpriteID
+	{
+		ID_TutorialsBG = 44,
+		ID_NormalBG = 38,
+		ID_MissionMode_WinBG = 44,
+		ID_MissionMode_LoseBG = 45
+	}
+
+	public enum VALUE
+	{
+		MODE,
+		SUCCESS,
+		SCORE,
+		COIN,
+		DIAMOND,
+		ITEM_RESURRECT,
+		DIAMOND_RESURRECT,
+		RECHARGE_RESURRECT,
+		USE_ONCE_ITEM,
+		STAGE_ITEM,
+		STAGE_OBJECT,
+		SRCEEN_CLIP_IMAGE,
+		DISTANCE,
+		WITCH_STAGE,
+		IN_TO_DEEP,
+		HIT_COUNT,
+		BORKEN_COUNT,
+		JUMP_COUNT,
+		GOLD_COUNT,
+		COLOR_COIN_COUNT,
+		PET_SKILL_COUNT,
+		PET_UPGRADE,
+		BOUNS_COUNT,
+		KILLBOSS,
+		IN_SKYMODE,
+		TOTAL
+	}
+
+	private int[] taskID = new int[3];
+	private int[] taskValue = new int[3];
+	public XNSprite spriteBG;
+	public XNSprite effectLight;
+	public GameObject CoinUp;
+	public GameObject[] star_efs;
+	public GameObject SureBtnObj;
+	public GameObject FailBtns;
+	[SerializeField]
+	public UILabel labelScore;
+	[SerializeField]
+	public XNSprite spriteHistoryHighScore;
+	[SerializeField]
+	public UILabel labelHistoryHighScore;
+	[SerializeField]
+	public UILabel labelDistance;
+	private MGameType gameType;
+	private bool gameWin;
+	private List<object> result_value_list;
+	private int result_coin;
+	private List<Vector2> up_score;
+	private List<Vector2> up_coin;
+	[SerializeField]
+	private Transform transNormalModeMsg;
+	[SerializeField]
+	private Transform transLevelModeMsg;
+	[SerializeField]
+	private UILabel labelCollectCoinValue;
+	[SerializeField]
+	private XNSprite spriteCollectCoinFinish;
+	[SerializeField]
+	private UILabel labelKillBossValue;
+	[SerializeField]
+	private XNSprite spriteKillBossFinish;
+	[SerializeField]
+	private Transform transRewardItemRoot;
+	[SerializeField]
+	private ResultRewardItem Prefab_RewardItem;
+	[SerializeField]
+	private DailyMissionResult[] dailyMission;
+	[HideInInspector]
+	private int bg_spr_frame;
+	private bool anima_last_frame;
+	private bool push_infinity_gift;
+	private WindowManager wMgr;
+	private void Start()
+	{
+		WindowSettings.GetInstance().setPlanPosition(base.transform, Config.ViewAlign.CENTER);
+		spriteBG.frameEvent = this;
+		anima_last_frame = false;
+		push_infinity_gift = true;
+	}
+
+	private void Update()
+	{
+		// Re-applies the background action every frame, so whatever bg_spr_frame initWithData
+		// chose stays in force.
+		if (spriteBG.Action != bg_spr_frame)
+		{
+			spriteBG.Action = bg_spr_frame;
+		}
+	}
+
+	public void BackToMenu()
+	{
+		// Leaving before the background animation ends would skip the reward and record writes, so
+		// they are forced here first. OnAnimaEnd's guard keeps them from running twice.
+		if (!anima_last_frame)
+		{
+			OnAnimaEnd();
+		}
+		// In Normal mode the first press only shows the sales push, whose callback changes state.
+		// A second press then leaves by the normal path.
+		if (push_infinity_gift && gameType == MGameType.Normal)
+		{
+			PushInfinityGift();
+			push_infinity_gift = false;
+		}
+		else if (Config.Instance.run_need_net)
+		{
+			if (!wMgr.IsLoading())
+			{
+				StateManager.GetInstance().ChangeStateWithData((!Config.Instance.run_on_oge_tv && !Config.Instance.only_run) ? Config.State.MAIN_MENU : Config.State.STORY_MAP, new ArrayList
+				{
+					gameType
+				});
+			}
+		}
+		else
+		{
+			StateManager.GetInstance().ChangeStateWithData((!Config.Instance.run_on_oge_tv && !Config.Instance.only_run) ? Config.State.MAIN_MENU : Config.State.STORY_MAP, new ArrayList
+			{
+				gameType
+			});
+		}
+	}
+
+	public void WillbeStronger()
+	{
+		ActionTrace.instance.upLoadData(string.Format("我要变强", new object[0]), string.Empty);
+		StateManager.GetInstance().ChangeStateWithData(Config.State.MAIN_MENU, new ArrayList
+		{
+			gameType,
+			Config.WindowKey.ROLE
+		});
+	}
+
+	public void RedoMission()
+	{
+		StateManager instance = StateManager.GetInstance();
+		if (instance.GetCurrentState() != Config.State.GAME_CORE)
+		{
+			ActionTrace.instance.upLoadData(string.Format("重玩本关", new object[0]), string.Empty);
+			if (Config.Instance.off_line)
+			{
+				instance.ChangeState(Config.State.GAME_CORE);
+				GameObject currentStateContent = instance.GetCurrentStateContent();
+				MGameStageCreater component = currentStateContent.GetComponent<MGameStageCreater>();
+				new GameLoader().BeginLoad(component, MGameType.MissionMode, MissionList.currentSelectLevel());
+				WindowSettings.GetInstance().setPlanPosition(component.transform, Config.ViewAlign.BOTTOM_LEFT);
+			}
+		}
+	}
+
+	public void NextMission()
+	{
+	}
+
+	/// <summary>
+	/// The slot indices in parma are fixed by the caller: 0 mode, 1 success, 2 score, 3 coin, 8
+	/// once-items, 12 distance, 13 mission index, and 15, 16, 17, 21, 22, 23, 24 are counters.
+	/// Reordering the caller breaks these casts.
+	/// </summary>
+	public void initWithData(ArrayList parma)
+	{
+		SourcesManager instance = SourcesManager.Instance;
+		wMgr = WindowManager.GetInstance();
+		up_score = new List<Vector2>();
+		up_coin = new List<Vector2>();
+		gameType = (MGameType)(int)parma[0];
+		bool flag = (bool)parma[1];
+		int num = (int)parma[2];
+		float num2 = (float)parma[12];
+		int num3 = (int)parma[3];
+		int num4 = (int)parma[17];
+		int num5 = (int)parma[22];
+		int num6 = (int)parma[16];
+		int num7 = (int)parma[15];
+		string text = (string)parma[8];
+		// An empty once-item list falls back to "1", so the parsing below always sees at least one
+		// id.
+		if (string.IsNullOrEmpty(text))
+		{
+			text = "1";
+		}
+		int num8 = (int)parma[23];
+		int num9 = (int)parma[24];
+		int num10 = (int)parma[21];
+		string[] array = null;
+		string text2 = (string)parma[9];
+		// array is filled only when a comma appears after the first character.
+		if (text2.IndexOf(',') > 0)
+		{
+			array = text2.Split(new char[1]
+			{
+				','
+			});
+		}
+		int num11 = (int)parma[13];
+		int num12 = instance.GetRankWeekTopScore();
+		string[] array2 = new string[3];
+		switch (gameType)
+		{
+		case MGameType.Tutorials:
+			bg_spr_frame = 44;
+			break;
+		case MGameType.Normal:
+		{
+			bg_spr_frame = 1;
+			SureBtnObj.transform.localPosition = new Vector3(0f, -230f);
+			labelScore.text = TextFormat.ToMoneyNum(num);
+			labelDistance.text = num2.ToString();
+			labelHistoryHighScore.text = num12.ToString();
+			bool flag2 = false;
+			if (text.Length > 0)
+			{
+				// Id 3 is the coin-up item, and id 4 is always skipped. Id 3 is decremented only
+				// after the other ids in the list.
+				int num13 = 3;
+				string name = "dr_商城物品_" + instance.shop_item_name[num13] + "_个数";
+				if (text.IndexOf(',') >= 0)
+				{
+					string[] array3 = text.Split(new char[1]
+					{
+						','
+					});
+					int num14 = array3.Length;
+					for (int i = 0; i < num14; i++)
+					{
+						int num15 = int.Parse(array3[i]);
+						// Ids 3 and 4 are excluded here; 3 is handled after the loop, so it is
+						// consumed once and flags the bonus only if stock was left.
+						if (num15 != num13 && num15 != num13 + 1)
+						{
+							string name2 = "dr_商城物品_" + instance.shop_item_name[num15] + "_个数";
+							short num16 = (short)DataRWiter.GetData(name2);
+							// Counts never go below zero; a zero stock leaves the record
+							// unchanged.
+							if (num16 > 0)
+							{
+								DataRWiter.SetData(name2, (short)(num16 - 1));
+							}
+						}
+					}
+					short num17 = (short)DataRWiter.GetData(name);
+					if (num17 > 0)
+					{
+						flag2 = true;
+						DataRWiter.SetData(name, (short)(num17 - 1));
+					}
+				}
+				else
+				{
+					int num18 = int.Parse(text);
+					// A single id of 3 flags the coin bonus even when its stock is already zero,
+					// unlike the comma case above.
+					if (num18 != num13 + 1)
+					{
+						string name3 = "dr_商城物品_" + instance.shop_item_name[num18] + "_个数";
+						short num19 = (short)DataRWiter.GetData(name3);
+						if (num19 > 0)
+						{
+							DataRWiter.SetData(name3, (short)(num19 - 1));
+						}
+						if (num18 == num13)
+						{
+							flag2 = true;
+						}
+					}
+				}
+			}
+			// Entry 0 of each list holds the base value, with x = -1. Later entries use x as an
+			// icon index (0 role, 1 coin pet, 2 coin-up) that OnAnimaEnd reads, so the order of
+			// adds matters.
+			up_coin.Add(new Vector2(-1f, num3));
+			up_score.Add(new Vector2(-1f, num));
+			int selectedRole = instance.GetSelectedRole();
+			if (instance.char_name[selectedRole].Equals("小夫"))
+			{
+				int num20 = instance.GetRoleLevel((ushort)selectedRole);
+				float num21 = (float)Configer.GetConfig("data_人物_" + instance.char_name[selectedRole] + "_" + num20 + "级_技能参数.f");
+				// The config value is a percentage of base coins. For example, 300 coins at 15
+				// gives a bonus of 45, truncated toward zero.
+				int num22 = (int)((float)num3 * (num21 * 0.01f));
+				up_coin.Add(new Vector2(0f, num22));
+			}
+			int selectedDoraemon = instance.GetSelectedDoraemon();
+			if (selectedDoraemon >= 0)
+			{
+				if (instance.himi_item_name[selectedDoraemon].Equals("采钱蜂"))
+				{
+					int num23 = instance.GetDoraemonLevel((ushort)selectedDoraemon);
+					float num24 = (float)Configer.GetConfig("data_秘密道具_" + instance.himi_item_name[selectedDoraemon] + "_" + num23 + "级_能力参数.f");
+					int num25 = (int)((float)num3 * (num24 * 0.01f));
+					up_coin.Add(new Vector2(1f, num25));
+				}
+				else if (instance.himi_item_name[selectedDoraemon].Equals("幸运月"))
+				{
+					int num26 = instance.GetDoraemonLevel((ushort)selectedDoraemon);
+					float num27 = (float)Configer.GetConfig("data_秘密道具_" + instance.himi_item_name[selectedDoraemon] + "_" + num26 + "级_能力参数.f");
+					int num28 = (int)((float)num * (num27 * 0.01f));
+					up_score.Add(new Vector2(0f, num28));
+				}
+			}
+			if (flag2)
+			{
+				// The coin-up item adds 20% of base coins, so 333 coins gives a bonus of 66.
+				int num29 = (int)((float)num3 * 0.2f);
+				up_coin.Add(new Vector2(2f, num29));
+			}
+			// result_coin is only added to, never reset here, so this assumes one initWithData per
+			// instance.
+			for (int j = 0; j < up_coin.Count; j++)
+			{
+				result_coin += (int)up_coin[j].y;
+			}
+			int num30 = 0;
+			for (int k = 0; k < up_score.Count; k++)
+			{
+				num30 += (int)up_score[k].y;
+			}
+			// The Normal-mode layout is score, distance, coins, item string, role. OnAnimaEnd
+			// reads indices 0 and 2.
+			result_value_list = new List<object>
+			{
+				num30,
+				num2,
+				result_coin,
+				text,
+				instance.GetSelectedRole()
+			};
+			instance.UseEnergy(1f);
+			break;
+		}
+		case MGameType.MissionMode:
+		{
+			gameWin = flag;
+			if (gameWin)
+			{
+				SureBtnObj.transform.localPosition = new Vector3(0f, -248f);
+			}
+			else
+			{
+				SureBtnObj.SetActive(false);
+			}
+			labelScore.text = TextFormat.ToMoneyNum(num);
+			transLevelModeMsg.localPosition = new Vector3(0f, (!flag) ? (-58f) : 0f, 0f);
+			// Stars start at 1 and a completed mission adds 1 unconditionally, so the base is 2.
+			// Each met target adds 1, giving a maximum of 4. Displayed stars are this minus 1.
+			byte resultStar = 1;
+			int num31 = (int)MissionData.indexs[num11].x;
+			int num32 = (int)MissionData.indexs[num11].y;
+			MissionItemInfo missionItemInfo = MissionConfig.Single.mission_maps[num31].item_info[num32];
+			resultStar = (byte)(resultStar + 1);
+			int num33 = (int)missionItemInfo.target[0].x;
+			int num34 = (int)missionItemInfo.target[1].x;
+			// target[].x indexes this table, so target types must stay within 0 to 5. Slot 1 is
+			// always 0, so a target of that type is met only when its y is 0 or less.
+			int[] array4 = new int[6]
+			{
+				num7,
+				0,
+				num8,
+				num,
+				num6,
+				num3
+			};
+			if (array4[num33] >= (int)missionItemInfo.target[0].y)
+			{
+				resultStar = (byte)(resultStar + 1);
+			}
+			if (array4[num34] >= (int)missionItemInfo.target[1].y)
+			{
+				resultStar = (byte)(resultStar + 1);
+			}
+			int num35 = array4[num34];
+			int num36 = (int)missionItemInfo.target[1].y;
+			if (missionItemInfo.type == MissionItemInfo.Type.BOSS)
+			{
+				labelKillBossValue.text = num8 + "/" + 1;
+				spriteKillBossFinish.Action = 36;
+				spriteKillBossFinish.SequenceFrame = ((num8 >= 1) ? 1 : 0);
+			}
+			else
+			{
+				labelCollectCoinValue.text = num35 + "/" + num36;
+				spriteCollectCoinFinish.Action = 36;
+				spriteCollectCoinFinish.SequenceFrame = ((num35 >= num36) ? 1 : 0);
+			}
+			if (flag)
+			{
+				int selectedRole2 = instance.GetSelectedRole();
+				// Win backgrounds use frames 6 to 8, one per star total from 2 to 4.
+				bg_spr_frame = resultStar + 4;
+				// The mission layout is mission index then star byte. OnAnimaEnd unboxes index 1
+				// as byte, so it must stay a byte.
+				result_value_list = new List<object>
+				{
+					num11,
+					resultStar
+				};
+				result_coin = num3;
+				instance.UseEnergy((int)Configer.GetConfig("mission_关卡" + (num11 + 1) + "_所需豆沙包.i"));
+			}
+			else
+			{
+				effectLight.gameObject.SetActive(false);
+				bg_spr_frame = 0;
+				PushMissionGift(num11);
+			}
+			break;
+		}
+		}
+		// Music slots: 0 for mode value 0, 2 for any other mode on success, and 1 otherwise.
+		int musicType = (gameType != 0) ? ((!flag) ? 1 : 2) : 0;
+		SoundManager instance2 = SoundManager.Instance;
+		instance2.StopMusic();
+		instance2.InitMusicSound(instance2.result_music);
+		instance2.PlayMusic(instance2.result_music[musicType], 1f, false);
+		instance2.OpenMusic((!instance.GetEnableMusic()) ? false : true);
+	}
+
+	private Transform CreateRewardItem(int itemID, int itemCount, int index, float posy)
+	{
+		ResultRewardItem resultRewardItem = Instantiate(Prefab_RewardItem) as ResultRewardItem;
+		resultRewardItem.Init(itemID, "x" + itemCount.ToString());
+		Transform transform = resultRewardItem.transform;
+		transform.parent = transRewardItemRoot;
+		// Items sit 100 units apart starting at x = -172, so index 2 is at 28.
+		transform.localPosition = new Vector3(-172f + (float)index * 100f, posy, 0f);
+		transform.localScale = Vector3.one * 0.8f;
+		// Ids 0 and 1 are int resources and id 2 is a float resource. Ids 10 to 49 map to shop
+		// item id minus 10. Any other id is only displayed and never stored.
+		if (itemID < 2)
+		{
+			string name = "dr_资源_" + SourcesManager.Instance.source_name[itemID];
+			DataRWiter.SetData(name, (int)DataRWiter.GetData(name) + itemCount);
+		}
+		else if (itemID == 2)
+		{
+			string name2 = "dr_资源_" + SourcesManager.Instance.source_name[itemID];
+			DataRWiter.SetData(name2, (float)DataRWiter.GetData(name2) + (float)itemCount);
+		}
+		else if (itemID >= 10 && itemID < 50)
+		{
+			// Id 14 overwrites the type record with the count instead of adding to it.
+			if (itemID == 14)
+			{
+				string name3 = "dr_商城物品_" + SourcesManager.Instance.shop_item_name[itemID - 10] + "_种类";
+				DataRWiter.SetData(name3, (short)itemCount);
+			}
+			else
+			{
+				string name4 = "dr_商城物品_" + SourcesManager.Instance.shop_item_name[itemID - 10] + "_个数";
+				DataRWiter.SetData(name4, (short)((short)DataRWiter.GetData(name4) + (short)itemCount));
+			}
+		}
+		return transform;
+	}
+
+	public void OnAnimaEnd()
+	{
+		// Rewards and records are granted once per screen, whether the animation ends or the
+		// player leaves early.
+		if (anima_last_frame)
+		{
+			return;
+		}
+		anima_last_frame = true;
+		SourcesManager instance = SourcesManager.Instance;
+		switch (gameType)
+		{
+		case MGameType.Tutorials:
+			break;
+		case MGameType.Normal:
+		{
+			labelScore.transform.localPosition = new Vector3(25f, 104f);
+			labelScore.fontSize = 25;
+			transNormalModeMsg.gameObject.SetActive(true);
+			transLevelModeMsg.gameObject.SetActive(false);
+			Transform transform2 = CreateRewardItem(1, (int)result_value_list[2], 0, 17f);
+			string[] array = new string[3]
+			{
+				"perfab/result_ui_element/suneo_icon",
+				"perfab/result_ui_element/been_coin_icon",
+				"perfab/result_ui_element/coin_up_icon"
+			};
+			// Entry 0 of up_coin is the base, so one icon is spawned per bonus. Each one is placed
+			// 90 units further right and delayed one second more than the last.
+			int num = up_coin.Count - 1;
+			for (int i = 0; i < num; i++)
+			{
+				ScaleAnima scaleAnima = (Instantiate(Resources.Load<ScaleAnima>(array[(int)up_coin[i + 1].x])) as ScaleAnima);
+				Transform transform3 = scaleAnima.transform;
+				transform3.parent = transform2;
+				transform3.localPosition = Vector3.right * 90f * (float)(i + 1);
+				scaleAnima.delay = i;
+				scaleAnima.Begin();
+				MovingAnima component = scaleAnima.GetComponent<MovingAnima>();
+				component.path[0] = transform3.localPosition;
+				component.path[2] = Vector3.zero;
+				component.delay = i;
+				component.Begin();
+			}
+			// More than one score entry means a score bonus was applied.
+			if (up_score.Count > 1)
+			{
+				CoinUp.SetActive(true);
+			}
+			int num2 = (int)DataRWiter.GetData("dr_无尽模式_历史最高分");
+			if ((int)result_value_list[0] > num2)
+			{
+				num2 = (int)result_value_list[0];
+				DataRWiter.SetData("dr_无尽模式_历史最高分", (int)result_value_list[0]);
+			}
+			labelHistoryHighScore.text = num2.ToString();
+			int num3 = (int)DataRWiter.GetData("dr_无尽模式_挑战次数");
+			DataRWiter.SetData("dr_无尽模式_挑战次数", num3 + 1);
+			DataRWiter.instance.SaveData("dr");
+			ActionTrace.instance.upLoadData(string.Format("完成{0}", gameType.ToString()), string.Empty);
+			break;
+		}
+		case MGameType.MissionMode:
+			if (gameWin)
+			{
+				labelScore.transform.localPosition = new Vector3(25f, 42f);
+				labelScore.fontSize = 20;
+				transNormalModeMsg.gameObject.SetActive(false);
+				transLevelModeMsg.gameObject.SetActive(true);
+				float posy = -7.5f;
+				int num5 = 0;
+				CreateRewardItem(1, result_coin, num5, posy);
+				num5++;
+				int num6 = (int)result_value_list[0];
+				byte b = (byte)result_value_list[1];
+				// num7 is the number of stars shown, 1 to 3.
+				int num7 = b - 1;
+				byte missionState = instance.GetMissionState(num6);
+				int missionStar = instance.GetMissionStar();
+				string text2 = "mission_关卡" + (num6 + 1);
+				DataRWiter.SetData("dr_挑战模式_通关次数", (int)DataRWiter.GetData("dr_挑战模式_通关次数") + 1);
+				int num8 = (int)DataRWiter.GetData("dr_挑战模式_最大开启");
+				// Clearing a mission at or past the second-to-last unlocked one raises the unlock
+				// count by one.
+				if (num6 > num8 - 2)
+				{
+					DataRWiter.SetData("dr_挑战模式_最大开启", num8 + 1);
+				}
+				// State 1 means unlocked but never cleared, so first-clear rewards go here and the
+				// star-bonus rolls do not. The second reward is only checked when the first one
+				// exists.
+				if (missionState == 1)
+				{
+					object config = Configer.GetConfig(text2 + "_首通奖励类型.b");
+					if (config != null)
+					{
+						int num9 = (int)config;
+						if (num9 >= 0)
+						{
+							int itemCount = (int)Configer.GetConfig(text2 + "_首通奖励数量.i");
+							CreateRewardItem(num9, itemCount, num5, posy);
+							num5++;
+							object config2 = Configer.GetConfig(text2 + "_首通奖励2类型.b");
+							if (config2 != null)
+							{
+								int num10 = (int)config2;
+								if (num10 >= 0)
+								{
+									int itemCount2 = (int)Configer.GetConfig(text2 + "_首通奖励2数量.i");
+									CreateRewardItem(num10, itemCount2, num5, posy);
+									num5++;
+								}
+							}
+						}
+					}
+					// Stars from an uncleared mission are added once here. If b is greater than 1,
+					// the block below then writes the total again using b minus state 1, which
+					// gives the same value.
+					DataRWiter.SetData("dr_挑战模式_闯关星数", missionStar + b - 1);
+				}
+				else if (num7 > 1)
+				{
+					object config3 = Configer.GetConfig(text2 + "_2星奖励类型.b");
+					if (config3 != null)
+					{
+						int num11 = (int)config3;
+						if (num11 >= 0)
+						{
+							float num12 = (float)Configer.GetConfig(text2 + "_2星奖励几率.f");
+							// Range(0, 100) over ints gives 0 to 99. A chance of 0.3 therefore
+							// passes on 0 to 29, which is 30% of rolls.
+							if ((float)UnityEngine.Random.Range(0, 100) * 0.01f < num12)
+							{
+								int itemCount3 = (int)Configer.GetConfig(text2 + "_2星奖励数量.i");
+								CreateRewardItem(num11, itemCount3, num5, posy);
+								num5++;
+							}
+						}
+					}
+					if (num7 > 2)
+					{
+						object config4 = Configer.GetConfig(text2 + "_3星奖励类型.b");
+						if (config4 != null)
+						{
+							int num13 = (int)config4;
+							if (num13 >= 0)
+							{
+								float num14 = (float)Configer.GetConfig(text2 + "_3星奖励几率.f");
+								if ((float)UnityEngine.Random.Range(0, 100) * 0.01f < num14)
+								{
+									int itemCount4 = (int)Configer.GetConfig(text2 + "_3星奖励数量.i");
+									CreateRewardItem(num13, itemCount4, num5, posy);
+									num5++;
+								}
+							}
+						}
+					}
+				}
+				// Only a better result replaces the stored state. The star total grows by the
+				// difference.
+				if (b > missionState)
+				{
+					DataRWiter.SetData("dr_挑战模式_第_" + num6 + "_关", b);
+					DataRWiter.SetData("dr_挑战模式_闯关星数", missionStar + b - missionState);
+				}
+				// Unlocks the next mission only when it exists and is still locked at state 0.
+				if (num6 < instance.GetMissionTotal() - 1 && instance.GetMissionState(num6 + 1) == 0)
+				{
+					DataRWiter.SetData("dr_挑战模式_第_" + (num6 + 1) + "_关", (byte)1);
+				}
+				for (int l = 0; l < num7; l++)
+				{
+					star_efs[l].SetActive(true);
+				}
+				DataRWiter.instance.SaveData("dr");
+				ActionTrace.instance.upLoadData(string.Format("完成{0}", gameType.ToString()), num7.ToString());
+			}
+			else
+			{
+				FailBtns.SetActive(true);
+				ActionTrace.instance.upLoadData(string.Format("失败{0}", gameType.ToString()), string.Empty);
+			}
+			break;
+		}
+	}
+
+	public void PushInfinityGift()
+	{
+		Sales.Instance.Push("无尽模式结算推送", delegate
+		{
+			StateManager.GetInstance().ChangeStateWithData(Config.State.MAIN_MENU, new ArrayList
+			{
+				MGameType.Normal
+			});
+		});
+	}
+
+	public void PushMissionGift(int missionID)
+	{
+		// Skips the failure push for mission 3 when item 3 is already held.
+		if (missionID == 3 && SourcesManager.Instance.GetDoraemonHold(3))
+		{
+			return;
+		}
+		Sales.Instance.Push("闯关模式失败推送", (missionID + 1).ToString(), null);
+	}
+}

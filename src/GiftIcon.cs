@@ -1,0 +1,6 @@
+using UnityEngine;
+public class GiftIcon : UnityEngine.MonoBehaviour
+{
+	public XNSprite icon;
+	public UILabel time;
+}

@@ -1,0 +1,889 @@
+using LitJson;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// A test launcher. Awake loads the config tables and the last saved choices, OnGUI edits them, and
+/// the start button saves them and builds the fight setup JSON for GameManager.startGame.
+/// </summary>
+public class NewMainTest : MonoBehaviour
+{
+
+	private int fight_mode = 1;
+	private string[] freeReviveType = new string[]
+	{
+		"付费复活",
+		"免费复活",
+		"立即复活"
+	};
+	private bool useShield;
+	private bool useSpurt;
+	private bool useAddtime;
+	private bool useGoldFold;
+	private string[] gameModeNames = new string[]
+	{
+		"闯关模式",
+		"无尽模式",
+		"任意门副本",
+		"竞技模式"
+	};
+	private string[] levelNames = new string[]
+	{
+		"Lv1",
+		"Lv2",
+		"Lv3",
+		"Lv4",
+		"Lv5",
+		"Lv6",
+		"Lv7",
+		"Lv8",
+		"Lv9",
+		"Lv10"
+	};
+	private string[] petLevelNames = new string[]
+	{
+		"Lv1",
+		"Lv2",
+		"Lv3",
+		"Lv4",
+		"Lv5"
+	};
+	private string[] roleCountNames = new string[]
+	{
+		"1",
+		"2",
+		"3",
+		"4"
+	};
+	private bool soundOn;
+	private int dokoTime = 30;
+	private int freeRevive;
+	private int mapIndex;
+	private int useRoleMax;
+	private int roleSelected;
+	private int roleLevel;
+	private int petSelected;
+	private int petLevel;
+	private int missionCount;
+	private string[] missionNames;
+	private List<int> roleSelects;
+	private List<int> roleLevels;
+	private List<int> petSelects;
+	private List<int> petLevels;
+	private string[] shopItemNames = new string[]
+	{
+		"超级护盾",
+		"冲刺披风",
+		"时间漏斗",
+		"超级冲刺披风",
+		"邪恶探测器",
+		"积分雷达"
+	};
+	private string[] shopItemIds = new string[]
+	{
+		"10",
+		"11",
+		"12",
+		"16",
+		"18",
+		"19"
+	};
+	private bool[] useShopItems;
+	private string[] roleIDs;
+	private string[] roleNames;
+	private string[] petIDs;
+	private string[] petNames;
+	private string[] powerNames;
+	private int[] powerVaules;
+	private bool[] powerSwitchs;
+	private Dictionary<string, float[][]> roleSkillValues;
+	private Dictionary<string, string> petIDtoSkillID;
+	private Dictionary<string, float[][]> petSkillValues;
+	private Dictionary<string, int[]> roleHpValues;
+	private Dictionary<string, float[]> roleSpeedValues;
+	private Dictionary<string, float[]> roleAttackValues;
+	private Dictionary<string, int[]> roleJumpMaxs;
+	private Dictionary<string, float[]> roleBlockVaules;
+	private Dictionary<string, string[]> roleReliveNeeds;
+
+	[AudioIDConfig]
+	public string mTest;
+
+	/// <summary>
+	/// Order matters here: DllApi must be initialised before any MiddleApi config reads, and all
+	/// lookup tables must be built before the saved indices are checked against their lengths.
+	/// </summary>
+	private void Awake()
+	{
+		DllApi.initialize(Application.streamingAssetsPath, Application.persistentDataPath, Application.dataPath, "1.0");
+		DllApi.doAfterUpdated();
+		this.roleSelects = new List<int>();
+		this.roleLevels = new List<int>();
+		this.petSelects = new List<int>();
+		this.petLevels = new List<int>();
+		this.useShopItems = new bool[this.shopItemIds.Length];
+		string text = MiddleApi.getFileDataFromConfig("macros/fight_power.json");
+		text = VTools.RemoveComment(text);
+		// Power switches map one-to-one onto the entries of "marcos_define". The saved file stores
+		// them by position, so reordering the config changes which switch a saved flag refers to.
+		JSONArray jSONArray = JSON.Parse(text)["marcos_define"].AsArray;
+		this.powerNames = new string[jSONArray.Count];
+		this.powerVaules = new int[jSONArray.Count];
+		this.powerSwitchs = new bool[jSONArray.Count];
+		for (int i = 0; i < jSONArray.Count; i++)
+		{
+			this.powerNames[i] = jSONArray[i]["marcos_alias"].ToString();
+			this.powerVaules[i] = jSONArray[i]["marcos_value"].AsInt;
+		}
+		text = MiddleApi.getFileDataFromConfig("map/mission_config.json");
+		text = VTools.RemoveComment(text);
+		this.missionCount = JSON.Parse(text)["missions"].Count;
+		this.missionNames = new string[this.missionCount];
+		for (int j = 0; j < this.missionCount; j++)
+		{
+			// Stage labels are just 1..N from the mission count. The index chosen is later offset
+			// into gate ids.
+			this.missionNames[j] = (j + 1).ToString();
+		}
+		Dictionary<string, string> dictionary = new Dictionary<string, string>();
+		text = MiddleApi.getFileDataFromConfig("hero/hero.json");
+		jSONArray = JSON.Parse(text)["module_define"].AsArray;
+		this.roleNames = new string[jSONArray.Count];
+		this.roleIDs = new string[jSONArray.Count];
+		for (int k = 0; k < jSONArray.Count; k++)
+		{
+			this.roleNames[k] = (string)jSONArray[k]["hero_name"];
+			this.roleIDs[k] = (string)jSONArray[k]["hero_index"];
+			string key = (string)jSONArray[k]["hero_skill_index"];
+			// Dictionary.Add throws on a duplicate hero_index. The same holds for every Add below,
+			// so config ids must be unique.
+			dictionary.Add(this.roleIDs[k], key);
+		}
+		text = MiddleApi.getFileDataFromConfig("skill/hero_skill.json");
+		Dictionary<string, float[][]> dictionary2 = new Dictionary<string, float[][]>();
+		Dictionary<string, int[]> dictionary3 = new Dictionary<string, int[]>();
+		Dictionary<string, float[]> dictionary4 = new Dictionary<string, float[]>();
+		Dictionary<string, float[]> dictionary5 = new Dictionary<string, float[]>();
+		Dictionary<string, int[]> dictionary6 = new Dictionary<string, int[]>();
+		Dictionary<string, float[]> dictionary7 = new Dictionary<string, float[]>();
+		Dictionary<string, string[]> dictionary8 = new Dictionary<string, string[]>();
+		jSONArray = JSON.Parse(text)["module_define"].AsArray;
+		for (int l = 0; l < jSONArray.Count; l++)
+		{
+			string key2 = (string)jSONArray[l]["skill_index"];
+			JSONArray jSONArray2 = jSONArray[l]["skill_level_info"].AsArray;
+			float[][] array = new float[jSONArray2.Count][];
+			int[] array2 = new int[jSONArray2.Count];
+			float[] array3 = new float[jSONArray2.Count];
+			float[] array4 = new float[jSONArray2.Count];
+			int[] array5 = new int[jSONArray2.Count];
+			float[] array6 = new float[jSONArray2.Count];
+			string[] array7 = new string[jSONArray2.Count];
+			for (int m = 0; m < jSONArray2.Count; m++)
+			{
+				array[m] = new float[]
+				{
+					jSONArray2[m]["skill_value1"].AsFloat,
+					jSONArray2[m]["skill_value2"].AsFloat,
+					jSONArray2[m]["skill_value3"].AsFloat
+				};
+				array2[m] = jSONArray2[m]["skill_hp"].AsInt;
+				array3[m] = jSONArray2[m]["skill_speed_value"].AsFloat;
+				array4[m] = jSONArray2[m]["skill_boss_challenge_value"].AsFloat;
+				array5[m] = jSONArray2[m][NamesMgr.SKILL_JUMP_NUM].AsInt;
+				array6[m] = jSONArray2[m][NamesMgr.SKILL_OUT_HURT].AsFloat;
+				array7[m] = jSONArray2[m][NamesMgr.SKILL_RELIVE_STRENGTH].ToString();
+			}
+			dictionary2.Add(key2, array);
+			dictionary3.Add(key2, array2);
+			dictionary4.Add(key2, array3);
+			dictionary5.Add(key2, array4);
+			dictionary6.Add(key2, array5);
+			dictionary7.Add(key2, array6);
+			dictionary8.Add(key2, array7);
+		}
+		this.roleSkillValues = new Dictionary<string, float[][]>();
+		this.roleHpValues = new Dictionary<string, int[]>();
+		this.roleSpeedValues = new Dictionary<string, float[]>();
+		this.roleAttackValues = new Dictionary<string, float[]>();
+		this.roleJumpMaxs = new Dictionary<string, int[]>();
+		this.roleBlockVaules = new Dictionary<string, float[]>();
+		this.roleReliveNeeds = new Dictionary<string, string[]>();
+		for (int n = 0; n < this.roleIDs.Length; n++)
+		{
+			// Each role gets its own copy of its skill's per-level arrays, keyed by role id. A
+			// hero whose skill index is missing from hero_skill.json throws KeyNotFoundException
+			// here.
+			string key3 = dictionary[this.roleIDs[n]];
+			this.roleSkillValues.Add(this.roleIDs[n], dictionary2[key3]);
+			this.roleHpValues.Add(this.roleIDs[n], dictionary3[key3]);
+			this.roleSpeedValues.Add(this.roleIDs[n], dictionary4[key3]);
+			this.roleAttackValues.Add(this.roleIDs[n], dictionary5[key3]);
+			this.roleJumpMaxs.Add(this.roleIDs[n], dictionary6[key3]);
+			this.roleBlockVaules.Add(this.roleIDs[n], dictionary7[key3]);
+			this.roleReliveNeeds.Add(this.roleIDs[n], dictionary8[key3]);
+		}
+		this.petIDtoSkillID = new Dictionary<string, string>();
+		Dictionary<string, float[][]> dictionary9 = new Dictionary<string, float[][]>();
+		text = MiddleApi.getFileDataFromConfig("pet/pet.json");
+		jSONArray = JSON.Parse(text)["module_define"].AsArray;
+		this.petIDs = new string[jSONArray.Count];
+		this.petNames = new string[jSONArray.Count];
+		for (int num = 0; num < jSONArray.Count; num++)
+		{
+			this.petIDs[num] = (string)jSONArray[num]["pet_index"];
+			this.petNames[num] = (string)jSONArray[num]["pet_name"];
+			string key4 = (string)jSONArray[num]["pet_skill_index"];
+			this.petIDtoSkillID.Add(this.petIDs[num], key4);
+		}
+		text = MiddleApi.getFileDataFromConfig("skill/pet_skill.json");
+		jSONArray = JSON.Parse(text)["module_define"].AsArray;
+		for (int num2 = 0; num2 < jSONArray.Count; num2++)
+		{
+			string key5 = (string)jSONArray[num2]["skill_index"];
+			JSONArray jSONArray3 = jSONArray[num2]["skill_level_info"].AsArray;
+			float[][] array8 = new float[jSONArray3.Count][];
+			for (int num3 = 0; num3 < jSONArray3.Count; num3++)
+			{
+				array8[num3] = new float[]
+				{
+					jSONArray3[num3]["skill_value1"].AsFloat,
+					jSONArray3[num3]["skill_value2"].AsFloat,
+					jSONArray3[num3]["skill_value3"].AsFloat
+				};
+			}
+			dictionary9.Add(key5, array8);
+		}
+		this.petSkillValues = new Dictionary<string, float[][]>();
+		for (int num4 = 0; num4 < this.petIDs.Length; num4++)
+		{
+			// Pets are resolved the same way: pet id, then skill id, then per-level value rows.
+			this.petSkillValues.Add(this.petIDs[num4], dictionary9[this.petIDtoSkillID[this.petIDs[num4]]]);
+		}
+		// Saved values are applied only if they fall inside the current option lists. Otherwise
+		// the field keeps its default. map_index and doko_time are only checked for being
+		// non-negative.
+		if (File.Exists(Application.persistentDataPath + "/testsave.json"))
+		{
+			FileStream fileStream = File.OpenRead(Application.persistentDataPath + "/testsave.json");
+			byte[] array9 = new byte[fileStream.Length];
+			fileStream.Read(array9, 0, (int)fileStream.Length);
+			text = Encoding.UTF8.GetString(array9);
+			fileStream.Close();
+			JSONNode jSONNode = JSON.Parse(text);
+			int num5;
+			if (jSONNode["fight_mode"] != null)
+			{
+				num5 = jSONNode["fight_mode"].AsInt;
+				if (num5 >= 0 && num5 < this.gameModeNames.Length)
+				{
+					this.fight_mode = num5;
+				}
+			}
+			if (jSONNode["map_index"] != null)
+			{
+				num5 = jSONNode["map_index"].AsInt;
+				if (num5 >= 0)
+				{
+					this.mapIndex = num5;
+				}
+			}
+			if (jSONNode["role"] != null)
+			{
+				num5 = jSONNode["role"].AsInt;
+				if (num5 >= 0 && num5 < this.roleNames.Length)
+				{
+					this.roleSelected = num5;
+				}
+			}
+			if (jSONNode["role_level"] != null)
+			{
+				num5 = jSONNode["role_level"].AsInt;
+				if (num5 >= 0 && num5 < this.levelNames.Length)
+				{
+					this.roleLevel = num5;
+				}
+			}
+			if (jSONNode["pet"] != null)
+			{
+				num5 = jSONNode["pet"].AsInt;
+				if (num5 >= 0 && num5 < this.petNames.Length)
+				{
+					this.petSelected = num5;
+				}
+			}
+			if (jSONNode["pet_level"] != null)
+			{
+				num5 = jSONNode["pet_level"].AsInt;
+				if (num5 >= 0 && num5 < this.petLevelNames.Length)
+				{
+					this.petLevel = num5;
+				}
+			}
+			if (jSONNode["doko_time"] != null)
+			{
+				num5 = jSONNode["doko_time"].AsInt;
+				if (num5 >= 0)
+				{
+					this.dokoTime = num5;
+				}
+			}
+			if (jSONNode["free_revive"] != null)
+			{
+				num5 = jSONNode["free_revive"].AsInt;
+				// free_revive is taken without a range check, so an out-of-range saved value
+				// reaches the popup as is.
+				this.freeRevive = num5;
+			}
+			if (jSONNode["sound_on"] != null)
+			{
+				num5 = jSONNode["sound_on"].AsInt;
+				this.soundOn = (num5 == 1);
+			}
+			for (int num6 = 0; num6 < this.powerSwitchs.Length; num6++)
+			{
+				if (jSONNode["power_switch_" + num6] != null)
+				{
+					num5 = jSONNode["power_switch_" + num6].AsInt;
+					this.powerSwitchs[num6] = (num5 == 1);
+				}
+			}
+			for (int num7 = 0; num7 < this.useShopItems.Length; num7++)
+			{
+				if (jSONNode["use_shop_item_" + num7] != null)
+				{
+					num5 = jSONNode["use_shop_item_" + num7].AsInt;
+					this.useShopItems[num7] = (num5 == 1);
+				}
+			}
+			JSONArray jSONArray4 = jSONNode["pvp_mode_role_pet"].AsArray;
+			// The arena list length sets the role count. An empty or missing array falls back to a
+			// single default row so the four parallel lists are never empty.
+			this.useRoleMax = jSONArray4.Count;
+			if (this.useRoleMax <= 0)
+			{
+				this.useRoleMax = 1;
+				this.roleSelects.Add(0);
+				this.roleLevels.Add(0);
+				this.petSelects.Add(0);
+				this.petLevels.Add(0);
+			}
+			else
+			{
+				for (int num8 = 0; num8 < this.useRoleMax; num8++)
+				{
+					if (jSONArray4[num8]["role"] != null)
+					{
+						num5 = jSONArray4[num8]["role"].AsInt;
+						if (num5 >= 0 && num5 < this.roleNames.Length)
+						{
+							this.roleSelects.Add(num5);
+						}
+						else
+						{
+							// An invalid saved role is replaced by the first role index not yet
+							// used in roleSelects. If every role is already used, index 0 is
+							// taken.
+							int num9 = 0;
+							for (int num10 = 0; num10 < this.roleNames.Length; num10++)
+							{
+								bool flag = false;
+								for (int num11 = 0; num11 < this.roleSelects.Count; num11++)
+								{
+									if (num10 == this.roleSelects[num11])
+									{
+										flag = true;
+										break;
+									}
+								}
+								if (!flag)
+								{
+									num9 = num10;
+									break;
+								}
+							}
+							this.roleSelects.Add(num9);
+						}
+					}
+					// The four lists only grow when their key is present. A save missing a key
+					// leaves them with different lengths from useRoleMax, and later indexing by
+					// row then fails.
+					if (jSONArray4[num8]["role_level"] != null)
+					{
+						num5 = jSONArray4[num8]["role_level"].AsInt;
+						if (num5 >= 0 && num5 < this.levelNames.Length)
+						{
+							this.roleLevels.Add(num5);
+						}
+						else
+						{
+							this.roleLevels.Add(0);
+						}
+					}
+					if (jSONArray4[num8]["pet"] != null)
+					{
+						num5 = jSONArray4[num8]["pet"].AsInt;
+						if (num5 >= 0 && num5 < this.petNames.Length)
+						{
+							this.petSelects.Add(num5);
+						}
+						else
+						{
+							this.petSelects.Add(0);
+						}
+					}
+					if (jSONArray4[num8]["pet_level"] != null)
+					{
+						num5 = jSONArray4[num8]["pet_level"].AsInt;
+						if (num5 >= 0 && num5 < this.petLevelNames.Length)
+						{
+							this.petLevels.Add(num5);
+						}
+						else
+						{
+							this.petLevels.Add(0);
+						}
+					}
+				}
+			}
+		}
+		else
+		{
+			this.useRoleMax = 1;
+			this.roleSelects.Add(0);
+			this.roleLevels.Add(0);
+			this.petSelects.Add(0);
+			this.petLevels.Add(0);
+		}
+		FightCache.LoadCache();
+	}
+
+	private void OnGUI()
+	{
+		this.fight_mode = GUILayoutPro.Popup("游戏模式", this.fight_mode, this.gameModeNames, 5u);
+		this.mapIndex = GUILayoutPro.Popup("关卡", this.mapIndex, this.missionNames, 6u);
+		if (this.fight_mode == 3)
+		{
+			// Popup works with a 0-based count, so useRoleMax - 1 selects it and num + 1 turns it
+			// back into a count from 1 to 4.
+			int num = GUILayoutPro.Popup("角色人数", this.useRoleMax - 1, this.roleCountNames, 100u);
+			if (this.useRoleMax < num + 1)
+			{
+				int num2 = num + 1 - this.useRoleMax;
+				// New rows get the first unused role, or 0 if all are used, plus level 0 and pet
+				// 0, keeping the four lists the same length.
+				for (int i = 0; i < num2; i++)
+				{
+					int num3 = 0;
+					for (int j = 0; j < this.roleNames.Length; j++)
+					{
+						bool flag = false;
+						for (int k = 0; k < this.roleSelects.Count; k++)
+						{
+							if (j == this.roleSelects[k])
+							{
+								flag = true;
+								break;
+							}
+						}
+						if (!flag)
+						{
+							num3 = j;
+							break;
+						}
+					}
+					this.roleSelects.Add(num3);
+					this.roleLevels.Add(0);
+					this.petSelects.Add(0);
+					this.petLevels.Add(0);
+				}
+				this.useRoleMax = num + 1;
+			}
+			else if (this.useRoleMax > num + 1)
+			{
+				int num4 = this.useRoleMax - (num + 1);
+				for (int l = 0; l < num4; l++)
+				{
+					// Shrinking removes rows from the end of all four lists together.
+					this.roleSelects.RemoveAt(this.roleSelects.Count - 1);
+					this.roleLevels.RemoveAt(this.roleLevels.Count - 1);
+					this.petSelects.RemoveAt(this.petSelects.Count - 1);
+					this.petLevels.RemoveAt(this.petLevels.Count - 1);
+				}
+				this.useRoleMax = num + 1;
+			}
+			for (int m = 0; m < this.useRoleMax; m++)
+			{
+				GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+				// The popup ids are 100 + row*10 + slot (row 1 gives 111 to 114). These stay clear
+				// of the fixed ids 1 to 7 and 100 used elsewhere.
+				this.roleSelects[m] = GUILayoutPro.Popup("角色" + (m + 1), this.roleSelects[m], this.roleNames, (uint)(100 + m * 10 + 1));
+				this.roleLevels[m] = GUILayoutPro.Popup("LV", this.roleLevels[m], this.levelNames, (uint)(100 + m * 10 + 2));
+				GUILayout.EndHorizontal();
+				GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+				this.petSelects[m] = GUILayoutPro.Popup("宠物" + (m + 1), this.petSelects[m], this.petNames, (uint)(100 + m * 10 + 3));
+				this.petLevels[m] = GUILayoutPro.Popup("LV", this.petLevels[m], this.petLevelNames, (uint)(100 + m * 10 + 4));
+				GUILayout.EndHorizontal();
+			}
+		}
+		else
+		{
+			GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+			this.roleSelected = GUILayoutPro.Popup("角色", this.roleSelected, this.roleNames, 1u);
+			this.roleLevel = GUILayoutPro.Popup("LV", this.roleLevel, this.levelNames, 2u);
+			GUILayout.EndHorizontal();
+			GUILayout.BeginHorizontal(new GUILayoutOption[0]);
+			this.petSelected = GUILayoutPro.Popup("宠物", this.petSelected, this.petNames, 3u);
+			this.petLevel = GUILayoutPro.Popup("LV", this.petLevel, this.petLevelNames, 4u);
+			GUILayout.EndHorizontal();
+		}
+		this.dokoTime = GUILayoutPro.IntParse("任意门模式总时间", this.dokoTime);
+		this.freeRevive = GUILayoutPro.Popup("复活方式", this.freeRevive, this.freeReviveType, 7u);
+		this.soundOn = GUILayout.Toggle(this.soundOn, "打开声音", new GUILayoutOption[0]);
+		for (int n = 0; n < this.powerNames.Length; n++)
+		{
+			this.powerSwitchs[n] = GUILayout.Toggle(this.powerSwitchs[n], this.powerNames[n], new GUILayoutOption[0]);
+		}
+		for (int num5 = 0; num5 < this.shopItemIds.Length; num5++)
+		{
+			this.useShopItems[num5] = GUILayout.Toggle(this.useShopItems[num5], this.shopItemNames[num5], new GUILayoutOption[0]);
+		}
+		// Choices are saved before starting, so a round that fails to start still keeps the last
+		// selection.
+		if (GUI.Button(new Rect(250f, 0f, 100f, 50f), "开始游戏"))
+		{
+			this.SaveSelect();
+			FontAutoChang4UILabel.LoadFont();
+			GameManager.unfullGame = true;
+			GameManager.startGame(this.GetGameJson(), 0);
+		}
+	}
+
+	/// <summary>
+	/// Writes the JSON by hand in the key layout Awake reads back. Power and shop keys are written
+	/// by position, and FileMode.Create replaces any earlier file.
+	/// </summary>
+	private void SaveSelect()
+	{
+		StringBuilder stringBuilder = new StringBuilder();
+		stringBuilder.Append("{");
+		stringBuilder.Append("\"fight_mode\":").Append(this.fight_mode).Append(',');
+		stringBuilder.Append("\"map_index\":").Append(this.mapIndex).Append(',');
+		stringBuilder.Append("\"role\":").Append(this.roleSelected).Append(',');
+		stringBuilder.Append("\"role_level\":").Append(this.roleLevel).Append(',');
+		stringBuilder.Append("\"pet\":").Append(this.petSelected).Append(',');
+		stringBuilder.Append("\"pet_level\":").Append(this.petLevel).Append(',');
+		stringBuilder.Append("\"doko_time\":").Append(this.dokoTime).Append(',');
+		stringBuilder.Append("\"free_revive\":").Append(this.freeRevive).Append(',');
+		stringBuilder.Append("\"sound_on\":").Append(this.soundOn ? 1 : 0).Append(',');
+		for (int i = 0; i < this.powerNames.Length; i++)
+		{
+			stringBuilder.Append("\"power_switch_" + i + "\":").Append(this.powerSwitchs[i] ? 1 : 0).Append(',');
+		}
+		for (int j = 0; j < this.shopItemIds.Length; j++)
+		{
+			stringBuilder.Append("\"use_shop_item_" + j + "\":").Append(this.useShopItems[j] ? 1 : 0).Append(',');
+		}
+		stringBuilder.Append("\"pvp_mode_role_pet\":[");
+		for (int k = 0; k < this.useRoleMax; k++)
+		{
+			stringBuilder.Append('{');
+			stringBuilder.Append("\"role\":").Append(this.roleSelects[k]).Append(',');
+			stringBuilder.Append("\"role_level\":").Append(this.roleLevels[k]).Append(',');
+			stringBuilder.Append("\"pet\":").Append(this.petSelects[k]).Append(',');
+			stringBuilder.Append("\"pet_level\":").Append(this.petLevels[k]);
+			stringBuilder.Append('}');
+			// A comma goes only between array elements, never after the last one.
+			if (k < this.useRoleMax - 1)
+			{
+				stringBuilder.Append(',');
+			}
+		}
+		stringBuilder.Append(']');
+		stringBuilder.Append("}");
+		FileStream fileStream = File.Open(Application.persistentDataPath + "/testsave.json", FileMode.Create);
+		byte[] bytes = Encoding.UTF8.GetBytes(stringBuilder.ToString());
+		fileStream.Write(bytes, 0, bytes.Length);
+		fileStream.Flush();
+		fileStream.Close();
+	}
+
+	private string GetGameJson()
+	{
+		StringBuilder stringBuilder = new StringBuilder();
+		stringBuilder.Append("{\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_DATA).Append("\":{\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_MODE).Append("\":").Append(this.fight_mode).Append(",\n");
+		// Gate and instance indices are fixed at 10000.
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_GATE_INDEX).Append("\":10000,\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_INSTANCE_INDEX).Append("\":10000,\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_MAP_INDEX).Append("\":").Append(this.mapIndex).Append(",\n");
+		// Relive strengths are a fixed list of five values, not taken from config.
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_RELIVE_STRENGTH).Append("\":[1,2,3,4,5],\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_FREE_RELIVE_FLAG).Append("\":").Append(this.freeRevive).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_FLUENCY_STATE).Append("\":0,\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_MUSIC_EFFECT_STATE).Append("\":").Append(this.soundOn ? 1 : 0).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_MUSIC_STATE).Append("\":").Append(0).Append(",\n");
+		// Total time is only sent for the dokodemo-door mode. Every other mode sends 0.
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_TIME).Append("\":").Append((this.fight_mode == GameData.GAME_MODE_DOKODEMO_DOOR) ? this.dokoTime : 0).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_SHOW_BUTTON).Append("\":").Append(1).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.HERO_DEFINE).Append("\":[\n");
+		// Mode 3 is the arena (竞技) mode: it sends one hero per row in the role lists. Every other
+		// mode sends the single role and pet picked in the non-arena controls.
+		if (this.fight_mode == 3)
+		{
+			for (int i = 0; i < this.roleSelects.Count; i++)
+			{
+				stringBuilder.Append('{');
+				// Role and pet ids are appended without quotes, so they become JSON numbers
+				// whenever the config ids are numeric strings.
+				stringBuilder.Append('"').Append(NamesMgr.HERO_INDEX).Append("\":").Append(this.roleIDs[this.roleSelects[i]]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.HERO_SIN_FILE).Append("\":\"\",");
+				// Every per-level table is indexed by the chosen level. The level list is 0 to 9
+				// while the skill table has skill_level_info.Count rows, so a shorter table throws
+				// here.
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_HP).Append("\":").Append(this.roleHpValues[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE1).Append("\":").Append(this.roleSkillValues[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]][0]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE2).Append("\":").Append(this.roleSkillValues[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]][1]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE3).Append("\":").Append(this.roleSkillValues[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]][2]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_DROP_JUMP_FLAG).Append("\":").Append(1).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_BOSS_CHALLENGE_VALUE).Append("\":").Append(this.roleAttackValues[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_SPEED_VALUE).Append("\":").Append(this.roleSpeedValues[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_JUMP_NUM).Append("\":").Append(this.roleJumpMaxs[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_OUT_HURT).Append("\":").Append(this.roleBlockVaules[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]]).Append(',');
+				// The relive value is the raw JSON text taken with ToString in Awake, so it is
+				// inserted here as an already-serialized value.
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_RELIVE_STRENGTH).Append("\":").Append(this.roleReliveNeeds[this.roleIDs[this.roleSelects[i]]][this.roleLevels[i]]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.PET_INDEX).Append("\":").Append(this.petIDs[this.petSelects[i]]);
+				stringBuilder.Append('}');
+				if (i < this.roleSelects.Count - 1)
+				{
+					stringBuilder.Append(',');
+				}
+				stringBuilder.Append('\n');
+			}
+		}
+		else
+		{
+			stringBuilder.Append('{');
+			stringBuilder.Append('"').Append(NamesMgr.HERO_INDEX).Append("\":").Append(this.roleIDs[this.roleSelected]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.HERO_SIN_FILE).Append("\":\"\",");
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_HP).Append("\":").Append(this.roleHpValues[this.roleIDs[this.roleSelected]][this.roleLevel]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE1).Append("\":").Append(this.roleSkillValues[this.roleIDs[this.roleSelected]][this.roleLevel][0]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE2).Append("\":").Append(this.roleSkillValues[this.roleIDs[this.roleSelected]][this.roleLevel][1]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE3).Append("\":").Append(this.roleSkillValues[this.roleIDs[this.roleSelected]][this.roleLevel][2]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_DROP_JUMP_FLAG).Append("\":").Append(1).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_BOSS_CHALLENGE_VALUE).Append("\":").Append(this.roleAttackValues[this.roleIDs[this.roleSelected]][this.roleLevel]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_SPEED_VALUE).Append("\":").Append(this.roleSpeedValues[this.roleIDs[this.roleSelected]][this.roleLevel]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_JUMP_NUM).Append("\":").Append(this.roleJumpMaxs[this.roleIDs[this.roleSelected]][this.roleLevel]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_OUT_HURT).Append("\":").Append(this.roleBlockVaules[this.roleIDs[this.roleSelected]][this.roleLevel]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_RELIVE_STRENGTH).Append("\":").Append(this.roleReliveNeeds[this.roleIDs[this.roleSelected]][this.roleLevel]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.PET_INDEX).Append("\":").Append(this.petIDs[this.petSelected]);
+			stringBuilder.Append('}');
+			stringBuilder.Append('\n');
+		}
+		stringBuilder.Append("],\n");
+		stringBuilder.Append('"').Append(NamesMgr.PET_DEFINE).Append("\":[\n");
+		if (this.fight_mode == 3)
+		{
+			for (int j = 0; j < this.petSelects.Count; j++)
+			{
+				stringBuilder.Append('{');
+				stringBuilder.Append('"').Append(NamesMgr.PET_INDEX).Append("\":").Append(this.petIDs[this.petSelects[j]]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.PET_SIN_FILE).Append("\":\"\",");
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_INDEX).Append("\":").Append(this.petIDtoSkillID[this.petIDs[this.petSelects[j]]]).Append(',');
+				// Pet levels run 0 to 4 and index rows of the pet skill table in the same way.
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE1).Append("\":").Append(this.petSkillValues[this.petIDs[this.petSelects[j]]][this.petLevels[j]][0]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE2).Append("\":").Append(this.petSkillValues[this.petIDs[this.petSelects[j]]][this.petLevels[j]][1]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE3).Append("\":").Append(this.petSkillValues[this.petIDs[this.petSelects[j]]][this.petLevels[j]][2]).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_BOSS_CHALLENGE_VALUE).Append("\":").Append(0).Append(',');
+				stringBuilder.Append('"').Append(NamesMgr.SKILL_SPEED_VALUE).Append("\":").Append(0);
+				stringBuilder.Append('}');
+				if (j < this.petSelects.Count - 1)
+				{
+					stringBuilder.Append(',');
+				}
+				stringBuilder.Append('\n');
+			}
+		}
+		else
+		{
+			stringBuilder.Append('{');
+			stringBuilder.Append('"').Append(NamesMgr.PET_INDEX).Append("\":").Append(this.petIDs[this.petSelected]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.PET_SIN_FILE).Append("\":\"\",");
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_INDEX).Append("\":").Append(this.petIDtoSkillID[this.petIDs[this.petSelected]]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE1).Append("\":").Append(this.petSkillValues[this.petIDs[this.petSelected]][this.petLevel][0]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE2).Append("\":").Append(this.petSkillValues[this.petIDs[this.petSelected]][this.petLevel][1]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_VALUE3).Append("\":").Append(this.petSkillValues[this.petIDs[this.petSelected]][this.petLevel][2]).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_BOSS_CHALLENGE_VALUE).Append("\":").Append(0).Append(',');
+			stringBuilder.Append('"').Append(NamesMgr.SKILL_SPEED_VALUE).Append("\":").Append(0);
+			stringBuilder.Append("}\n");
+		}
+		stringBuilder.Append("],\n");
+		stringBuilder.Append('"').Append(NamesMgr.CARNIVAL_GROUP).Append("\":");
+		stringBuilder.Append(this.GetCarnivalJson());
+		stringBuilder.Append(",\n");
+		int num = 0;
+		for (int k = 0; k < this.powerSwitchs.Length; k++)
+		{
+			if (this.powerSwitchs[k])
+			{
+				// Each switched-on power's configured value is ORed into one flag word. Example:
+				// switches carrying 1 and 4 give 5. Values that share bits merge rather than add.
+				num |= this.powerVaules[k];
+			}
+		}
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_POWER_FLAG).Append("\":").Append(num).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_SHIELD_COUNT).Append("\":").Append(this.useShopItems[0] ? 1 : 0).Append(",\n");
+		// Each shop-item slot maps to a fixed output field: slot 0 gives a shield count of 1, slot
+		// 3 gives a spurt time of 35, slot 1 gives 16, and slot 2 gives a fold time of 1. If slots
+		// 1 and 3 are both on, 35 wins.
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_SPURT_TIME).Append("\":").Append(this.useShopItems[3] ? 35 : (this.useShopItems[1] ? 16 : 0)).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_TOOLS_FOLD_TIME).Append("\":").Append(this.useShopItems[2] ? 1 : 0).Append(",\n");
+		string text = string.Empty;
+		for (int l = 0; l < this.useShopItems.Length; l++)
+		{
+			if (this.useShopItems[l])
+			{
+				// Slot 1 is left out of the item list whenever slot 3 is also on, matching the
+				// spurt-time rule above, so only the longer spurt's id is sent.
+				if (l != 1 || !this.useShopItems[3])
+				{
+					text += this.shopItemIds[l];
+					// The comma depends on the slot's position in the full array, not on whether
+					// any later slot is actually selected. Example: if only slots 0 and 2 are on,
+					// the list becomes "10,12,". If slots 1 and 3 are both on, the skipped slot 1
+					// also emits no comma.
+					if (l < this.useShopItems.Length - 1)
+					{
+						text += ',';
+					}
+				}
+			}
+		}
+		stringBuilder.Append('"').Append(NamesMgr.ITEM_DATA_LIST).Append("\":[").Append(text).Append("],\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_BUY_RELIVE_GIFT_FLAG).Append("\":").Append(1).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_IS_DISTANCE_REWARD).Append("\":").Append(2).Append(",\n");
+		// A fixed distance reward table, sent verbatim.
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_DISTANCE_REWARD_DATA).Append("\":").Append("{\r\n    \"500\":[{\r\n        \"account_diamond\":10\r\n      }],\r\n    \"200\":[{\r\n        \"account_gold\":10\r\n      }],\r\n    \"600\":[{\r\n        \"item_data_list\":[{\r\n            \"item_index\":\"3\",\r\n            \"item_count\":\"4\"\r\n          }]\r\n      }],\r\n    \"100\":[{\r\n        \"account_strength\":10\r\n      }],\r\n    \"400\":[{\r\n        \"account_gold\":20\r\n      }],\r\n    \"300\":[{\r\n        \"item_data_list\":[{\r\n            \"item_index\":\"3\",\r\n            \"item_count\":\"2\"\r\n          }]\r\n      }]\r\n }");
+		stringBuilder.Append("}\n");
+		stringBuilder.Append('}');
+		return stringBuilder.ToString();
+	}
+
+	/// <summary>
+	/// Builds the carnival group object for the current mode. Mode 0 finds the group through the
+	/// stage's gate, modes 1 and 3 use fixed group names, and any other mode gets no group.
+	/// </summary>
+	private string GetCarnivalJson()
+	{
+		string text = string.Empty;
+		if (this.fight_mode == 0)
+		{
+			JSONArray jSONArray = JSON.Parse(MiddleApi.getFileDataFromConfig("gate/gate.json"))["module_define"].AsArray;
+			for (int i = 0; i < jSONArray.Count; i++)
+			{
+				// Gate indices in gate.json are 10000 plus the zero-based stage index. Example:
+				// stage index 4 looks up gate 10004.
+				if (jSONArray[i]["gate_index"].AsInt == 10000 + this.mapIndex)
+				{
+					text = jSONArray[i]["carnival_group_index"].ToString();
+					break;
+				}
+			}
+		}
+		else if (this.fight_mode == 1)
+		{
+			text = "endless_index1";
+		}
+		else if (this.fight_mode == 3)
+		{
+			text = "pvp_inedex1";
+		}
+		int num = 0;
+		float num2 = 0f;
+		float num3 = 0f;
+		float num4 = 0f;
+		float num5 = 0f;
+		string text2 = string.Empty;
+		StringBuilder stringBuilder = new StringBuilder();
+		if (!string.IsNullOrEmpty(text))
+		{
+			JSONArray jSONArray2 = JSON.Parse(MiddleApi.getFileDataFromConfig("carnival/carnival_group.json"))["module_define"].AsArray;
+			for (int j = 0; j < jSONArray2.Count; j++)
+			{
+				if (jSONArray2[j][NamesMgr.CARNIVAL_GROUP_INDEX].ToString() == text)
+				{
+					num = jSONArray2[j][NamesMgr.CARNIVAL_TIMES].AsInt;
+					// Slot 5 forces the carnival percent to 1, and slot 4 below forces the boss
+					// percent to 1, instead of the table values.
+					num2 = ((!this.useShopItems[5]) ? jSONArray2[j][NamesMgr.CARNIVAL_PERCENT].AsFloat : 1f);
+					num3 = jSONArray2[j][NamesMgr.CARNIVAL_PERCENT_CUMULATION].AsFloat;
+					num4 = jSONArray2[j][NamesMgr.CARNIVAL_TIME].AsFloat;
+					num5 = ((!this.useShopItems[4]) ? jSONArray2[j][NamesMgr.CARNIVAL_BOSS_PERCENT].AsFloat : 1f);
+					JSONClass asObject = jSONArray2[j][NamesMgr.CARNIVAL_CHECK_LIST].AsObject;
+					if (this.fight_mode == 3)
+					{
+						int num6 = -1;
+						for (int k = 0; k < this.roleLevels.Count; k++)
+						{
+							if (this.roleLevels[k] > num6)
+							{
+								num6 = this.roleLevels[k];
+							}
+						}
+						// Arena mode looks up the check list by the highest level among all chosen
+						// roles. Levels are stored 0-based and the config keys are 1-based, so
+						// index 2 reads "check_hero_level3".
+						text2 = asObject["check_hero_level" + (num6 + 1)].ToString();
+					}
+					else
+					{
+						text2 = asObject["check_hero_level" + (this.roleLevel + 1)].ToString();
+					}
+					break;
+				}
+			}
+			// If no group matched, text2 stays empty. If no unit matches, the weight list is
+			// written as "[]".
+			stringBuilder.Append('[');
+			JSONArray jSONArray3 = JSON.Parse(MiddleApi.getFileDataFromConfig("carnival/carnival_unit.json"))["module_define"].AsArray;
+			for (int l = 0; l < jSONArray3.Count; l++)
+			{
+				if (jSONArray3[l][NamesMgr.CARNIVAL_INDEX].ToString() == text2)
+				{
+					JSONClass asObject2 = jSONArray3[l][NamesMgr.CARNIVAL_WEIGHT_LIST].AsObject;
+					// Exactly twelve weights are copied, keys "carnival_weight1" to
+					// "carnival_weight12". A unit with fewer keys still yields twelve entries.
+					for (int m = 0; m < 12; m++)
+					{
+						stringBuilder.Append((string)asObject2["carnival_weight" + (m + 1)]);
+						if (m < 11)
+						{
+							stringBuilder.Append(',');
+						}
+					}
+					break;
+				}
+			}
+			stringBuilder.Append(']');
+		}
+		StringBuilder stringBuilder2 = new StringBuilder();
+		stringBuilder2.Append("{\n");
+		// For modes without a carnival group (mode 2, or mode 0 when no gate matches), the result
+		// is an empty object "{}".
+		if (!string.IsNullOrEmpty(text))
+		{
+			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_TIMES).Append("\":").Append(num).Append(",\n");
+			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_PERCENT).Append("\":").Append(num2).Append(",\n");
+			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_PERCENT_CUMULATION).Append("\":").Append(num3).Append(",\n");
+			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_TIME).Append("\":").Append(num4).Append(",\n");
+			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_BOSS_PERCENT).Append("\":").Append(num5).Append(",\n");
+			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_WEIGHT_LIST).Append("\":").Append(stringBuilder.ToString()).Append("\n");
+		}
+		stringBuilder2.Append('}');
+		return stringBuilder2.ToString();
+	}
+}

@@ -1,0 +1,106 @@
+using UnityEngine;
+using System.Collections;
+using System.Text.RegularExpressions;
+
+public class VTools{
+    /// <summary>
+    /// Same match handling as the lambda inside RemoveComment.
+    /// </summary>
+    private static MatchEvaluator jp = new MatchEvaluator((m) => {
+        if (m.Value.StartsWith("//"))
+        {
+            return string.Empty;
+        }
+        else if (m.Value.StartsWith("\""))
+            return m.Value;
+        else return " ";
+    });
+
+    //检测做区间
+    private static bool CheckOnRange(float needCheck, float range1, float range2) {
+        if (range1 < range2) {
+            return needCheck >= range1 && needCheck <= range2;
+        } else {
+            return needCheck >= range2 && needCheck <= range1;
+        }
+    }
+
+    //检测rect相交
+    public static bool CheckRectIntersect(Rect r1, Rect r2) {
+        // Touching edges count as intersecting because of the >= tests.
+        if (r1.x + r1.width >= r2.x && r1.y + r1.height >= r2.y && r2.x + r2.width >= r1.x && r2.y + r2.height >= r1.y) {
+            return true;
+        }
+        return false;
+    }
+
+    //按照权重返回
+    public static int RandomForWeight(float[] weight) {
+        float total = 0;
+        float[] totalRange = new float[weight.Length];
+        for (int i = 0; i < weight.Length; i++) {
+            total += weight[i];
+            totalRange[i] = total;
+        }
+        total = Random.Range(0f, total);
+        for (int i = 0; i < totalRange.Length; i++) {
+            if (total < totalRange[i]) {
+                return i;
+            }
+        }
+        // Reached when every weight is zero or the float roll lands exactly on the total.
+        return -1;
+    }
+
+	//s秒后执行方法
+	public static IEnumerator WaitInvoke(float time, System.Action func){
+		yield return new WaitForSeconds (time);
+		func ();
+	}
+
+	public static IEnumerator WaitInvokeNextFrame(System.Action func){
+		yield return 0;
+		func ();
+	}
+
+	//加载场景的原数据
+	public static string[] LoadStageDataString(string[] ids){
+		string[] result = null;
+		result = new string[ids.Length];
+		for (int i = 0; i < result.Length; i++) {
+			try{
+				result [i] = FightCache.GetMapData(ids[i]);
+			}catch(System.Exception ){
+				Debug.LogError(ids[i]+"加载错误");
+			}
+		}
+		return result;
+	}
+
+    //删除注释
+    public static string RemoveComment(string s)
+    {
+        // String literals are matched first and kept whole, so "//" inside quotes survives; block
+        // comments and whitespace runs each become one space, and line comments are removed.
+        return Regex.Replace(s, @"(?ms)""[^""]*""|//.*?$|/\*.*?\*/|\s+",
+                                                m => {
+                                                    if (m.Value.StartsWith("//"))
+                                                    {
+                                                        return string.Empty;
+                                                    }
+                                                    else if (m.Value.StartsWith("\""))
+                                                        return m.Value;
+                                                    else return " ";
+                                                });
+    }
+
+    public static string GetStreamingAssetsPath()
+    {
+        return "jar:file://" + Application.dataPath + "!/assets/";
+    }
+    private static string GetAssetPathForWWW(string rPath)
+    {
+        string _apath = Application.streamingAssetsPath + "/" + rPath;
+        return _apath;
+    }
+}
