@@ -99,10 +99,10 @@ public class Character_TakeshiGian : GameCharacter
                             AddPowers(skillPowers);
                             Magnet.AddMagnet(GetInstanceID(), addMagnetic);
                             //清除敌人
-                            List<ObstacleBase> sceneObstacleList = gameFlow.GetOnSceneObstacleList();
-                            for (int i = sceneObstacleList.Count - 1; i >= 0; i--)
+                            List<ObstacleBase> obstacleList = gameFlow.GetOnSceneObstacleList();
+                            for (int i = obstacleList.Count - 1; i >= 0; i--)
                             {
-                                ObstacleBase obstacle = sceneObstacleList[i];
+                                ObstacleBase obstacle = obstacleList[i];
                                 Vector2 startPos = obstacle.CacheTranform.localPosition;
                                 // This first sweep uses a width of 1136, wider than the 800 used
                                 // during the cast.

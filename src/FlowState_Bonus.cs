@@ -543,7 +543,7 @@ public class FlowState_Bonus : FlowState
 
 				// Only moving items go on the movement list; all items still go on the scroll list
 				// below.
-				if(item.movementType != StageNodeMovementType.none)
+				if(item.movementType != StageNodeMovementType.None)
 				{
 					gameFlow.AddElementOnMovementStageList(item);
 				}

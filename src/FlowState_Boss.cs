@@ -167,7 +167,7 @@ public class FlowState_Boss: FlowState {
 		List<Floor> floorList = gameFlow.GetOnSceneFloorList();
 		int index = -1;
 		for (int i = floorList.Count - 1; i >= 0; i --) {
-			if (floorList[i].FloorType == FloorType.normal && floorList[i].themeID != 0) {
+			if (floorList[i].FloorType == FloorType.Floor && floorList[i].themeID != 0) {
 				Vector3 pos = floorList[i].GetPosition();
 				if (pos.x > maxDistance) {
 					maxDistance = pos.x;
@@ -836,7 +836,7 @@ public class FlowState_Boss: FlowState {
 				item.movementParams = new List<float>( bonusData.itemMovementParams[nextBounsItemIndex]);
 				
 				
-				if (item.movementType != StageNodeMovementType.NonCorrelative) {
+				if (item.movementType != StageNodeMovementType.None) {
 					gameFlow.AddElementOnMovementStageList(item);
 				}
 				

@@ -42,10 +42,10 @@ public class FlowState_CallBoss:FlowState
 		int endFloor=-1;
 		float xEnd=0;
 		
-		// Picks the rightmost FLOOR_TYPE_1 floor on screen; if none exists, the distance fields
+		// Picks the rightmost floor on screen; if none exists, the distance fields
 		// keep their values from before.
 		for(int i=floorList.Count-1;i>=0;i--){
-			if(floorList[i].FloorType == Floor.FLOOR_TYPE_1){
+			if(floorList[i].FloorType == ThemeElement.Floor){
 				if(floorList[i].GetPosition().x>xEnd){
 					xEnd=floorList[i].GetPosition().x;
 					endFloor=i;	

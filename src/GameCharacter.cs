@@ -2166,7 +2166,7 @@ public class GameCharacter : MonoBehaviour
         gameMain.RedScreen();
 
         AddUnbeatableBuff();
-        if (sex == RoleSex.male) {
+        if (sex == RoleSex.Man) {
             AudioManager.Instance().Play(AudioIDManager.Single.roleHurtManAudio);
         }
         else {

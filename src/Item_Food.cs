@@ -23,15 +23,15 @@ public class Item_Food : ItemBase
         }
     }
 
-    protected override void AddScore()
+    protected void AddScore()
     {
-        GameData.GetInstance().Once_score += score;
+        GameData.GetInstance().Once_score += GetItemScore();
         gameData.BonusEnergyValue += energyValue;
     }
 
     public override int GetItemScore()
     {
-        return score;
+        return base.GetItemScore();
     }
 
     public int GetFoodTypeCount()

@@ -29,7 +29,7 @@ public class LoopXspEffect : MonoBehaviour, IFrameEvent
 	/// Called when a single play finishes. The next play starts after a random or fixed delay,
 	/// which keeps looping.
 	/// </summary>
-	public void OnAnimaEnd()
+	public void OnTrigger(object o)
 	{
 		switch (type)
 		{

@@ -932,7 +932,7 @@ public class MGameFlow : MonoBehaviour {
         // Finds the rightmost themed land floor so the endless floor starts right after it;
         // rundedDistance is set negative so the first tile lands at that floor's right edge.
         for(int i = floors.Count - 1; i >= 0; i--) {
-            if(floors[i].FloorType == Floor.FLOOR_TYPE_LAND && floors[i].themeID != 0) {
+            if(floors[i].FloorType == ThemeElement.Floor && floors[i].themeID != 0) {
                 if(floors[i].GetPosition().x > maxX) {
                     maxX = floors[i].GetPosition().x;
                     startId = i;
@@ -1669,7 +1669,7 @@ public class MGameFlow : MonoBehaviour {
                 ItemBase rawItem = onSceneItems[i];
                 // Only items in their normal state with a listed id are replaced, so converted
                 // items are not converted again.
-                if(CheckContainID(baseIDs, rawItem.itemID) && rawItem.nowAffectedType == ItemBase.affectedTypeNormal) {
+                if(CheckContainID(baseIDs, rawItem.itemID) && rawItem.nowAffectedType == ItemBase.AffectedType.Node) {
 
                     if((rawItem.GetPosition() - rolPos).sqrMagnitude <= sqrRadius) {
 
@@ -1842,10 +1842,10 @@ public class MGameFlow : MonoBehaviour {
 
         // 复活判定
         if(gameData.soulTime > 0 && gameMain.Player.GetPosition().y > 0) {
-            gameMain.Player.Die();
+            gameMain.Player.Die(true);
             Invoke("PlayerSoul", 1f);
         } else if(gameData.rebornNumberTimes > 0 && gameMain.Player.GetPosition().y > 0) {
-            gameMain.Player.Die();
+            gameMain.Player.Die(true);
             Invoke("PlayerReborn", 1);
         } else {
             gameMain.Player.Die(false);
@@ -1888,7 +1888,7 @@ public class MGameFlow : MonoBehaviour {
 
     void PlayerCarnivalDie() {
         dieTimer = 0;
-        gameMain.Player.Die();
+        gameMain.Player.Die(true);
         if(action_CarnivalDead != null) {
             action_CarnivalDead();
         }

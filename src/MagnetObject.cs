@@ -53,7 +53,7 @@ public class MagnetObject : MonoBehaviour
                 {
                     // Only items still flying normally or shaking are affected, so items already
                     // being traced are not restarted.
-                    if (items[i].nowAffectedType == ItemBase.AffectedType.FlyNormal || items[i].nowAffectedType == ItemBase.AffectedType.FlyShake)
+                    if (items[i].nowAffectedType == ItemBase.AffectedType.Node || items[i].nowAffectedType == ItemBase.AffectedType.FlyShake)
                     {
                         if (!items[i].noMagnetic)
                         {

@@ -21,7 +21,7 @@ public class OnceXspEffect : MonoBehaviour, IFrameEvent
 		spr.frameSpeed = fsp;
 	}
 
-	public void OnAnimaEnd()
+	public void OnTrigger(object o)
 	{
 		switch (type)
 		{

@@ -108,7 +108,7 @@ public class PetSkill_MakeItemForFood : PetSkillCoolTimeType {
 		float xPos = gamemain.roleBebinPosition.x + 300;
 		for(int i = 0 ; i < stageItemCount ; i++){
 			Vector2 pos = stageItemList[i].GetPosition();
-			if(IsBaseItem(stageItemList[i].itemID) && stageItemList[i].nowAffectedType == ItemBase.AffectedType.None){
+			if(IsBaseItem(stageItemList[i].itemID) && stageItemList[i].nowAffectedType == ItemBase.AffectedType.Node){
 				if(stageItemList[i].GetPosition().x < 800 + roleMoveX
 				&& pos.x > xPos 
 				&& pos.y < 640 

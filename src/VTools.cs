@@ -25,6 +25,25 @@ public class VTools{
         }
     }
 
+    //检测线段相交: segment a1-a2 against b1-b2, ends included; parallel segments never cross
+    public static bool Intersection(Vector2 a1, Vector2 a2, Vector2 b1, Vector2 b2, out Vector2 intersection) {
+        Vector2 da = a2 - a1;
+        Vector2 db = b2 - b1;
+        Vector2 d = b1 - a1;
+        float cross = da.x * db.y - da.y * db.x;
+        intersection = Vector2.zero;
+        if (cross == 0) {
+            return false;
+        }
+        float ta = (d.x * db.y - d.y * db.x) / cross;
+        float tb = (d.x * da.y - d.y * da.x) / cross;
+        if (!CheckOnRange(ta, 0, 1) || !CheckOnRange(tb, 0, 1)) {
+            return false;
+        }
+        intersection = a1 + da * ta;
+        return true;
+    }
+
     //检测rect相交
     public static bool CheckRectIntersect(Rect r1, Rect r2) {
         // Touching edges count as intersecting because of the >= tests.
