@@ -1,0 +1,79 @@
+// Stand-in for Unity's Input, Screen and Android bridge classes (AndroidJavaClass, AndroidJavaObject,
+// AndroidJavaRunnable): nothing is pressed or touched; Java calls return defaults and nothing calls back.
+using System;
+
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0, Escape = 27, Alpha1 = 49, Alpha2 = 50, Alpha5 = 53, E = 101, F = 102, G = 103, O = 111, T = 116,
+		KeypadEnter = 271, RightArrow = 275, LeftArrow = 276, Home = 278, F4 = 285, F5 = 286, F6 = 287, F7 = 288, F8 = 289, Menu = 319
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public struct Touch
+	{
+		public int fingerId { get; set; }
+		public Vector2 position { get; set; }
+		public TouchPhase phase { get; set; }
+	}
+
+	public static class Input
+	{
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		public static int touchCount { get { return 0; } }
+
+		public static bool GetKeyDown(KeyCode key) { return false; }
+		public static bool GetKeyUp(KeyCode key) { return false; }
+		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+
+		public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
+	}
+
+	public struct Resolution
+	{
+		public int width { get; set; }
+		public int height { get; set; }
+		public int refreshRate { get; set; }
+	}
+
+	public static class Screen
+	{
+		public static int width { get { return 1280; } }
+		public static int height { get { return 720; } }
+		public static Resolution currentResolution { get { return new Resolution { width = 1280, height = 720, refreshRate = 60 }; } }
+
+		// the window stays 1280×720
+		public static void SetResolution(int width, int height, bool fullscreen) { }
+	}
+
+	public delegate void AndroidJavaRunnable();
+
+	// a Java object on the device: calls return defaults (an object result is another such object)
+	public class AndroidJavaObject : IDisposable
+	{
+		public AndroidJavaObject(string className, params object[] args) { }
+
+		public void Call(string methodName, params object[] args) { }
+		public T Call<T>(string methodName, params object[] args) { return Default<T>(); }
+		public void CallStatic(string methodName, params object[] args) { }
+		public T CallStatic<T>(string methodName, params object[] args) { return Default<T>(); }
+		public T GetStatic<T>(string fieldName) { return Default<T>(); }
+		public T Get<T>(string fieldName) { return Default<T>(); }
+		public void Dispose() { }
+
+		static T Default<T>()
+		{
+			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T);
+		}
+	}
+
+	public class AndroidJavaClass : AndroidJavaObject
+	{
+		public AndroidJavaClass(string className) : base(className) { }
+	}
+}
