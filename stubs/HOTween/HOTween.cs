@@ -30,12 +30,6 @@ namespace Holoville.HOTween
 		float position { get; }
 	}
 
-	public class TweenDelegate
-	{
-		public delegate void TweenCallback ();
-		public delegate void TweenCallbackWParms (TweenEvent p_callbackData);
-	}
-
 	public static class HOTween
 	{
 		internal static List<ABSTweenComponent> tweens = new List<ABSTweenComponent>();
@@ -129,6 +123,12 @@ namespace Holoville.HOTween
 
 namespace Holoville.HOTween.Core
 {
+	public class TweenDelegate
+	{
+		public delegate void TweenCallback ();
+		public delegate void TweenCallbackWParms (TweenEvent p_callbackData);
+	}
+
 	// Ticks the tweens on the engine's frames: scaled time for UpdateType.Update, real time for
 	// TimeScaleIndependentUpdate.
 	internal class TweenRunner : MonoBehaviour
