@@ -115,7 +115,7 @@ namespace UnityEngine
 				return null;
 			foreach (string f in Directory.GetFiles(Path.GetDirectoryName(file), Path.GetFileName(file) + ".*"))
 				if (!f.EndsWith(".meta") && Path.GetFileNameWithoutExtension(f) == Path.GetFileName(file))
-					return new TextAsset { data = File.ReadAllBytes(f), name = Path.GetFileName(file) };
+					return new TextAsset { data = File.ReadAllBytes(f), name = Path.GetFileName(file), asset = true };
 			return null;
 		}
 
@@ -252,7 +252,7 @@ namespace UnityEngine
 		static void Write(object message, LogType type, string stackTrace = "")
 		{
 			string text = message == null ? "Null" : message.ToString();
-			Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
+			Console.WriteLine(type == LogType.Log ? text : type + ": " + text + (type == LogType.Exception ? "\n" + stackTrace : ""));
 			if (Application.logCallback != null)
 				Application.logCallback(text, stackTrace ?? "", type);
 		}

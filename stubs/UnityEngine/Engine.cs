@@ -57,8 +57,7 @@ namespace UnityEngine
 					DestroyNow(g);
 			foreach (Object o in resources.Values) {
 				GameObject g = o as GameObject ?? (o is Component ? ((Component)o).gameObject : null);
-				if (g != null)
-					DestroyNow(g);
+				DestroyNow(g ?? o);
 			}
 			objects.Clear();
 			behaviours.Clear();
@@ -75,6 +74,7 @@ namespace UnityEngine
 			Time.frameCount = 0;
 			Time.timeScale = 1;
 			Time.fixedDeltaTime = 0.02f;
+			Time.maximumDeltaTime = 1f / 3;
 			Application.Reset();
 			PlayerPrefs.Reset();
 		}
@@ -101,6 +101,7 @@ namespace UnityEngine
 			GameObject g = asset as GameObject ?? (asset is Component ? ((Component)asset).gameObject : null);
 			if (g != null)
 				MakeAsset(g);
+			asset.asset = true;
 			resources[path] = asset;
 		}
 
@@ -109,6 +110,8 @@ namespace UnityEngine
 			if (g.activeInHierarchy)
 				Activate(g, false);
 			g.asset = true;
+			foreach (Component c in g.components)
+				c.asset = true;
 			objects.Remove(g);
 			behaviours.RemoveAll(b => b.go == g);
 			foreach (Transform t in g.transform.children)
@@ -197,7 +200,8 @@ namespace UnityEngine
 						invokes.Remove(v);
 					else
 						v.due += v.rate;
-					Call(v.owner, v.name);
+					if (!Call(v.owner, v.name))
+						Debug.LogError("Trying to Invoke method: " + v.owner.GetType().Name + "." + v.name + " couldn't be called.");
 					if (v.rate <= 0)
 						break;
 				}
@@ -240,8 +244,7 @@ namespace UnityEngine
 				if (on)
 					Wake(b);
 				else {
-					if (b.on && b.awake)
-						Call(b, "OnDisable");
+					Disable(b);
 					b.StopAllCoroutines();
 				}
 			}
@@ -257,7 +260,24 @@ namespace UnityEngine
 				Call(b, "Awake");
 			}
 			if (b.on && !b.destroyed && b.go.activeInHierarchy)
+				Enable(b);
+		}
+
+		// OnEnable and OnDisable come in pairs
+		internal static void Enable(MonoBehaviour b)
+		{
+			if (!b.live) {
+				b.live = true;
 				Call(b, "OnEnable");
+			}
+		}
+
+		internal static void Disable(MonoBehaviour b)
+		{
+			if (b.live) {
+				b.live = false;
+				Call(b, "OnDisable");
+			}
 		}
 
 		internal static void DestroyNow(Object o)
@@ -282,8 +302,7 @@ namespace UnityEngine
 				Component c = (Component)o;
 				MonoBehaviour b = c as MonoBehaviour;
 				if (b != null) {
-					if (b.on && b.awake && b.go.activeInHierarchy)
-						Call(b, "OnDisable");
+					Disable(b);
 					if (b.awake && !b.go.asset)
 						Call(b, "OnDestroy");
 					b.StopAllCoroutines();

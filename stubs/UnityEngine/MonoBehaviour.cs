@@ -18,8 +18,10 @@ namespace UnityEngine
 					return;
 				on = value;
 				MonoBehaviour b = this as MonoBehaviour;
-				if (b != null && b.awake && go != null && go.activeInHierarchy)
-					Engine.Call(b, value ? "OnEnable" : "OnDisable");
+				if (b != null && value && b.awake && go.activeInHierarchy)
+					Engine.Enable(b);
+				else if (b != null && !value)
+					Engine.Disable(b);
 			}
 		}
 
@@ -28,7 +30,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awake, started;
+		internal bool awake, started, live;
 
 		public bool useGUILayout { get; set; }
 

@@ -17,7 +17,7 @@ namespace UnityEngine
 		static int lastId;
 
 		internal int id = ++lastId;
-		internal bool destroyed;
+		internal bool destroyed, asset;
 		string objectName = "";
 
 		public HideFlags hideFlags { get; set; }
@@ -49,14 +49,24 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t)
 		{
+			if (Asset(obj))
+				return;
 			if (!IsNull(obj))
 				Engine.destroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 		}
 
 		public static void DestroyImmediate(Object obj)
 		{
-			if (!IsNull(obj))
+			if (!IsNull(obj) && !Asset(obj))
 				Engine.DestroyNow(obj);
+		}
+
+		static bool Asset(Object obj)
+		{
+			if ((object)obj == null || !obj.asset)
+				return false;
+			Debug.LogError("Destroying assets is not permitted to avoid data loss.");
+			return true;
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -107,7 +117,7 @@ namespace UnityEngine
 	public sealed class GameObject : Object
 	{
 		internal List<Component> components = new List<Component>();
-		internal bool kept, asset;
+		internal bool kept;
 		bool self = true;
 
 		public int layer { get; set; }
@@ -158,6 +168,7 @@ namespace UnityEngine
 						AddComponent(need);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
+			c.asset = asset;
 			components.Add(c);
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null && !asset) {
@@ -349,7 +360,7 @@ namespace UnityEngine
 		// what Unity serializes: public or [SerializeField] fields, not static, readonly or [NonSerialized]
 		static bool Serialized(FieldInfo f)
 		{
-			if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+			if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
 				return false;
 			return typeof(Object).IsAssignableFrom(f.FieldType) || f.FieldType.IsValueType || f.FieldType == typeof(string)
 				|| f.FieldType.IsArray || (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>))
@@ -359,7 +370,7 @@ namespace UnityEngine
 		// a [Serializable] class of the game's own
 		static bool Plain(Type t)
 		{
-			return t.IsClass && t.IsSerializable && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
+			return t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
 		}
 
 		static object Copy(object v, Dictionary<Object, Object> map, int depth)
