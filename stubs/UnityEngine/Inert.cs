@@ -9,7 +9,6 @@ namespace UnityEngine
 	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 	public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, Default = 7 }
 	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
 	public enum SpriteMeshType { FullRect, Tight }
 
 	public class Shader : Object
@@ -30,7 +29,6 @@ namespace UnityEngine
 
 		public bool HasProperty(string propertyName) { return propertyName == "_MainTex" || propertyName == "_Color" || props.ContainsKey(propertyName); }
 		public void SetColor(string propertyName, Color color) { props[propertyName] = color; }
-		public Color GetColor(string propertyName) { object v; return props.TryGetValue(propertyName, out v) ? (Color)v : new Color(); }
 		public void SetTextureOffset(string propertyName, Vector2 offset) { props[propertyName + "_Offset"] = offset; }
 	}
 
@@ -47,7 +45,6 @@ namespace UnityEngine
 		public virtual int width { get; set; }
 		public virtual int height { get; set; }
 		public FilterMode filterMode { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
 	}
 
 	public sealed class Texture2D : Texture
@@ -80,12 +77,10 @@ namespace UnityEngine
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public Rect textureRect { get { return rect; } }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100, uint extrude = 0, SpriteMeshType meshType = SpriteMeshType.Tight)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+			return new Sprite { texture = texture, rect = rect };
 		}
 	}
 
@@ -158,7 +153,6 @@ namespace UnityEngine
 	{
 		public float time { get; set; } = 5;
 		public float startWidth { get; set; } = 1;
-		public float endWidth { get; set; } = 1;
 	}
 
 	public sealed class LineRenderer : Renderer
@@ -210,7 +204,7 @@ namespace UnityEngine
 		{
 			get {
 				foreach (Camera c in Object.FindObjectsOfType<Camera>())
-					if (c.enabled && c.tag == "MainCamera")
+					if (c.enabled && c.gameObject.tag == "MainCamera")
 						return c;
 				return null;
 			}
@@ -231,7 +225,6 @@ namespace UnityEngine
 
 	public sealed class AudioClip : Object
 	{
-		public float length { get { return 0; } }
 	}
 
 	// plays nothing
@@ -242,7 +235,6 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1;
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
-		public bool mute { get; set; }
 		public bool isPlaying { get { return false; } }
 
 		public void Play() { }
@@ -254,7 +246,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
-		public bool isTrigger { get; set; }
 	}
 
 	public sealed class BoxCollider : Collider
@@ -265,7 +256,6 @@ namespace UnityEngine
 
 	public class Collider2D : Behaviour
 	{
-		public bool isTrigger { get; set; }
 	}
 
 	public sealed class BoxCollider2D : Collider2D
@@ -282,9 +272,6 @@ namespace UnityEngine
 
 	public sealed class Rigidbody2D : Component
 	{
-		public Vector2 velocity { get; set; }
-		public float gravityScale { get; set; } = 1;
-		public bool isKinematic { get; set; }
 	}
 
 	// no physics world: queries find nothing

@@ -32,8 +32,6 @@ namespace UnityEngine
 	{
 		internal bool awake, started, live;
 
-		public bool useGUILayout { get; set; }
-
 		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
@@ -93,8 +91,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
 		public bool IsInvoking() { return Engine.invokes.Exists(i => i.owner == this); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.name == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction
@@ -112,8 +108,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1 : 0; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	// a running coroutine: a stack of nested IEnumerators and what the top one waits for
