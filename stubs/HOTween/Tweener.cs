@@ -82,7 +82,6 @@ namespace Holoville.HOTween.Core
 		{
 			if (paused || complete || killed) return;
 			GoTo(elapsed + dt);
-			if (complete && !killed) HOTween.tweens.Remove(this);
 		}
 
 		// Moves to time t since play (delay included), firing the callbacks that this passes.
@@ -125,6 +124,7 @@ namespace Holoville.HOTween.Core
 			if (done && !complete)
 			{
 				complete = true;
+				HOTween.tweens.Remove(this);
 				if (onComplete != null) onComplete();
 				if (onCompleteWParms != null) onCompleteWParms(new TweenEvent(this, onCompleteParms));
 			}
@@ -173,7 +173,12 @@ namespace Holoville.HOTween
 			onCompleteParms = p.onCompleteParms;
 			onUpdateWParms = p.onUpdateWParms;
 			onUpdateParms = p.onUpdateParms;
-			foreach (TweenParms.PropData d in p.props) props.Add(new TweenProp(target, d));
+			foreach (TweenParms.PropData d in p.props)
+			{
+				TweenProp tp = new TweenProp(target, d);
+				if (tp.found) props.Add(tp);
+				else Debug.LogWarning("HOTween: " + target.GetType().Name + " has no field or property " + d.name);
+			}
 			// A From tween shows its starting values at once, even while it waits for its delay.
 			if (isFrom) Startup();
 		}
@@ -325,9 +330,10 @@ namespace Holoville.HOTween
 				prop = t.GetProperty(name, f);
 				if (prop == null) field = t.GetField(name, f);
 			}
-			if (prop == null && field == null) throw new ArgumentException("HOTween: " + target.GetType().Name + " has no field or property " + name);
-			type = prop != null ? prop.PropertyType : field.FieldType;
+			if (found) type = prop != null ? prop.PropertyType : field.FieldType;
 		}
+
+		public bool found { get { return prop != null || field != null; } }
 
 		object Get ()
 		{
