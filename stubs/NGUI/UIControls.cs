@@ -35,7 +35,6 @@ public class UIInput : MonoBehaviour
 		set
 		{
 			mValue = value ?? "";
-			if (characterLimit > 0 && mValue.Length > characterLimit) mValue = mValue.Substring(0, characterLimit);
 			if (label != null) label.text = mValue;
 		}
 	}
