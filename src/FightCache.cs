@@ -24,7 +24,7 @@ public class FightCache {
 				ZipEntry entry;	
 				while ((entry = s.GetNextEntry()) != null) {
 					byte[] d = new byte[entry.Size];
-					s.Read(d, (int)entry.Offset, (int)entry.Size);
+					ICSharpCode.SharpZipLib.Core.StreamUtils.ReadFully(s, d);
 					string text = System.Text.Encoding.UTF8.GetString(d);
 					cacheMap.Add(entry.Name, text);
 				}
