@@ -5,8 +5,9 @@
 // a missing key or index, or a JSON null, gives "". An array or object gives its JSON text. The
 // scripts rely on all three: they compare the text with raw strings (node["id"].ToString() ==
 // "boss1"), build paths and split lists from it, test a missing key with string.IsNullOrEmpty, and
-// parse an array's text again (GameData's distance rewards). Value gives the same raw text of a
-// string or number node; the implicit string conversion gives it too, but null for a missing node.
+// parse an array's text again (GameData's distance rewards). Value gives the same text, and so does
+// the implicit string conversion (which "text" + node also goes through), except that it gives null
+// for a missing node: ExScript skips a missing pay code by testing the string for null.
 //
 // A missing key or index gives an empty node: it compares equal to null, its AsInt/AsFloat/AsBool
 // are 0/0/false and its AsArray/AsObject are empty. The game only reads JSON, so nodes are never
@@ -364,11 +365,14 @@ namespace LitJson
 			return GetEnumerator();
 		}
 
-		public override string ToString()
+		public override string Value
 		{
-			StringBuilder sb = new StringBuilder();
-			Write(sb);
-			return sb.ToString();
+			get
+			{
+				StringBuilder sb = new StringBuilder();
+				Write(sb);
+				return sb.ToString();
+			}
 		}
 
 		internal override void Write(StringBuilder sb)
@@ -422,11 +426,14 @@ namespace LitJson
 			return GetEnumerator();
 		}
 
-		public override string ToString()
+		public override string Value
 		{
-			StringBuilder sb = new StringBuilder();
-			Write(sb);
-			return sb.ToString();
+			get
+			{
+				StringBuilder sb = new StringBuilder();
+				Write(sb);
+				return sb.ToString();
+			}
 		}
 
 		internal override void Write(StringBuilder sb)
