@@ -49,19 +49,31 @@ public class MiddleApiWrap
   [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int getFileDataFromConfig(System.IntPtr L)
 	{
-	 	return 1;
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
+		string o = MiddleApi.getFileDataFromConfig(arg0);
+		LuaScriptMgr.Push(L, o);
+		return 1;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int getFileDataFromScript(System.IntPtr L)
 	{
-	return 1;
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
+		string o = MiddleApi.getFileDataFromScript(arg0);
+		LuaScriptMgr.Push(L, o);
+		return 1;
 	}
 
      [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int hasScriptFile(System.IntPtr L)
 	{
-	 	return 1;
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
+		bool o = MiddleApi.hasScriptFile(arg0);
+		LuaScriptMgr.Push(L, o);
+		return 1;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -79,68 +91,113 @@ public class MiddleApiWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int doAllInit(System.IntPtr L)
 	{
-	 	return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		bool o = MiddleApi.doAllInit();
+		LuaScriptMgr.Push(L, o);
+		return 1;
 	}
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int loadDataFile(System.IntPtr L)
 	{
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
+		string o = MiddleApi.loadDataFile(arg0);
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int saveDataFile(System.IntPtr L)
 	{
+		LuaScriptMgr.CheckArgsCount(L, 2);
+		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
+		string arg1 = LuaScriptMgr.GetLuaString(L, 2);
+		bool o = MiddleApi.saveDataFile(arg0, arg1);
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int getAccountId(System.IntPtr L)
 	{
-	return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		int o = MiddleApi.getAccountId();
+		LuaScriptMgr.Push(L, o);
+		return 1;
 	}
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int startNetwork(System.IntPtr L)
 	{
-		return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.startNetwork();
+		return 0;
 	}
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int disconnectWithAllServer(System.IntPtr L)
 	{
-		return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.disconnectWithAllServer();
+		return 0;
 	}
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int sendMessage(System.IntPtr L)
 	{
-		return 1;
+		LuaScriptMgr.CheckArgsCount(L, 3);
+		int arg0 = (int)LuaScriptMgr.GetNumber(L, 1);
+		int arg1 = (int)LuaScriptMgr.GetNumber(L, 2);
+		string arg2 = LuaScriptMgr.GetLuaString(L, 3);
+		MiddleApi.sendMessage(arg0, arg1, arg2);
+		return 0;
 	}
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int isConnected(System.IntPtr L)
 	{
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		bool o = MiddleApi.isConnected();
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int checkNetWorkState(System.IntPtr L)
 	{
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		int o = MiddleApi.checkNetWorkState();
+		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
 
        [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int buyMarketGoods(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 4);
+		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
+		float arg1 = (float)LuaScriptMgr.GetNumber(L, 2);
+		bool arg2 = LuaScriptMgr.GetBoolean(L, 3);
+		string arg3 = LuaScriptMgr.GetLuaString(L, 4);
+		bool o = MiddleApi.buyMarketGoods(arg0, arg1, arg2, arg3);
+		LuaScriptMgr.Push(L, o);
+		return 1;
     }
 
        [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int callbacBuyMarketGoods(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 3);
+		int arg0 = (int)LuaScriptMgr.GetNumber(L, 1);
+		string arg1 = LuaScriptMgr.GetLuaString(L, 2);
+		string arg2 = LuaScriptMgr.GetLuaString(L, 3);
+		MiddleApi.callbacBuyMarketGoods(arg0, arg1, arg2);
+		return 0;
     }
 
       [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int setXNSpriteCallBack(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		XNSprite arg0 = LuaScriptMgr.GetNetObject<XNSprite>(L, 1);
+		MiddleApi.setXNSpriteCallBack(arg0);
+		return 0;
     }
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
@@ -152,37 +209,52 @@ public class MiddleApiWrap
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int sureDownload(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.sureDownload();
+		return 0;
     }
 
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int tryToGetDownloadInfo(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.tryToGetDownloadInfo();
+		return 0;
     }
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int canUpdateFile(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		bool o = MiddleApi.canUpdateFile();
+		LuaScriptMgr.Push(L, o);
+		return 1;
     }
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int setLogicInitialized(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.setLogicInitialized();
+		return 0;
     }
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int printCmd(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 1);
+		string arg0 = LuaScriptMgr.GetLuaString(L, 1);
+		MiddleApi.printCmd(arg0);
+		return 0;
     }
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int getPlatformIndex(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		int o = MiddleApi.getPlatformIndex();
+		LuaScriptMgr.Push(L, o);
+		return 1;
     }
 
 
@@ -190,42 +262,60 @@ public class MiddleApiWrap
  [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int getPlatformName(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		string o = MiddleApi.getPlatformName();
+		LuaScriptMgr.Push(L, o);
+		return 1;
     }
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int getScreenWidth(System.IntPtr L)
 	{
-	  return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		int o = MiddleApi.getScreenWidth();
+		LuaScriptMgr.Push(L, o);
+		return 1;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int getScreenHeight(System.IntPtr L)
 	{
-	  return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		int o = MiddleApi.getScreenHeight();
+		LuaScriptMgr.Push(L, o);
+		return 1;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int showMoreGameMeg(System.IntPtr L){
-		return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.showMoreGameMeg();
+		return 0;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
     public static int isFirstGetDownloadInfo(System.IntPtr L)
     {
-        return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		bool o = MiddleApi.isFirstGetDownloadInfo();
+		LuaScriptMgr.Push(L, o);
+		return 1;
     }
 
   [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int enterHome(System.IntPtr L)
 	{
-		return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.enterHome();
+		return 0;
 	}
 
    [MonoPInvokeCallback(typeof(LuaCSFunction))]
 	public static int leaveHome(System.IntPtr L)
 	{
-		return 1;
+		LuaScriptMgr.CheckArgsCount(L, 0);
+		MiddleApi.leaveHome();
+		return 0;
 	}
 	/// <summary>
 	/// Must run on the Lua state before any script touches MiddleApi, or the table will not exist.

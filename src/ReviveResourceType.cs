@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using LuaInterface;
-using SimpleJson;
 /// <summary>
 /// 复活资源消耗类型.
 /// </summary>
