@@ -56,7 +56,17 @@ public class LuaScriptMgr
 		LuaState.PushFunction(L, Loader);
 		LuaDLL.lua_rawseti(L, -2, 2);
 		LuaDLL.lua_pop(L, 2);
-		LuaBinder.Bind(L);
+		// The project's binder (src/LuaBinder.cs) registers the wraps. It is looked up by name, not
+		// called directly, so that this stand-in builds while some wrap it names does not yet.
+		Type binder = Type.GetType("LuaBinder");
+		if (binder == null)
+		{
+			Debug.LogError("LuaBinder is not in the build: no wraps registered");
+		}
+		else
+		{
+			binder.GetMethod("Bind").Invoke(null, new object[] { L });
+		}
 	}
 
 	/// <summary>
