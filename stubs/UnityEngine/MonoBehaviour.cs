@@ -18,8 +18,10 @@ namespace UnityEngine
 					return;
 				on = value;
 				MonoBehaviour b = this as MonoBehaviour;
-				if (b != null && b.awake && go != null && go.activeInHierarchy)
-					Engine.Call(b, value ? "OnEnable" : "OnDisable");
+				if (b != null && value && b.awake && go.activeInHierarchy)
+					Engine.Enable(b);
+				else if (b != null && !value)
+					Engine.Disable(b);
 			}
 		}
 
@@ -28,9 +30,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awake, started;
-
-		public bool useGUILayout { get; set; }
+		internal bool awake, started, live;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Start(routine, null); }
 
@@ -91,8 +91,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.name == methodName); }
 		public bool IsInvoking() { return Engine.invokes.Exists(i => i.owner == this); }
 		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == this && i.name == methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction
@@ -110,8 +108,6 @@ namespace UnityEngine
 	{
 		public bool isDone { get; internal set; }
 		public float progress { get { return isDone ? 1 : 0; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	// a running coroutine: a stack of nested IEnumerators and what the top one waits for
