@@ -99,7 +99,7 @@ public class SkyEnemyCreator
     public SkyEnemyButtleCreator buttle_creator;
     public SkyItemCreator item_creator;
     public EffectEmitter eemt;
-    private XSpriteTool  spr2trace;
+    private XSpriteData  spr2trace;
     private GameObject[] enemys_perfab;
     private GameObject[] sky_boss_perfab;
     private MGameFlow flow;
@@ -126,8 +126,8 @@ public class SkyEnemyCreator
            sky_boss_perfab [i] = ((GameObject)Resources.Load(bn[i]));
         }
         XSpriteSource line_srcp          = XSpriteSource.GetSingleton();
-        int lineid                       = line_srcp.LoadSprite(SkyConfig.Instance.enemy_flash_trace, XSpriteData.DataFormat.Triangles);
-        spr2trace                        = new XSpriteTool(line_srcp.GetSpriteData(lineid,XSpriteData.DataFormat.Triangles));
+        int lineid                       = line_srcp.LoadSprite(SkyConfig.Instance.enemy_flash_trace, XSpriteData.DataFormat.Triangles, "", 1);
+        spr2trace                        = line_srcp.GetSpriteData(lineid,XSpriteData.DataFormat.Triangles);
     }
 
     public void CreateEnemy(EnemyDis enemy_prop,int[] with)
@@ -145,7 +145,7 @@ public class SkyEnemyCreator
         // movement to the move list parsed from the stage file.
         if(enemy_prop.move_trace_id >= 0)
         {
-          enemy.setTrace(this.spr2trace.getPath(enemy_prop.move_trace_id));
+          enemy.setTrace(XSpriteTool.Instance.getPath(this.spr2trace,enemy_prop.move_trace_id));
         }
         // Only enemies with at least one attack get the bullet creator, so buttle_creator must be
         // set before any such enemy is created.

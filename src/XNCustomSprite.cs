@@ -221,7 +221,7 @@ public   class XNCustomSprite:UIWidget
         // Draws nothing until at least one frame exists.
         if (frames == null  || frames.Count == 0) return;
 	
-		Color colorF = color;
+		Color colorF = this.color;
 		colorF.a *= finalAlpha;
 		Color32 color = premultipliedAlpha ? NGUITools.ApplyPMA(colorF) : colorF;
 		// sequenceIndex must stay below frames.Count here.

@@ -250,7 +250,7 @@ public   class XNSprite:UIWidget
 		frameIndex = actions[actionIndex][sequenceIndex];
 
     
-        Color colorF = color;
+        Color colorF = this.color;
         colorF.a *= finalAlpha;
         Color32 color = premultipliedAlpha ? NGUITools.ApplyPMA(colorF) : colorF;
 		Vector3[] _vertices = xspd.GetFrameVertices(actionIndex,sequenceIndex);

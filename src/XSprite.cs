@@ -230,7 +230,7 @@ public class XSprite : MonoBehaviour {
 	{
 		xsps = XSpriteSource.GetSingleton();
 
-		sprite_id = xsps.LoadSprite(path,format);
+		sprite_id = xsps.LoadSprite(path,format,"",1);
 
 		if(sprite_id < 0)
 		    return ;
@@ -269,7 +269,7 @@ public class XSprite : MonoBehaviour {
 		xsps = XSpriteSource.GetSingleton();
 		// A preset sprite_id wins over spriteFile, so the file is only loaded when no id is set.
 		if(sprite_id == -1)
-		sprite_id = xsps.LoadSprite(spriteFile,spriteMaterial,format);
+		sprite_id = xsps.LoadSprite(spriteFile,spriteMaterial,format,"",1);
 		
 		xspd = xsps.GetSpriteData(sprite_id,format);
 		renderer.sortingLayerName = SortingLayer ;
@@ -309,7 +309,7 @@ public class XSprite : MonoBehaviour {
 		
 		
 		if(sprite_id == -1)
-			sprite_id = xsps.LoadSprite(bytes,_name,meterial,format);
+			sprite_id = xsps.LoadSprite(bytes,_name,meterial,format,"",1);
 		
 		xspd = xsps.GetSpriteData(sprite_id,format);
 		renderer.sortingLayerName = SortingLayer ;
