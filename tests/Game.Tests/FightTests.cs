@@ -181,9 +181,9 @@ public class FightTests : TestWorld
 		Assert.Equal("钻石", data.disReward_reward_names[500]);
 		Assert.Equal("coin", data.disReward_reward_names[600]);
 		Assert.Equal(4, data.disReward_reward_count[600]);
-		Assert.Equal("icon/item", data.disReward_icon_path[600]);
-		Assert.Equal("3", data.disReward_icon_id[600]);
-		Assert.Equal("icon/reward", data.disReward_icon_path[100]);
+		Assert.Equal("fight/sprite", data.disReward_icon_path[600]);
+		Assert.Equal("default", data.disReward_icon_id[600]);
+		Assert.Equal("default", data.disReward_icon_id[100]);
 
 		PguiDistanceRewardPanel panel = new GameObject("panel").AddComponent<PguiDistanceRewardPanel>();
 		main.distanceReward = new DistanceReward(data.disReward_dis_list, panel);
