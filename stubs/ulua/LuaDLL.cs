@@ -73,8 +73,6 @@ namespace LuaInterface
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern int lua_isnumber(IntPtr L, int idx);
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
-		public static extern int lua_rawequal(IntPtr L, int idx1, int idx2);
-		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern double lua_tonumber(IntPtr L, int idx);
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern int lua_toboolean(IntPtr L, int idx);
@@ -103,8 +101,6 @@ namespace LuaInterface
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern IntPtr lua_newuserdata(IntPtr L, UIntPtr size);
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
-		public static extern int lua_getmetatable(IntPtr L, int idx);
-		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern void lua_getfield(IntPtr L, int idx, string k);
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern void lua_setfield(IntPtr L, int idx, string k);
@@ -120,8 +116,6 @@ namespace LuaInterface
 		public static extern int lua_pcall(IntPtr L, int nargs, int nresults, int errfunc);
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern int lua_gc(IntPtr L, int what, int data);
-		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
-		public static extern int lua_next(IntPtr L, int idx);
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
 		public static extern int luaL_loadbuffer(IntPtr L, byte[] buff, UIntPtr sz, string name);
 		[DllImport(LIB, CallingConvention = CallingConvention.Cdecl)]
