@@ -333,7 +333,7 @@ namespace Holoville.HOTween
 			if (found) type = prop != null ? prop.PropertyType : field.FieldType;
 		}
 
-		public bool found { get { return prop != null || field != null; } }
+		public bool found { get { return prop != null || this.field != null; } }
 
 		object Get ()
 		{
