@@ -1,5 +1,5 @@
 using System.Collections;
-using Config;
+using static Config;
 using UnityEngine;
 
 public class AlertBox : Window

@@ -259,7 +259,7 @@ public class AutoSetButtonLogic : MonoBehaviour {
                         // click has no effect.
                         if (result == 0) 
                         {
-                            new CharCmd(COMMAND.ROLE_ONEC_FULL_LEVEL, temp_arg).onecFullLevel();
+                            new CharCmd(COMMAND.ROLE_ONEC_FULL_LEVEL, temp_arg).onecFullLevel(result, code);
  
                         }
                     });
@@ -387,7 +387,7 @@ public class AutoSetButtonLogic : MonoBehaviour {
                                     main.RefreshFundUI();
                                 }
 
-                                WindowManager.GetInstance().OpenWindowWait(Config.WindowKey.ANIMA, new ArrayList {1, fundindex, codes[0]}, 0.5f);
+                                WindowManager.GetInstance().OpenWindowWait(Config.WindowKey.SHOW_GET, new ArrayList {1, fundindex, codes[0]}, 0.5f);
                             }
                             else
                             {
@@ -525,7 +525,7 @@ public class AutoSetButtonLogic : MonoBehaviour {
 
                     // Arguments for the gain animation are 1, then currency index (1 coin, 0
                     // diamond), then the amount granted.
-                    WindowManager.GetInstance().OpenWindowWait(Config.WindowKey.ANIMA, new ArrayList { 1, usecoin ? 1 : 0, codes[0] }, 0.5f);
+                    WindowManager.GetInstance().OpenWindowWait(Config.WindowKey.SHOW_GET, new ArrayList { 1, usecoin ? 1 : 0, codes[0] }, 0.5f);
                 }
                 else
                 { 

@@ -1,5 +1,5 @@
 using System;
-using Config;
+using static Config;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using System;
 using UnityEngine;
-using Config;
+using static Config;
 
 public class AutoSetXNSpriteOnSelectedRole : MonoBehaviour
 {
@@ -43,14 +43,14 @@ public class AutoSetXNSpriteOnSelectedRole : MonoBehaviour
 				// range.
 				int val = Convert.ToInt32(id);
 
-				temp_value = Config.Config.Instance.role_standby_anima[val];
+				temp_value = Config.Instance.role_standby_anima[val];
 				refreshed = false;
         	}
         		break;
 
             case XNSpriteView.ROLE:
                 temp_value =
-               Config.Config.Instance.role_standby_anima[(int)SourcesManager.Instance.GetSelectedRole()];
+               Config.Instance.role_standby_anima[(int)SourcesManager.Instance.GetSelectedRole()];
                 refreshed = false;
                 break;
 

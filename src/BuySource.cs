@@ -25,14 +25,14 @@ public class BuySource : AlertBoxMessageCallBack
                 switch(_source_type)
                 {
                 case AutoSetButtonLogic.COMMAND.ENERGY_BUY:
-                    // The number passed to HALL picks the tab: 2 energy, 1 coins, 0 diamonds.
-                    winMgr.OpenWindow(Config.WindowKey.HALL, new ArrayList { 2 }, true);
+                    // The number passed to SOURCE picks the tab: 2 energy, 1 coins, 0 diamonds.
+                    winMgr.OpenWindow(Config.WindowKey.SOURCE, new ArrayList { 2 }, true);
                     break;
                 case AutoSetButtonLogic.COMMAND.COIN_BUY:
-                    winMgr.OpenWindow(Config.WindowKey.HALL, new ArrayList { 1 }, true);
+                    winMgr.OpenWindow(Config.WindowKey.SOURCE, new ArrayList { 1 }, true);
                     break;
                 case AutoSetButtonLogic.COMMAND.DIAMOND_BUY:
-                    winMgr.OpenWindow(Config.WindowKey.HALL, new ArrayList { 0 }, true);
+                    winMgr.OpenWindow(Config.WindowKey.SOURCE, new ArrayList { 0 }, true);
                     break;
                 }
             }));

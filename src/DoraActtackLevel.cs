@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Bratevel.Localshare.Protocol;
 
 
 public class DoraActtackLevel {

@@ -8,7 +8,8 @@ public enum MGameType
     MissionMode,
     Try,
     CoinMode,
-    Diamond
+    Diamond,
+    Null        // no mode given: the loader keeps the mode already set
 }
 public enum MGameState
 {

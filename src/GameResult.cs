@@ -138,7 +138,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 		{
 			if (!wMgr.IsLoading())
 			{
-				StateManager.GetInstance().ChangeStateWithData((!Config.Instance.run_on_oge_tv && !Config.Instance.only_run) ? Config.State.MAIN_MENU : Config.State.STORY_MAP, new ArrayList
+				StateManager.GetInstance().ChangeStateWithData((!Config.Instance.run_on_oge_tv && !Config.Instance.only_run) ? Config.State.MAIN_MENU : Config.State.MAIN_MENU, new ArrayList
 				{
 					gameType
 				});
@@ -146,7 +146,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 		}
 		else
 		{
-			StateManager.GetInstance().ChangeStateWithData((!Config.Instance.run_on_oge_tv && !Config.Instance.only_run) ? Config.State.MAIN_MENU : Config.State.STORY_MAP, new ArrayList
+			StateManager.GetInstance().ChangeStateWithData((!Config.Instance.run_on_oge_tv && !Config.Instance.only_run) ? Config.State.MAIN_MENU : Config.State.MAIN_MENU, new ArrayList
 			{
 				gameType
 			});
@@ -166,7 +166,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 	public void RedoMission()
 	{
 		StateManager instance = StateManager.GetInstance();
-		if (instance.GetCurrentState() != Config.State.GAME_CORE)
+		if (instance.GetCurrentState() != (int)Config.State.GAME_CORE)
 		{
 			ActionTrace.instance.upLoadData(string.Format("重玩本关", new object[0]), string.Empty);
 			if (Config.Instance.off_line)

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Config;
+using static Config;
 
 public class Gift
 {

@@ -1,5 +1,5 @@
 using System.Collections;
-using Config;
+using static Config;
 using UnityEngine;
 
 public class GiftCDkeyWindow : Window
@@ -45,7 +45,7 @@ public class GiftCDkeyWindow : Window
         // Input shorter than characterLimit is rejected as a malformed code.
         if (mInput.value.Length < mInput.characterLimit)
         {
-            wMgr.OpenWindow(WindowKey.GIFT_ERROR_MSG, new ArrayList() { "兑换码格式错误" });
+            wMgr.OpenWindow(WindowKey.ALERT, new ArrayList() { "兑换码格式错误" });
             return;
         }
 

@@ -40,8 +40,8 @@ public class GiftEffectWindow : Window, IFrameEvent
         int distance = 30;
         // screen_width cancels out, so pos_x = (146 - (146*len - 1)) / 2. With len 3 that is
         // -145.5, placing items at -145.5, 0.5 and 146.5.
-        float pos_x = (Config.Config.Instance.screen_width - (size * len + distance * len - 1) -
-                       Config.Config.Instance.screen_width + (size + distance)) * 0.5f;
+        float pos_x = (Config.Instance.screen_width - (size * len + distance * len - 1) -
+                       Config.Instance.screen_width + (size + distance)) * 0.5f;
 
         for (i = 0; i < len; i++)
         {

@@ -94,7 +94,7 @@ public class GiftWindow : Window
 				wMgr.CloseWindow(false, null, null);
 
 				// The alert opens after a 0.5 second wait, following the close.
-				wMgr.OpenWindowWait (Config.WindowKey.ALERT_GIFT, new ArrayList (){item}, 0.5f);
+				wMgr.OpenWindowWait (Config.WindowKey.GIFT_EFFECT, new ArrayList (){item}, 0.5f);
 			}
 		});
 		

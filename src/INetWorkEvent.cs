@@ -1,4 +1,4 @@
-using Config;
+using static Config;
 
 /// <summary>
 /// Receives network events by code; netparams is optional and null by default.

@@ -264,6 +264,27 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
     #region PROEPRTY_MISSIONMODE
     [HideInInspector]
     public MissionType missionType;
+
+    /// <summary>
+    /// The lobby's name for GameData.gameMode: a mission or tutorial run has its own mode, any other
+    /// run is a normal one; setting Null leaves the mode as it is.
+    /// </summary>
+    public MGameType gameType
+    {
+        get
+        {
+            int mode = GameData.GetInstance().gameMode;
+            if (mode == GameData.GAME_MODE_MISSION) return MGameType.MissionMode;
+            if (mode == GameData.GAME_MODE_TUTORIALS) return MGameType.Tutorials;
+            return MGameType.Normal;
+        }
+        set
+        {
+            if (value == MGameType.MissionMode) GameData.GetInstance().gameMode = GameData.GAME_MODE_MISSION;
+            else if (value == MGameType.Tutorials) GameData.GetInstance().gameMode = GameData.GAME_MODE_TUTORIALS;
+            else if (value != MGameType.Null) GameData.GetInstance().gameMode = GameData.GAME_MODE_NORMAL;
+        }
+    }
     
     [HideInInspector]
     public bool isTutorialsBegin;
@@ -276,6 +297,8 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
     public int enforceUsedRole = -1;
     [HideInInspector]
     public int enforceUsedPet = -1;
+    [HideInInspector]
+    public MGameStageCreater StageCreater;
     #endregion
 
     #region PROEPRTY_ROLESTATE

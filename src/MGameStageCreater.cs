@@ -42,7 +42,8 @@ public class MGameStageCreater : MonoBehaviour
     public void MGameLoad(IMGameLoader loader, MGameType type = MGameType.Null)
     {
         main.gameType = type;
-        StartCoroutine(main.Coro_MGameLoadAndInit(loader));
+        main.Coro_MGameLoadAndInit();
+        loader.MGameLoadOver();
     }
 
     /// <summary>
@@ -57,7 +58,8 @@ public class MGameStageCreater : MonoBehaviour
         main.enforceUsedRole = role;
         main.enforceUsedPet = pet;
         main.gameType = type;
-        StartCoroutine(main.Coro_MGameLoadAndInit(loader));
+        main.Coro_MGameLoadAndInit();
+        loader.MGameLoadOver();
     }
 
     /// <summary>
@@ -66,8 +68,9 @@ public class MGameStageCreater : MonoBehaviour
     public void MGameLoadOnMissionMode(IMGameLoader loader, int index)
     {
         main.gameType = MGameType.MissionMode;
-        main.missionIndex = index;
-        StartCoroutine(main.Coro_MGameLoadAndInit(loader));
+        GameData.GetInstance().missionIndex = index;
+        main.Coro_MGameLoadAndInit();
+        loader.MGameLoadOver();
     }
 
     public void MGameStart()
@@ -91,7 +94,7 @@ public class MGameStageCreater : MonoBehaviour
             && main.gameFlow.IsOpenNewbieGuide()
             && !GameData.GetInstance().overMission)
         {
-            StateManager.GetInstance().ChangeStateWithData(Config.State.MISSION,new System.Collections.ArrayList(){MGameType.MissionMode});
+            StateManager.GetInstance().ChangeStateWithData(Config.State.MAIN_MENU,new System.Collections.ArrayList(){MGameType.MissionMode});
             return;
         }
 
@@ -126,10 +129,11 @@ public class MGameStageCreater : MonoBehaviour
 
         sb = new StringBuilder();
 
-        for (int i = 0; i < dator.itemUsedTimers.Length; i++)
+        int[] itemUsedTimers = new System.Collections.Generic.List<int>(dator.saveInfo_ItemUsedTimers.Values).ToArray();
+        for (int i = 0; i < itemUsedTimers.Length; i++)
         {
-            sb.Append(dator.itemUsedTimers[i]);
-            if (i < dator.itemUsedTimers.Length - 1)
+            sb.Append(itemUsedTimers[i]);
+            if (i < itemUsedTimers.Length - 1)
                 sb.Append(",");
         }
         string usedPetInfo = sb.ToString();
@@ -161,19 +165,19 @@ public class MGameStageCreater : MonoBehaviour
         // Distance in whole metres, e.g. 12345 pixels at 100 pixels a metre rounds to 123.
         result[12] = Mathf.Round(dator.RunedDistanceAll / MGameMain.GetInstance().oneMetrePixel);
 
-        result[13] = main.missionIndex;
+        result[13] = dator.missionIndex;
 
         result[14] = dator.saveInfo_IN_TO_DEEP;
 
         result[15] = dator.saveInfo_HIT_COUNT;
-        result[16] = dator.saveInfo_BORKEN_COUNT;
-        result[17] = dator.saveInfo_JUMP_COUNT;
+        result[16] = dator.saveInfo_ObstacleDetroyCount;
+        result[17] = dator.saveInfo_JumpCount;
         result[18] = dator.saveInfo_GOLD_COUNT;
         result[19] = dator.saveInfo_COLOR_COIN_COUNT;
 
         result[20] = dator.saveInfo_PET_SKILL_COUNT;
 
-        result[22] = dator.saveInfo_BOUNS_COUNT;
+        result[22] = dator.saveInfo_CARNIVAL_COUNT;
 
         StateManager.GetInstance().ChangeStateWithData(Config.State.RESULT, result);
     }

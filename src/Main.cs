@@ -125,7 +125,7 @@ public class Main : UnityEngine.MonoBehaviour, IState
 			ArrayList arrayList = new ArrayList();
 			arrayList.Add("不够能量了,去购买豆沙包吧!");
 			arrayList.Add(new BuySource(this, AutoSetButtonLogic.COMMAND.ENERGY_BUY));
-			this.winMgr.OpenWindow(Config.WindowKey.DIALOG_TMP_CONFIRM, arrayList, false, null, null, null);
+			this.winMgr.OpenWindow(Config.WindowKey.ALERT, arrayList, false, null, null, null);
 		}
 	}
 	public void ShowRole()
@@ -160,7 +160,7 @@ public class Main : UnityEngine.MonoBehaviour, IState
 		}
 		ArrayList arrayList = new ArrayList();
 		arrayList.Add(2);
-		this.winMgr.OpenWindow(Config.WindowKey.STORE, arrayList, true, null, null, null);
+		this.winMgr.OpenWindow(Config.WindowKey.SOURCE, arrayList, true, null, null, null);
 		Sales.Instance.Push("铜锣烧商店推送", null);
 	}
 	public void ShowCoin()
@@ -171,7 +171,7 @@ public class Main : UnityEngine.MonoBehaviour, IState
 		}
 		ArrayList arrayList = new ArrayList();
 		arrayList.Add(1);
-		this.winMgr.OpenWindow(Config.WindowKey.STORE, arrayList, true, null, null, null);
+		this.winMgr.OpenWindow(Config.WindowKey.SOURCE, arrayList, true, null, null, null);
 		Sales.Instance.Push("钱币商店推送", null);
 	}
 	public void ShowDiamond()
@@ -182,7 +182,7 @@ public class Main : UnityEngine.MonoBehaviour, IState
 		}
 		ArrayList arrayList = new ArrayList();
 		arrayList.Add(0);
-		this.winMgr.OpenWindow(Config.WindowKey.STORE, arrayList, true, null, null, null);
+		this.winMgr.OpenWindow(Config.WindowKey.SOURCE, arrayList, true, null, null, null);
 		Sales.Instance.Push("钻石商店推送", null);
 	}
 	public void InfinityMode()

@@ -91,7 +91,7 @@ public class VersionUpdata : INetWorkEvent, AlertBoxMessageCallBack
 			ArrayList arrayList = new ArrayList();
 			arrayList.Add(this.gameName + "新版本己经上线,\n请更新最新版本!");
 			arrayList.Add(this);
-			WindowManager.GetInstance().OpenWindow(Config.WindowKey.DIALOG_TMP_CONFIRM, arrayList, false, null, null, null);
+			WindowManager.GetInstance().OpenWindow(Config.WindowKey.ALERT, arrayList, false, null, null, null);
 		}
 		else
 		{

@@ -183,7 +183,7 @@ public class MissionList : MonoBehaviour{
 
 		if(openwindow)
 		{
-			WindowManager.GetInstance().OpenWindow(Config.WindowKey.MISSION_WINFOW_SUMMARY,new System.Collections.ArrayList(){parindex,itemindex},true);
+			WindowManager.GetInstance().OpenWindow(Config.WindowKey.MISSION,new System.Collections.ArrayList(){parindex,itemindex},true);
 		}
 	}
 	

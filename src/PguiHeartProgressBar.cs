@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills from the last heart position to the next heart position, clamped to 0..1; e.g. 150 between
-/// 100 and 200 shows 0.5.
+/// Fills from the start of the run to the stage's end point, clamped to 0..1; e.g. 150 of 300 shows
+/// 0.5.
 /// </summary>
 public class PguiHeartProgressBar : MonoBehaviour {
 
@@ -35,8 +35,8 @@ public class PguiHeartProgressBar : MonoBehaviour {
 
     void OnDistanceChange(float dis) 
     {
-        // If the two heart positions are equal the division is by zero.
-        float value = Mathf.Clamp01((dis - gameData.lastHeartPosition) / (gameData.nextHeartPosition - gameData.lastHeartPosition));
+        // Outside mission mode the end point is 0 and this divides by zero.
+        float value = Mathf.Clamp01(dis / gameData.nextEndPointPosition);
         uiSlide.value = value;
     }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Utility;
 /// <summary>
 /// Bobs the arrow up and down along the curve using real time, so it keeps moving while the game is
 /// paused.

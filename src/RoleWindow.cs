@@ -68,7 +68,7 @@ public class RoleWindow : Window {
 	}
 
 	public static void ShowSkillChar (int id) {
-		WindowManager.GetInstance().OpenWindow(Config.WindowKey.SHOW_ROLE_SKILL, 
+		WindowManager.GetInstance().OpenWindow(Config.WindowKey.SHOW_CHAR_SKILL, 
 			new ArrayList() {id}, true);
 	}
 
@@ -94,7 +94,7 @@ public class RoleWindow : Window {
 	}
 
 	public static void ShowSkillDoraemon (int id) {
-		WindowManager.GetInstance().OpenWindow(Config.WindowKey.SHOW_DORAEMON_SKILL, 
+		WindowManager.GetInstance().OpenWindow(Config.WindowKey.SHOW_DORAEMOND_SKILL, 
 			new ArrayList() {id}, true);
 	}
 

@@ -96,7 +96,7 @@ public class Sales
                 ArrayList arr = new ArrayList();
                 arr.Add(gift_id);
                 arr.Add( callback );
-                wm.OpenWindow(Config.WindowKey.GiftWindow,arr);
+                wm.OpenWindow(Config.WindowKey.GIFT,arr);
             }
             else
             {
@@ -121,7 +121,7 @@ public class Sales
                     ArrayList args = new ArrayList();
                     args.Add(Configer.GetConfig(function + "_说明.st"));
                     args.Add(alert);
-                    wmm.OpenWindow(Config.WindowKey.ALERT_BOX, args);
+                    wmm.OpenWindow(Config.WindowKey.ALERT, args);
                 }));
             }
             else

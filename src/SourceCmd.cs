@@ -62,7 +62,7 @@ public class SourceCmd : AlertBoxMessageCallBack {
 		if (main!=null) {
 			main.RefreshFundUI();
 		}
-		WindowManager.GetInstance().OpenWindowWait (Config.WindowKey.BUY_FUND_SUCCESS, 
+		WindowManager.GetInstance().OpenWindowWait (Config.WindowKey.SHOW_GET, 
 		                                        new ArrayList(){1, (int)source_id, num}, 0.5f);
 	}
 }

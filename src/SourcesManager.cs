@@ -24,6 +24,8 @@ public class SourcesManager
     private Dictionary<string, int> _obj_ids = null;
 
     public string[] source_name = new string[]{"钻石", "钱币", "铜锣烧" } ;
+    // Kinds of goods by their index in source_name.
+    public enum GoodKind { EnergyPack = 2 }
     public string[] char_name = new string[]{"大雄", "小夫", "静香", "胖虎" } ;
     public string[] himi_item_name = new string[]{"材质变换机", "机器人药丸收回磁铁", "印象灯", "超级手套", 
         "防护罩", "速成珍珠", "印象贝雷帽", "万宝槌", "筋斗云饵料", "采钱蜂", "幸运月", "隐身棒" };

@@ -46,7 +46,7 @@ public class StateManager : MonoBehaviour {
         // native side to exit.
         if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Home))
         {
-            if (_state == (int)Config.State.GAMING)
+            if (_state == (int)Config.State.GAME_CORE)
             {
                 //游戏暂停
                 GameEventCanter.GetInstance().TriggerEvent_MGame_GamePause();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bratevel.Localshare.Protocol;
 
 public class TaskReowrdCmd{
 	private int id;
@@ -25,7 +24,7 @@ public class TaskReowrdCmd{
 			w.list.Refresh();
 		}
 		// The argument list is passed to the reward popup as 1, reward type and count.
-		WindowManager.GetInstance().OpenWindow(Config.WindowKey.REWORD_POP,new System.Collections.ArrayList(){1,reword,count},false);
+		WindowManager.GetInstance().OpenWindow(Config.WindowKey.SHOW_GET,new System.Collections.ArrayList(){1,reword,count},false);
 		Main m = StateManager.GetInstance().GetCurrentStateContent().GetComponent<Main>();
 		if(m != null){
 			m.RefreshFundUI();

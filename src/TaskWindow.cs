@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bratevel.Localshare.Protocol;
 
 /*
 每日任务及成就窗体的注册协议，通过将需要公用组件的成对UILIst与UIItem绑定在窗体脚本，在需要使用List时通过Window基类里的方法Awake方法寻找并注册窗体所包含的UIList

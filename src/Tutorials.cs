@@ -113,7 +113,7 @@ public class Tutorials : MonoBehaviour {
 					//没有指令
 					break;
 				case "主菜单界面":
-					WindowManager.GetInstance().CloseWindow();
+					WindowManager.GetInstance().CloseWindow(true);
 					break;
 				case "道具商店":
 					//进入无尽模式

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Bratevel.Localshare.Protocol;
 
 /*
 教程窗体的注册协议，通过将需要公用组件的单个或成对UILIst与UIItem绑定在窗体脚本的成员变量中，子窗口被初始化时将自动与列表绑定(方法为在窗体父类Window方法Awake中进行子类寻找)，需要在OnStart接口中实例化
@@ -44,6 +43,6 @@ public class TutorialsWindow : Window
 	{
 		Main m = StateManager.GetInstance().GetCurrentStateContent().GetComponent<Main>();
 		m.shop.GameStart();
-		WindowManager.GetInstance().CloseWindow();
+		WindowManager.GetInstance().CloseWindow(false);
 	}
 }

@@ -63,6 +63,12 @@ public class VTools{
 		func ();
 	}
 
+	//读取配置,把文本交给回调
+	public static IEnumerator LoadConfig(string path, System.Action<string> onLoaded){
+		onLoaded (MiddleApi.getFileDataFromConfig (path));
+		yield break;
+	}
+
 	//加载场景的原数据
 	public static string[] LoadStageDataString(string[] ids){
 		string[] result = null;

@@ -1,6 +1,6 @@
 using System.Collections;
 using Holoville.HOTween;
-using Config;
+using static Config;
 using UnityEngine;
 
 /// <summary>

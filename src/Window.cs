@@ -1,5 +1,5 @@
 using System.Collections;
-using Config;
+using static Config;
 using UnityEngine;
 
 /// <summary>
@@ -55,7 +55,7 @@ public class Window : MonoBehaviour, IWindow
     public virtual void CloseSelf()
     {
         // Closes through WindowManager rather than destroying directly. Close does the Destroy.
-        WindowManager.GetInstance().CloseWindow();
+        WindowManager.GetInstance().CloseWindow(false);
     }
 
     protected virtual void OnStart()

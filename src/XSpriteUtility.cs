@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using MyXMLTest;
 
 public static class XSpriteUtility{
 	//从StreamingAssets目录中加载Xprite
