@@ -405,7 +405,7 @@ public class AutoSetButtonLogic : MonoBehaviour {
                XNSprite sp = GetComponent<XNSprite>();
                // The end-of-animation event is fired by hand before stopping, so any listeners
                // still run when the intro is skipped.
-               sp.frameEvent.OnAnimaEnd();
+               sp.frameEvent.OnTrigger(sp.gameObject);
                sp.Stop();
                break;
             case COMMAND.GET_TASK_REWORD:

@@ -43,10 +43,10 @@ public class GameLoader : IMGameLoader, IFrameEvent
 	public void onLoaded()
 	{
 		this.winMgr.CloseWindow(true, null, null, 0f);
-		this.OnAnimaEnd();
+		this.OnTrigger(null);
 		this.winMgr.CloseLoading();
 	}
-	public void OnAnimaEnd()
+	public void OnTrigger(object o)
 	{
 		if (this.anima != null)
 		{
@@ -73,7 +73,7 @@ public class GameLoader : IMGameLoader, IFrameEvent
 			WindowSettings.GetInstance().setPlanPosition(component.transform, Config.ViewAlign.BOTTOM_LEFT);
 			if (Config.Instance.run_on_oge_tv)
 			{
-				GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(false, ControlButton.All);
+				GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(false);
 			}
 		}
 	}

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Results screen for a finished run. Score and coin bonuses are computed in initWithData, and
-/// rewards and records are written once in OnAnimaEnd.
+/// rewards and records are written once in OnTrigger.
 /// </summary>
 public class GameResult : MonoBehaviour, IState, IFrameEvent
 {
@@ -122,10 +122,10 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 	public void BackToMenu()
 	{
 		// Leaving before the background animation ends would skip the reward and record writes, so
-		// they are forced here first. OnAnimaEnd's guard keeps them from running twice.
+		// they are forced here first. OnTrigger's guard keeps them from running twice.
 		if (!anima_last_frame)
 		{
-			OnAnimaEnd();
+			OnTrigger(null);
 		}
 		// In Normal mode the first press only shows the sales push, whose callback changes state.
 		// A second press then leaves by the normal path.
@@ -298,7 +298,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 				}
 			}
 			// Entry 0 of each list holds the base value, with x = -1. Later entries use x as an
-			// icon index (0 role, 1 coin pet, 2 coin-up) that OnAnimaEnd reads, so the order of
+			// icon index (0 role, 1 coin pet, 2 coin-up) that OnTrigger reads, so the order of
 			// adds matters.
 			up_coin.Add(new Vector2(-1f, num3));
 			up_score.Add(new Vector2(-1f, num));
@@ -347,7 +347,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			{
 				num30 += (int)up_score[k].y;
 			}
-			// The Normal-mode layout is score, distance, coins, item string, role. OnAnimaEnd
+			// The Normal-mode layout is score, distance, coins, item string, role. OnTrigger
 			// reads indices 0 and 2.
 			result_value_list = new List<object>
 			{
@@ -420,7 +420,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 				int selectedRole2 = instance.GetSelectedRole();
 				// Win backgrounds use frames 6 to 8, one per star total from 2 to 4.
 				bg_spr_frame = resultStar + 4;
-				// The mission layout is mission index then star byte. OnAnimaEnd unboxes index 1
+				// The mission layout is mission index then star byte. OnTrigger unboxes index 1
 				// as byte, so it must stay a byte.
 				result_value_list = new List<object>
 				{
@@ -486,7 +486,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 		return transform;
 	}
 
-	public void OnAnimaEnd()
+	public void OnTrigger(object o)
 	{
 		// Rewards and records are granted once per screen, whether the animation ends or the
 		// player leaves early.

@@ -102,7 +102,7 @@ public class GiftEffectWindow : Window, IFrameEvent
     }
 
     //on ani end
-    public void OnAnimaEnd()
+    public void OnTrigger(object o)
     {
         int len = items.Length;
         for (int i = 0; i < len; i++)

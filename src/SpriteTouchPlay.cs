@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Plays a one-shot reaction only while the sprite is in its idle action; OnAnimaEnd returns it to
+/// Plays a one-shot reaction only while the sprite is in its idle action; OnTrigger returns it to
 /// the idle loop.
 /// </summary>
 public class SpriteTouchPlay : MonoBehaviour, IFrameEvent {
@@ -45,7 +45,7 @@ public class SpriteTouchPlay : MonoBehaviour, IFrameEvent {
     /// LoopTimes 0 is set for idle and 1 for reactions, so only reactions reach this end callback
     /// and restore idle.
     /// </summary>
-    public void OnAnimaEnd() {
+    public void OnTrigger(object o) {
         if (sprite.Action != org_action) {
             sprite.Action = org_action;
             sprite.LoopTimes = 0;
