@@ -104,12 +104,12 @@ public class XLSystem
     private void change_state(int target)
     {
         // state
-        if (_machines[_curr_machine_index].blocks[target].type == XLStateDefine.XLStateBlockType.State)
+        if (_machines[_curr_machine_index].blocks[target].type == XLBlock.BLOCK_STATE)
         {
             _curr_state = (XLState)_machines[_curr_machine_index].blocks[target];
             _observer.ChangeState(_curr_state);
         }
-        else if (_machines[_curr_machine_index].blocks[target].type == XLStateDefine.XLStateBlockType.Exit)
+        else if (_machines[_curr_machine_index].blocks[target].type == XLBlock.BLOCK_EXIT)
         {
             _end = true;
             _observer.EndPhase((XLExit)_machines[_curr_machine_index].blocks[target]);
