@@ -50,23 +50,8 @@ public class LuaScriptMgr
 		Instance = this;
 		lua = new LuaState();
 		IntPtr L = lua.L;
-		// require looks in the script store too: the searcher for Lua files is replaced by Loader.
-		LuaDLL.lua_getfield(L, LuaDLL.LUA_GLOBALSINDEX, "package");
-		LuaDLL.lua_getfield(L, -1, "loaders");
-		LuaState.PushFunction(L, Loader);
-		LuaDLL.lua_rawseti(L, -2, 2);
-		LuaDLL.lua_pop(L, 2);
-		// The project's binder (src/LuaBinder.cs) registers the wraps. It is looked up by name, not
-		// called directly, so that this stand-in builds while some wrap it names does not yet.
-		Type binder = Type.GetType("LuaBinder");
-		if (binder == null)
-		{
-			Debug.LogError("LuaBinder is not in the build: no wraps registered");
-		}
-		else
-		{
-			binder.GetMethod("Bind").Invoke(null, new object[] { L });
-		}
+		// The project's binder (src/LuaBinder.cs) registers the wraps.
+		LuaBinder.Bind(L);
 	}
 
 	/// <summary>
@@ -162,23 +147,6 @@ public class LuaScriptMgr
 			return null;
 		}
 		return data;
-	}
-
-	[MonoPInvokeCallback(typeof(LuaCSFunction))]
-	static int Loader(IntPtr L)
-	{
-		string file = GetString(L, 1).Replace('.', '/') + ".lua";
-		byte[] code = ReadScript(file);
-		if (code == null)
-		{
-			LuaDLL.lua_pushstring(L, "\n\tno script '" + file + "' in the script store");
-			return 1;
-		}
-		if (LuaDLL.luaL_loadbuffer(L, code, (UIntPtr)code.Length, "@" + file) != 0)
-		{
-			LuaDLL.luaL_error(L, LuaDLL.lua_tostring(L, -1));
-		}
-		return 1;
 	}
 
 	/// <summary>
