@@ -49,7 +49,8 @@ namespace UnityEngine
 
 	public delegate void AndroidJavaRunnable();
 
-	// a Java object on the device: calls return defaults (an object result is another such object)
+	// a Java object on the device: calls return defaults (an empty string for a string, another such object
+	// for an object)
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
@@ -64,6 +65,8 @@ namespace UnityEngine
 
 		static T Default<T>()
 		{
+			if (typeof(T) == typeof(string))
+				return (T)(object)"";
 			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject("java.lang.Object") : default(T);
 		}
 	}
