@@ -258,13 +258,14 @@ namespace LitJson
 			{
 				JSONArray array = new JSONArray();
 				pos++;
-				if (Next() == ']')
-				{
-					pos++;
-					return array;
-				}
 				while (true)
 				{
+					// a comma before the closing bracket is let through, as NewMainTest's item list needs
+					if (Next() == ']')
+					{
+						pos++;
+						return array;
+					}
 					array.items.Add(ReadValue());
 					if (Next() == ']')
 					{

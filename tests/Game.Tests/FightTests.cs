@@ -103,6 +103,9 @@ public class FightTests : TestWorld
 		Assert.Equal(100f, data.Once_hp);
 		Assert.Equal("1", data.petDatas["20000"].petSkillId);
 		Assert.Equal(0, data.fightMaxTime);
+		// a slot before the last leaves a comma at the end of the item list: "[10,]"
+		data.InitOnceGameData(LauncherJson("{\"fight_mode\":1,\"use_shop_item_0\":1}"));
+		Assert.Equal(new[] { "10" }, data.needShowTipShopItemIds);
 
 		data.InitOnceGameData(LauncherJson("{\"fight_mode\":2,\"doko_time\":45}"));
 		Assert.Equal(GameData.GAME_MODE_DOKODEMO_DOOR, data.gameMode);
