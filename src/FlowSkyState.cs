@@ -83,7 +83,7 @@ public class FlowSkyState : FlowState {
         skyFlyedDistance = 0;
         into_fly_step = 5f;
 
-        SkyStageData.Single.current_stage_index = gameMain.currentStageID;
+        SkyStageData.Single.current_stage_index = gameMain.currentStageOrder;
         skySpeed = SkyStageData.Single.stage_cfg[SkyStageData.Single.current_stage_index].scroll_spd;
 
         // Battery capacity comes from the copter item level, so the field default of 110 is always
@@ -113,7 +113,7 @@ public class FlowSkyState : FlowState {
 
         enemy_hp_bar_perfab = (GameObject)Resources.Load(SkyConfig.Instance.enemy_hp_bar_perfab);
 
-        bgLayerPerfab = Resources.Load<StageBackgroundLayer>(SkyConfig.Instance.bg_source_name_dir + ((gameMain.currentStage.backgroundId) + 1).ToString());
+        bgLayerPerfab = Resources.Load<StageBackgroundLayer>(SkyConfig.Instance.bg_source_name_dir + ((gameMain.currentStage.backgroudOrder) + 1).ToString());
 
         // The instance is destroyed at once; the real background layer is instantiated again when
         // the fade-to-white peaks.
@@ -147,7 +147,7 @@ public class FlowSkyState : FlowState {
         // Picks the right-most themed container floor so generated floors continue from its far
         // edge with the same theme.
         for (int i=floors.Count-1; i>=0; i--) {
-            if (floors[i].FloorType == FloorType.container && floors[i].themeID!=0) {
+            if (floors[i].FloorType == FloorType.Floor && floors[i].themeID!=0) {
                 if (floors[i].GetPosition().x > x) {
                     x = floors[i].GetPosition().x;
                     theChoose = i;
@@ -167,7 +167,7 @@ public class FlowSkyState : FlowState {
         gameMain.Player.BanOperate();
 
         // Unsubscribed in Exit; Enter and Exit must stay paired or the handler is attached twice.
-        GameEventCanter.GetInstance().Event_OnRoleObjectChanged += onChangeRole;
+        GameEventCanter.GetInstance().Event_Player_RoleChanged += onChangeRole;
     }
 
     public override void Exit() {
@@ -197,7 +197,7 @@ public class FlowSkyState : FlowState {
 		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SourcesManager.Instance.IsVisiButton(), ControlButton.All);
         GameEventCanter.GetInstance().TriggerEvent_MGame_Gui_TouchBarVisble(false);
 
-        GameEventCanter.GetInstance().Event_OnRoleObjectChanged -= onChangeRole;
+        GameEventCanter.GetInstance().Event_Player_RoleChanged -= onChangeRole;
 
         gameMain.Player.CanclBanOperate();
     }
@@ -283,7 +283,7 @@ public class FlowSkyState : FlowState {
                                 		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SkyModeConfig.Single.ctrlType == 0, ControlButton.All);
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_Gui_TouchBarVisble(SkyModeConfig.Single.ctrlType == 1);
 
-                                        GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowStageName(MGameMain.MissionType.fly, (gameMain.currentStageID + 1).ToString(), (gameMain.currentStageStepID + 1).ToString());
+                                        GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowStageName(MGameMain.MissionType.fly, (gameMain.currentStageOrder + 1).ToString(), (gameMain.currentStageStepID + 1).ToString());
 
                                     } else {
                                         // While fading, the ground scrolls down by 120 per second
@@ -454,7 +454,7 @@ public class FlowSkyState : FlowState {
                                 // Fires once, on the frame whiteValue crosses below zero.
                                 if (last_left > 0 && whiteValue < 0) {
                                     //离开Boss场景之前开始播放动作
-                                    gameMain.Player.PlayExitSkyAnimation(()=>{
+                                    gameMain.Player.PlayPickoffAnimation(()=>{
                                         gameMain.Player.FlyExit();
                                     });
                                     gameMain.currentPet.ExitAttackMode();
@@ -507,7 +507,7 @@ public class FlowSkyState : FlowState {
                                 // waits for the exit animation callback.
                                 if (low_was > 0 && low_altitude <= 0) {
                                     //离开Boss场景之前开始播放动作
-                                    gameMain.Player.PlayExitSkyAnimation(()=>{
+                                    gameMain.Player.PlayPickoffAnimation(()=>{
                                         gameMain.Player.FlyExit();
                                         nowState = SkyState.Exiting;
                                     });
@@ -709,7 +709,8 @@ public class FlowSkyState : FlowState {
         effect_emt.Bron(10, boss.Transform.position);
     }
 
-    void onChangeRole(GameCharacter role) {
+    void onChangeRole(string roleID) {
+        GameCharacter role = gameMain.Player;
         if (gameFlow.GetFlowState() == GameFlowState.flyMode) {
             buttle_emt.Fire(fire_interval, fire_interval);
             // The replacement role is put back at the screen x recorded when the climb finished.
@@ -742,7 +743,7 @@ public class FlowSkyState : FlowState {
         Floor floorPosfab = gameMain.resourcesLoader.GetFloorPrefab(0, 0);
 
         Floor newfloor = (Floor)ObjectFactory.CreateObject(floorPosfab, gameMain.bonustimeElementLayer);
-        newfloor.SetFloor(floorTheme, ThemeElementType.floor_Normal);
+        newfloor.SetFloor((int)ThemeElementType.floor_Normal, floorTheme);
 
         Transform t = newfloor.transform;
         t.localScale = Vector3.one;

@@ -257,7 +257,7 @@ public class FlowState_SkyBonus:FlowState
 					role.CacheTransform.localPosition=new Vector2(gameMain.roleBebinPosition.x,gameMain.gameHeight);
 					
 					if(gameMain.currentPet!=null){
-						gameMain.currentPet.CacheTransform.localPosition=role.CacheTransform.localPosition+gameMain.petPositionFromRole;
+						gameMain.currentPet.CacheTransform.localPosition=(Vector2)role.CacheTransform.localPosition+gameMain.petPositionFromRole;
 					}
 					
 					role.BonusWait();

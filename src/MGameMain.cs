@@ -198,6 +198,8 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
     [HideInInspector]
     public bool bonusEnabled = true;
     [HideInInspector]
+    public MGameState gameState;
+    [HideInInspector]
     public float hpConsumeSpeed = 1;
 
     [Header("[踩怪爆金币设置]")]

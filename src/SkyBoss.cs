@@ -94,7 +94,7 @@ public class SkyBoss : ObstacleBase, XIEmitterEventTrigger,XILProcss {
 	}
 	
 	public override void UnderAttack(float attack){
-		if(gameMain.Player.IsDead)return;
+		if(MGameMain.GetInstance().Player.IsDead)return;
 		// While escaping, hits drop an item near the boss instead of doing damage.
 		if(_escape_ing){
 			Vector3 p = myTransform.localPosition;

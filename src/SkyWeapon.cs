@@ -24,8 +24,8 @@ public class SkyWeapon {
     public SkyWeapon() { }
 
     public void Init() {
-        int doraemonID = GameData.GetInstance().pet;
-        int level = GameData.GetInstance().petLevel;
+        int doraemonID = SourcesManager.Instance.GetSelectedDoraemon();
+        int level = SourcesManager.Instance.GetDoraemonLevel((ushort)doraemonID) - 1;
 
         string[] buttles = new string[]{
             "BM-Buttle/BM-Buttle_Normal",

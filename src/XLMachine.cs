@@ -29,6 +29,10 @@ public class XLBlock
 /// </summary>
 public class XLCondition
 {
+    // operotor values; any other value compares for equality (SkyBoss.operotorcmp)
+    public const short GREAT = 1;
+    public const short LESS = 2;
+
     public short content;
     public short operotor;
     public int value;
@@ -114,6 +118,16 @@ public class XLPass
 
 public class XLState : XLBlock
 {
+    // values[0] of a state: what the boss does in it (SkyBoss.ChangeState)
+    public const int IDLE = 0;
+    public const int FOUGHT = 1;
+    public const int EVENT = 2;
+    public const int ESCAPE = 3;
+    public const int HOLD_HP = 4;
+    public const int PURSUIT = 5;
+    public const int RAPIDLY_MOVE = 6;
+    public const int DIE = 7;
+
     public XLPass[] pass_s;
 
     /// <summary>
