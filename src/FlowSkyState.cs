@@ -70,11 +70,16 @@ public class FlowSkyState : FlowState {
 
     /// <summary>
     /// Builds all emitters and wires them together before the flow enters; onComplete is called
-    /// synchronously at the end.
+    /// at the end, after the sky tables are loaded on the first Init.
     /// </summary>
     public override void Init(System.Action onComplete) {
         gameMain = MGameMain.GetInstance();
         gameData = GameData.GetInstance();
+
+        if (SkyStageData.Single.stage_cfg == null) {
+            gameMain.StartCoroutine(SkyModeConfig.Single.Load(() => gameMain.StartCoroutine(SkyStageData.Single.Load(() => gameMain.StartCoroutine(SkyBossData.Single.Load(() => Init(onComplete)))))));
+            return;
+        }
 
         stateStep = 0;
         timer = 0;

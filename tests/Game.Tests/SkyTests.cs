@@ -1,0 +1,133 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Sky mode: the boss's XL state machine, the emitters that time the waves, and the fly mission's
+// switch into the fly state.
+public class SkyTests : TestWorld
+{
+	// Answers conditions as SkyBoss does for its HP (content 1) and action time (content 0).
+	class Boss : XILProcss
+	{
+		public int hp = 100;
+		public int time;
+		public List<int> states = new List<int>();
+		public XLExit exit;
+
+		public bool Procss(XLCondition cdt)
+		{
+			int v = cdt.content == 1 ? hp : time;
+			return cdt.operotor == XLCondition.LESS ? v < cdt.value : cdt.operotor == XLCondition.GREAT ? v > cdt.value : v == cdt.value;
+		}
+
+		public void ChangeState(XLState state) { states.Add(state.values[0]); }
+		public void EndPhase(XLExit exit) { this.exit = exit; }
+	}
+
+	class Counter : XIEmitterEventTrigger
+	{
+		public List<int> phases = new List<int>();
+		public void onBron(int phase) { phases.Add(phase); }
+	}
+
+	// Drives an emitter once a frame, as FlowSkyState's update does.
+	class Driver : MonoBehaviour
+	{
+		public XEmitter emitter;
+		void Update() { emitter.Update(); }
+	}
+
+	// Big-endian, as XInStream reads.
+	static void Put(List<byte> b, int v, int size)
+	{
+		for (int i = size - 1; i >= 0; i--)
+			b.Add((byte)(v >> (8 * i)));
+	}
+
+	// One state block: one pass to target on one condition, then the values.
+	static void State(List<byte> b, int target, int content, int op, int value, params int[] values)
+	{
+		Put(b, XLBlock.BLOCK_STATE, 1);
+		Put(b, 1, 2); Put(b, target, 2); Put(b, 1, 2);
+		Put(b, content, 2); Put(b, op, 2); Put(b, value, 4);
+		Put(b, values.Length, 2);
+		foreach (int v in values)
+			Put(b, v, 4);
+	}
+
+	static byte[] Machine(int machines)
+	{
+		List<byte> b = new List<byte>();
+		Put(b, machines, 2);
+		Put(b, 0, 2); Put(b, 3, 2);
+		State(b, 1, 1, XLCondition.LESS, 50, XLState.IDLE);
+		State(b, 2, 0, XLCondition.GREAT, 3, XLState.ESCAPE);
+		Put(b, XLBlock.BLOCK_EXIT, 1); Put(b, 1, 2); Put(b, 1, 4);
+		return b.ToArray();
+	}
+
+	[Fact]
+	public void TheBossMachineMovesOnItsConditionsAndEndsAtTheExit()
+	{
+		Boss boss = new Boss();
+		XLSystem ai = new XLSystem();
+		ai.SetObserver(boss);
+		ai.Parse(new XInStream(Machine(1)));
+		ai.ChangeMachine(0);
+		Assert.Equal(XLState.IDLE, ai.GetStateValueAt(0));
+
+		ai.Run();
+		Assert.Empty(boss.states);
+
+		boss.hp = 40;
+		ai.Run();
+		Assert.Equal(new[] { XLState.ESCAPE }, boss.states);
+		Assert.Equal(XLBlock.BLOCK_STATE, ai.GetStateBlockType());
+
+		boss.time = 4;
+		ai.Run();
+		Assert.Equal(1, boss.exit.values[0]);
+		boss.hp = 10;
+		ai.Run();
+		Assert.Single(boss.states);
+	}
+
+	[Fact]
+	public void ACutStreamKeepsTheMachinesReadBeforeTheCut()
+	{
+		XLSystem ai = new XLSystem();
+		ai.SetObserver(new Boss());
+		ai.Parse(new XInStream(Machine(2)));
+		ai.ChangeMachine(0);
+		Assert.Equal(XLState.IDLE, ai.GetStateValueAt(0));
+		Assert.Throws<System.NullReferenceException>(() => ai.ChangeMachine(1));
+	}
+
+	static Counter Run(System.Action<XEmitter> start, int frames)
+	{
+		Counter c = new Counter();
+		XEmitter emitter = new XEmitter(c);
+		start(emitter);
+		new GameObject("sky").AddComponent<Driver>().emitter = emitter;
+		Engine.Step(frames);
+		return c;
+	}
+
+	[Fact]
+	public void AnEmitterCallsOnBronForEachPhase()
+	{
+		Engine.frameTime = 0.1f;
+		// at listed times, one phase a frame, then it stops
+		Assert.Equal(new[] { 0, 1, 2 }, Run(e => e.Fire(new float[] { 0.15f, 0.15f, 0.35f }), 10).phases);
+		// a count of shots after a delay and at an interval
+		Assert.Equal(new[] { 0, 1, 2 }, Run(e => e.Bron(3, 0.25f, 0.2f), 20).phases);
+		// without a count it keeps firing, the later shots carrying -1
+		List<int> endless = Run(e => e.Fire(0.22f, 0.22f), 8).phases;
+		Assert.Equal(new[] { -1, -1 }, endless.GetRange(1, endless.Count - 1));
+		// a pause holds the shots back for its time, which also becomes the first shot's delay
+		Counter held = Run(e => { e.Bron(2, 0.05f, 0.1f); e.Pause(0.45f); }, 8);
+		Assert.Empty(held.phases);
+		Engine.Step(2);
+		Assert.Equal(new[] { 0, 1 }, held.phases);
+	}
+}
