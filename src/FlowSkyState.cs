@@ -199,7 +199,7 @@ public class FlowSkyState : FlowState {
         gameMain.gameState = MGameState.normal;
 
         GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowBattery(false);
-		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SourcesManager.Instance.IsVisiButton(), ControlButton.All);
+		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SourcesManager.Instance.IsVisiButton());
         GameEventCanter.GetInstance().TriggerEvent_MGame_Gui_TouchBarVisble(false);
 
         GameEventCanter.GetInstance().Event_Player_RoleChanged -= onChangeRole;
@@ -245,11 +245,11 @@ public class FlowSkyState : FlowState {
                                         gameMain.currentPet.EnterAttackMode();
                                         gameMain.RoleLayerOutElementContainer(true);
                                         PlugVector3Path ppath = new PlugVector3Path(SkyModeConfig.Single.up_sky_action_pos, PathType.Curved);
-                                        HOTween.To(player.MyTransform, SkyModeConfig.Single.up_sky_use_time, new TweenParms().
+                                        HOTween.To(player.CacheTransform, SkyModeConfig.Single.up_sky_use_time, new TweenParms().
                                                    Prop("localPosition", ppath).OnComplete(()=>{
                                             gameMain.RoleLayerOutElementContainer(false);
-                                            role_in_screen_x = player.MyTransform.position.x;
-                                            fly_to_position = player.MyTransform.localPosition;
+                                            role_in_screen_x = player.CacheTransform.position.x;
+                                            fly_to_position = player.CacheTransform.localPosition;
                                         }));
                                     });
                                 });
@@ -285,7 +285,7 @@ public class FlowSkyState : FlowState {
 
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_BatteryChang(skyFlyBattery, skyFlyBatteryMax);
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowBattery(true);
-                                		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SkyModeConfig.Single.ctrlType == 0, ControlButton.All);
+                                		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SkyModeConfig.Single.ctrlType == 0);
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_Gui_TouchBarVisble(SkyModeConfig.Single.ctrlType == 1);
 
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowStageName(MGameMain.MissionType.fly, (gameMain.currentStageOrder + 1).ToString(), (gameMain.currentStageStepID + 1).ToString());
@@ -453,8 +453,8 @@ public class FlowSkyState : FlowState {
                                 // left gives 90.
                                 float shift = back_count * 30f;
                                 gameMain.SetElementVerticalShift(shift);
-                                if ((shift + gameMain.Player.MyTransform.localPosition.y) < boss_b_y) {
-                                    gameMain.Player.MyTransform.localPosition = new Vector3(gameMain.Player.MyTransform.localPosition.x, boss_b_y - shift, 0);
+                                if ((shift + gameMain.Player.CacheTransform.localPosition.y) < boss_b_y) {
+                                    gameMain.Player.CacheTransform.localPosition = new Vector3(gameMain.Player.CacheTransform.localPosition.x, boss_b_y - shift, 0);
                                 }
                                 // Fires once, on the frame whiteValue crosses below zero.
                                 if (last_left > 0 && whiteValue < 0) {
@@ -504,8 +504,8 @@ public class FlowSkyState : FlowState {
                                         low_altitude = 0;
                                     }
 
-                                    if ((shift + gameMain.Player.MyTransform.localPosition.y) < boss_b_y) {
-                                        gameMain.Player.MyTransform.localPosition = new Vector3(gameMain.Player.MyTransform.localPosition.x, boss_b_y - shift, 0);
+                                    if ((shift + gameMain.Player.CacheTransform.localPosition.y) < boss_b_y) {
+                                        gameMain.Player.CacheTransform.localPosition = new Vector3(gameMain.Player.CacheTransform.localPosition.x, boss_b_y - shift, 0);
                                     }
                                 }
                                 // Fires once when low_altitude hits zero; the switch to Exiting
@@ -574,13 +574,13 @@ public class FlowSkyState : FlowState {
                     // inside the sky band.
                     float t_shift = (t.position.y - touch_dsy) * SkyModeConfig.Single.touch_move_pixel;
 
-                    if (gameMain.Player.MyTransform.localPosition.y + t_shift > max_height) {
-                        t_shift = max_height - gameMain.Player.MyTransform.localPosition.y;
-                    } else if (gameMain.Player.MyTransform.localPosition.y + t_shift < min_hieght) {
-                        t_shift = min_hieght - gameMain.Player.MyTransform.localPosition.y;
+                    if (gameMain.Player.CacheTransform.localPosition.y + t_shift > max_height) {
+                        t_shift = max_height - gameMain.Player.CacheTransform.localPosition.y;
+                    } else if (gameMain.Player.CacheTransform.localPosition.y + t_shift < min_hieght) {
+                        t_shift = min_hieght - gameMain.Player.CacheTransform.localPosition.y;
                     }
 
-                    fly_to_position = gameMain.Player.MyTransform.localPosition + Vector3.up * t_shift;
+                    fly_to_position = gameMain.Player.CacheTransform.localPosition + Vector3.up * t_shift;
                     touch_dsy = t.position.y;
                         break;
             }
@@ -590,7 +590,7 @@ public class FlowSkyState : FlowState {
     void movingUpdate(){
         if (!gameMain.Player.IsBanOperating()) {
             // Moves halfway to the target each frame, so the approach is frame-rate dependent.
-            gameMain.Player.MyTransform.localPosition += 0.5f * (fly_to_position - gameMain.Player.MyTransform.localPosition);
+            gameMain.Player.CacheTransform.localPosition += 0.5f * (fly_to_position - gameMain.Player.CacheTransform.localPosition);
         }
 
         float dis = gameMain.Player.GetNowSpeed() * Time.deltaTime;
@@ -719,7 +719,7 @@ public class FlowSkyState : FlowState {
         if (gameFlow.GetFlowState() == GameFlowState.flyMode) {
             buttle_emt.Fire(fire_interval, fire_interval);
             // The replacement role is put back at the screen x recorded when the climb finished.
-            role.MyTransform.position = new Vector3(role_in_screen_x, role.MyTransform.localPosition.y);
+            role.CacheTransform.position = new Vector3(role_in_screen_x, role.CacheTransform.localPosition.y);
 
             List<ObstacleBase> dora_obs = gameFlow.GetOnSceneObstacleList();
             for (int i = dora_obs.Count - 1; i >= 0; i--) {

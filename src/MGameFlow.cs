@@ -355,6 +355,8 @@ public class MGameFlow : MonoBehaviour {
                     RefreshMapData(true);
                     break;
                 case MGameMain.MissionType.fly:
+                    stateDict.Add(GameFlowState.flyMode, new FlowSkyState(this, GameFlowState.flyMode));
+                    stateDict.Add(GameFlowState.bossMode, new FlowState_Boss(this, GameFlowState.bossMode));
                     break;
                 case MGameMain.MissionType.boss:
                     stateDict.Add(GameFlowState.bossMode, new FlowState_Boss(this, GameFlowState.bossMode));

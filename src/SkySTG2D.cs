@@ -155,7 +155,7 @@ public class SkyEnemyCreator
         }
         if(enemy_prop.lock_player)
         {
-          enemy.lockTarget(MGameMain.GetInstance().Player.MyTransform);
+          enemy.lockTarget(MGameMain.GetInstance().Player.CacheTransform);
         }
         flow.AddObstacleAtSceneObstacleList(enemy);
     }

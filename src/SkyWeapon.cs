@@ -49,7 +49,7 @@ public class SkyWeapon {
             // When the pet fires, the config offset for that pet replaces the default offset.
             firePos = orgPos = SkyModeConfig.Single.doraFrieOffset[doraemonID];
         } else {
-            firePoint = MGameMain.GetInstance().Player.MyTransform;
+            firePoint = MGameMain.GetInstance().Player.CacheTransform;
         }
     }
 
