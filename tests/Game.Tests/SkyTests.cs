@@ -130,4 +130,20 @@ public class SkyTests : TestWorld
 		Engine.Step(2);
 		Assert.Equal(new[] { 0, 1 }, held.phases);
 	}
+
+	[Fact]
+	public void AFlyMissionStartsInTheFlyState()
+	{
+		GameData.GetInstance().gameMode = GameData.GAME_MODE_MISSION;
+		GameObject fight = new GameObject("GameFight");
+		MGameMain main = fight.AddComponent<MGameMain>();
+		MGameFlow flow = fight.AddComponent<MGameFlow>();
+		main.missionType = MGameMain.MissionType.fly;
+
+		// Init registers the states, then stops at the floor prefab (the ResourcesLoader is a prefab)
+		Assert.Throws<System.NullReferenceException>(() => flow.Init(main));
+		// the fly state is pushed and entered; Enter stops at the player, also a prefab
+		Assert.Throws<System.NullReferenceException>(() => flow.FlowStart());
+		Assert.Equal(GameFlowState.flyMode, flow.GetFlowState());
+	}
 }
