@@ -70,11 +70,16 @@ public class FlowSkyState : FlowState {
 
     /// <summary>
     /// Builds all emitters and wires them together before the flow enters; onComplete is called
-    /// synchronously at the end.
+    /// at the end, after the sky tables are loaded on the first Init.
     /// </summary>
     public override void Init(System.Action onComplete) {
         gameMain = MGameMain.GetInstance();
         gameData = GameData.GetInstance();
+
+        if (SkyStageData.Single.stage_cfg == null) {
+            gameMain.StartCoroutine(SkyModeConfig.Single.Load(() => gameMain.StartCoroutine(SkyStageData.Single.Load(() => gameMain.StartCoroutine(SkyBossData.Single.Load(() => Init(onComplete)))))));
+            return;
+        }
 
         stateStep = 0;
         timer = 0;
@@ -83,7 +88,7 @@ public class FlowSkyState : FlowState {
         skyFlyedDistance = 0;
         into_fly_step = 5f;
 
-        SkyStageData.Single.current_stage_index = gameMain.currentStageID;
+        SkyStageData.Single.current_stage_index = gameMain.currentStageOrder;
         skySpeed = SkyStageData.Single.stage_cfg[SkyStageData.Single.current_stage_index].scroll_spd;
 
         // Battery capacity comes from the copter item level, so the field default of 110 is always
@@ -113,7 +118,7 @@ public class FlowSkyState : FlowState {
 
         enemy_hp_bar_perfab = (GameObject)Resources.Load(SkyConfig.Instance.enemy_hp_bar_perfab);
 
-        bgLayerPerfab = Resources.Load<StageBackgroundLayer>(SkyConfig.Instance.bg_source_name_dir + ((gameMain.currentStage.backgroundId) + 1).ToString());
+        bgLayerPerfab = Resources.Load<StageBackgroundLayer>(SkyConfig.Instance.bg_source_name_dir + ((gameMain.currentStage.backgroudOrder) + 1).ToString());
 
         // The instance is destroyed at once; the real background layer is instantiated again when
         // the fade-to-white peaks.
@@ -147,7 +152,7 @@ public class FlowSkyState : FlowState {
         // Picks the right-most themed container floor so generated floors continue from its far
         // edge with the same theme.
         for (int i=floors.Count-1; i>=0; i--) {
-            if (floors[i].FloorType == FloorType.container && floors[i].themeID!=0) {
+            if (floors[i].FloorType == FloorType.Floor && floors[i].themeID!=0) {
                 if (floors[i].GetPosition().x > x) {
                     x = floors[i].GetPosition().x;
                     theChoose = i;
@@ -167,7 +172,7 @@ public class FlowSkyState : FlowState {
         gameMain.Player.BanOperate();
 
         // Unsubscribed in Exit; Enter and Exit must stay paired or the handler is attached twice.
-        GameEventCanter.GetInstance().Event_OnRoleObjectChanged += onChangeRole;
+        GameEventCanter.GetInstance().Event_Player_RoleChanged += onChangeRole;
     }
 
     public override void Exit() {
@@ -194,10 +199,10 @@ public class FlowSkyState : FlowState {
         gameMain.gameState = MGameState.normal;
 
         GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowBattery(false);
-		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SourcesManager.Instance.IsVisiButton(), ControlButton.All);
+		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SourcesManager.Instance.IsVisiButton());
         GameEventCanter.GetInstance().TriggerEvent_MGame_Gui_TouchBarVisble(false);
 
-        GameEventCanter.GetInstance().Event_OnRoleObjectChanged -= onChangeRole;
+        GameEventCanter.GetInstance().Event_Player_RoleChanged -= onChangeRole;
 
         gameMain.Player.CanclBanOperate();
     }
@@ -240,11 +245,11 @@ public class FlowSkyState : FlowState {
                                         gameMain.currentPet.EnterAttackMode();
                                         gameMain.RoleLayerOutElementContainer(true);
                                         PlugVector3Path ppath = new PlugVector3Path(SkyModeConfig.Single.up_sky_action_pos, PathType.Curved);
-                                        HOTween.To(player.MyTransform, SkyModeConfig.Single.up_sky_use_time, new TweenParms().
+                                        HOTween.To(player.CacheTransform, SkyModeConfig.Single.up_sky_use_time, new TweenParms().
                                                    Prop("localPosition", ppath).OnComplete(()=>{
                                             gameMain.RoleLayerOutElementContainer(false);
-                                            role_in_screen_x = player.MyTransform.position.x;
-                                            fly_to_position = player.MyTransform.localPosition;
+                                            role_in_screen_x = player.CacheTransform.position.x;
+                                            fly_to_position = player.CacheTransform.localPosition;
                                         }));
                                     });
                                 });
@@ -280,10 +285,10 @@ public class FlowSkyState : FlowState {
 
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_BatteryChang(skyFlyBattery, skyFlyBatteryMax);
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowBattery(true);
-                                		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SkyModeConfig.Single.ctrlType == 0, ControlButton.All);
+                                		GameEventCanter.GetInstance().TriggerEvent_Mgame_GUI_ControlButtonVisble(SkyModeConfig.Single.ctrlType == 0);
                                         GameEventCanter.GetInstance().TriggerEvent_MGame_Gui_TouchBarVisble(SkyModeConfig.Single.ctrlType == 1);
 
-                                        GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowStageName(MGameMain.MissionType.fly, (gameMain.currentStageID + 1).ToString(), (gameMain.currentStageStepID + 1).ToString());
+                                        GameEventCanter.GetInstance().TriggerEvent_MGame_GUI_ShowStageName(MGameMain.MissionType.fly, (gameMain.currentStageOrder + 1).ToString(), (gameMain.currentStageStepID + 1).ToString());
 
                                     } else {
                                         // While fading, the ground scrolls down by 120 per second
@@ -448,13 +453,13 @@ public class FlowSkyState : FlowState {
                                 // left gives 90.
                                 float shift = back_count * 30f;
                                 gameMain.SetElementVerticalShift(shift);
-                                if ((shift + gameMain.Player.MyTransform.localPosition.y) < boss_b_y) {
-                                    gameMain.Player.MyTransform.localPosition = new Vector3(gameMain.Player.MyTransform.localPosition.x, boss_b_y - shift, 0);
+                                if ((shift + gameMain.Player.CacheTransform.localPosition.y) < boss_b_y) {
+                                    gameMain.Player.CacheTransform.localPosition = new Vector3(gameMain.Player.CacheTransform.localPosition.x, boss_b_y - shift, 0);
                                 }
                                 // Fires once, on the frame whiteValue crosses below zero.
                                 if (last_left > 0 && whiteValue < 0) {
                                     //离开Boss场景之前开始播放动作
-                                    gameMain.Player.PlayExitSkyAnimation(()=>{
+                                    gameMain.Player.PlayPickoffAnimation(()=>{
                                         gameMain.Player.FlyExit();
                                     });
                                     gameMain.currentPet.ExitAttackMode();
@@ -499,15 +504,15 @@ public class FlowSkyState : FlowState {
                                         low_altitude = 0;
                                     }
 
-                                    if ((shift + gameMain.Player.MyTransform.localPosition.y) < boss_b_y) {
-                                        gameMain.Player.MyTransform.localPosition = new Vector3(gameMain.Player.MyTransform.localPosition.x, boss_b_y - shift, 0);
+                                    if ((shift + gameMain.Player.CacheTransform.localPosition.y) < boss_b_y) {
+                                        gameMain.Player.CacheTransform.localPosition = new Vector3(gameMain.Player.CacheTransform.localPosition.x, boss_b_y - shift, 0);
                                     }
                                 }
                                 // Fires once when low_altitude hits zero; the switch to Exiting
                                 // waits for the exit animation callback.
                                 if (low_was > 0 && low_altitude <= 0) {
                                     //离开Boss场景之前开始播放动作
-                                    gameMain.Player.PlayExitSkyAnimation(()=>{
+                                    gameMain.Player.PlayPickoffAnimation(()=>{
                                         gameMain.Player.FlyExit();
                                         nowState = SkyState.Exiting;
                                     });
@@ -569,13 +574,13 @@ public class FlowSkyState : FlowState {
                     // inside the sky band.
                     float t_shift = (t.position.y - touch_dsy) * SkyModeConfig.Single.touch_move_pixel;
 
-                    if (gameMain.Player.MyTransform.localPosition.y + t_shift > max_height) {
-                        t_shift = max_height - gameMain.Player.MyTransform.localPosition.y;
-                    } else if (gameMain.Player.MyTransform.localPosition.y + t_shift < min_hieght) {
-                        t_shift = min_hieght - gameMain.Player.MyTransform.localPosition.y;
+                    if (gameMain.Player.CacheTransform.localPosition.y + t_shift > max_height) {
+                        t_shift = max_height - gameMain.Player.CacheTransform.localPosition.y;
+                    } else if (gameMain.Player.CacheTransform.localPosition.y + t_shift < min_hieght) {
+                        t_shift = min_hieght - gameMain.Player.CacheTransform.localPosition.y;
                     }
 
-                    fly_to_position = gameMain.Player.MyTransform.localPosition + Vector3.up * t_shift;
+                    fly_to_position = gameMain.Player.CacheTransform.localPosition + Vector3.up * t_shift;
                     touch_dsy = t.position.y;
                         break;
             }
@@ -585,7 +590,7 @@ public class FlowSkyState : FlowState {
     void movingUpdate(){
         if (!gameMain.Player.IsBanOperating()) {
             // Moves halfway to the target each frame, so the approach is frame-rate dependent.
-            gameMain.Player.MyTransform.localPosition += 0.5f * (fly_to_position - gameMain.Player.MyTransform.localPosition);
+            gameMain.Player.CacheTransform.localPosition += 0.5f * (fly_to_position - gameMain.Player.CacheTransform.localPosition);
         }
 
         float dis = gameMain.Player.GetNowSpeed() * Time.deltaTime;
@@ -709,11 +714,12 @@ public class FlowSkyState : FlowState {
         effect_emt.Bron(10, boss.Transform.position);
     }
 
-    void onChangeRole(GameCharacter role) {
+    void onChangeRole(string roleID) {
+        GameCharacter role = gameMain.Player;
         if (gameFlow.GetFlowState() == GameFlowState.flyMode) {
             buttle_emt.Fire(fire_interval, fire_interval);
             // The replacement role is put back at the screen x recorded when the climb finished.
-            role.MyTransform.position = new Vector3(role_in_screen_x, role.MyTransform.localPosition.y);
+            role.CacheTransform.position = new Vector3(role_in_screen_x, role.CacheTransform.localPosition.y);
 
             List<ObstacleBase> dora_obs = gameFlow.GetOnSceneObstacleList();
             for (int i = dora_obs.Count - 1; i >= 0; i--) {
@@ -742,7 +748,7 @@ public class FlowSkyState : FlowState {
         Floor floorPosfab = gameMain.resourcesLoader.GetFloorPrefab(0, 0);
 
         Floor newfloor = (Floor)ObjectFactory.CreateObject(floorPosfab, gameMain.bonustimeElementLayer);
-        newfloor.SetFloor(floorTheme, ThemeElementType.floor_Normal);
+        newfloor.SetFloor((int)ThemeElementType.floor_Normal, floorTheme);
 
         Transform t = newfloor.transform;
         t.localScale = Vector3.one;

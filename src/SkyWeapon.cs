@@ -24,8 +24,8 @@ public class SkyWeapon {
     public SkyWeapon() { }
 
     public void Init() {
-        int doraemonID = GameData.GetInstance().pet;
-        int level = GameData.GetInstance().petLevel;
+        int doraemonID = SourcesManager.Instance.GetSelectedDoraemon();
+        int level = SourcesManager.Instance.GetDoraemonLevel((ushort)doraemonID) - 1;
 
         string[] buttles = new string[]{
             "BM-Buttle/BM-Buttle_Normal",
@@ -49,7 +49,7 @@ public class SkyWeapon {
             // When the pet fires, the config offset for that pet replaces the default offset.
             firePos = orgPos = SkyModeConfig.Single.doraFrieOffset[doraemonID];
         } else {
-            firePoint = MGameMain.GetInstance().Player.MyTransform;
+            firePoint = MGameMain.GetInstance().Player.CacheTransform;
         }
     }
 
