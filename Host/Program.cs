@@ -56,7 +56,7 @@ public static class Program
 			"local t = {} for n in pairs(_G) do if type(_G[n]) == 'table' and _G[n].GetClassType or n == 'MiddleApi' then t[#t + 1] = n end end" +
 			" if UnityEngine and UnityEngine.CircleCollider2D then t[#t + 1] = 'UnityEngine.CircleCollider2D' end table.sort(t) return table.concat(t, ', ')")[0];
 		Console.WriteLine("[Host] Lua host up; wraps registered: " + wraps.Call()[0]);
-		Console.WriteLine("[Host] login asked of the device; it never answers, so main.lua is not run");
+		Console.WriteLine("[Host] the device never answers the login, so main.lua is not run");
 	}
 
 	// The first scene: the splash picture fading out.

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Input, Screen and Android bridge classes (AndroidJavaClass, AndroidJavaObject,
-// AndroidJavaRunnable): nothing is pressed or touched; Java calls return defaults and nothing calls back.
+// AndroidJavaRunnable): nothing is pressed or touched; Java calls are written out, return defaults and
+// nothing calls back.
 using System;
 
 namespace UnityEngine
@@ -55,13 +56,19 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return Default<T>(); }
-		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return Default<T>(); }
+		public void Call(string methodName, params object[] args) { Asked(methodName, args); }
+		public T Call<T>(string methodName, params object[] args) { Asked(methodName, args); return Default<T>(); }
+		public void CallStatic(string methodName, params object[] args) { Asked(methodName, args); }
+		public T CallStatic<T>(string methodName, params object[] args) { Asked(methodName, args); return Default<T>(); }
 		public T GetStatic<T>(string fieldName) { return Default<T>(); }
 		public T Get<T>(string fieldName) { return Default<T>(); }
 		public void Dispose() { }
+
+		// what the game asks of the device is written out, as the device's log would show it
+		static void Asked(string methodName, object[] args)
+		{
+			Console.WriteLine("[device] " + methodName + "(" + string.Join(", ", args) + ")");
+		}
 
 		static T Default<T>()
 		{
