@@ -108,6 +108,14 @@ namespace LitJson
 			sb.Append("null");
 		}
 
+		// the node's JSON text: an array's or object's Value
+		internal string Json()
+		{
+			StringBuilder sb = new StringBuilder();
+			Write(sb);
+			return sb.ToString();
+		}
+
 		bool IsMissing
 		{
 			get { return GetType() == typeof(JSONNode); }
@@ -368,12 +376,7 @@ namespace LitJson
 
 		public override string Value
 		{
-			get
-			{
-				StringBuilder sb = new StringBuilder();
-				Write(sb);
-				return sb.ToString();
-			}
+			get { return Json(); }
 		}
 
 		internal override void Write(StringBuilder sb)
@@ -429,12 +432,7 @@ namespace LitJson
 
 		public override string Value
 		{
-			get
-			{
-				StringBuilder sb = new StringBuilder();
-				Write(sb);
-				return sb.ToString();
-			}
+			get { return Json(); }
 		}
 
 		internal override void Write(StringBuilder sb)
