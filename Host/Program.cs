@@ -56,7 +56,6 @@ public static class Program
 			"local t = {} for n in pairs(_G) do if type(_G[n]) == 'table' and _G[n].GetClassType or n == 'MiddleApi' then t[#t + 1] = n end end" +
 			" if UnityEngine and UnityEngine.CircleCollider2D then t[#t + 1] = 'UnityEngine.CircleCollider2D' end table.sort(t) return table.concat(t, ', ')")[0];
 		Console.WriteLine("[Host] Lua host up; wraps registered: " + wraps.Call()[0]);
-		Console.WriteLine("[Host] the device never answers the login, so main.lua is not run");
 	}
 
 	// The first scene: the splash picture fading out.
@@ -81,15 +80,21 @@ public static class Program
 		root.SetActive(true);
 	}
 
-	// The game's root: the Lua host (Client), the device bridge (ExScript, awake before DependenceLogic) and the login.
+	// The game's root: the Lua host (Client), the device bridge (ExScript, awake before DependenceLogic), the login,
+	// and the UI root whose ScreenAdapter holds the design size that Lua reads.
 	static void BuildGame()
 	{
+		GameObject panel = Inactive("ui_base_panel");
+		ScreenAdapter adapter = panel.AddComponent<ScreenAdapter>();
+		adapter.screen_width = 1136;
+		adapter.screen_height = 640;
 		GameObject client = Inactive("Client");
 		client.AddComponent<Client>().audioplayer = client.AddComponent<AudioSource>();
 		GameObject sdk = Inactive("ExScript");
 		sdk.AddComponent<ExScript>();
 		GameObject logic = Inactive("DependenceLogic");
 		logic.AddComponent<DependenceLogic>().soundplayer = logic.AddComponent<AudioSource>();
+		panel.SetActive(true);
 		client.SetActive(true);
 		sdk.SetActive(true);
 		logic.SetActive(true);

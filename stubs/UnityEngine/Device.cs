@@ -1,7 +1,9 @@
 // Stand-in for Unity's Input, Screen and Android bridge classes (AndroidJavaClass, AndroidJavaObject,
-// AndroidJavaRunnable): nothing is pressed or touched; Java calls are written out, return defaults and
-// nothing calls back.
+// AndroidJavaRunnable): nothing is pressed or touched; Java calls are written out and return defaults.
+// The sign-in and pay SDKs answer as the device does, by UnitySendMessage on a later frame: a login
+// succeeds, a payment fails.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -64,10 +66,41 @@ namespace UnityEngine
 		public T Get<T>(string fieldName) { return Default<T>(); }
 		public void Dispose() { }
 
+		// the objects named by SetMsgReciver (ExScript) and _SetMsgReciver (IPAScript), and the answers not yet sent
+		static string receiver, payReceiver;
+		static List<string[]> answers = new List<string[]>();
+
 		// what the game asks of the device is written out, as the device's log would show it
 		static void Asked(string methodName, object[] args)
 		{
 			Console.WriteLine("[device] " + methodName + "(" + string.Join(", ", args) + ")");
+			switch (methodName) {
+			case "SetMsgReciver": receiver = (string)args[0]; break;
+			case "_SetMsgReciver": payReceiver = (string)args[0]; break;
+			case "login": answers.Add(new[] { receiver, "LogincSuccess", (string)args[0] }); break;
+			// Buy(code, money, tradeNo, failMark, successMark): never paid
+			case "Buy": answers.Add(new[] { receiver, "RechargeResult", args[0] + "," + args[3] }); break;
+			case "_Buy": answers.Add(new[] { payReceiver, "RechargeFail", args[0].ToString() }); break;
+			}
+		}
+
+		// the engine sends the answers at the start of a frame, to the receiver found by name
+		internal static void SendAnswers()
+		{
+			string[][] now = answers.ToArray();
+			answers.Clear();
+			foreach (string[] a in now) {
+				GameObject target = a[0] == null ? null : GameObject.Find(a[0]);
+				Console.WriteLine("[device] answers " + a[1] + "(" + a[2] + ") to " + (a[0] ?? "no receiver"));
+				if (target != null)
+					target.SendMessage(a[1], a[2]);
+			}
+		}
+
+		internal static void Reset()
+		{
+			receiver = payReceiver = null;
+			answers.Clear();
 		}
 
 		static T Default<T>()

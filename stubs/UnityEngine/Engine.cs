@@ -77,6 +77,7 @@ namespace UnityEngine
 			Time.maximumDeltaTime = 1f / 3;
 			Application.Reset();
 			PlayerPrefs.Reset();
+			AndroidJavaObject.Reset();
 		}
 
 		public static void SetPaths(string assetsPath, string persistentDataPath)
@@ -167,6 +168,7 @@ namespace UnityEngine
 			Time.deltaTime = frameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 
+			AndroidJavaObject.SendAnswers();
 			Load[] now = loads.ToArray();
 			loads.Clear();
 			foreach (Load l in now) {

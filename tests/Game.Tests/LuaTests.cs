@@ -122,7 +122,6 @@ function misuse_unprotected() DataBase.Instance:ReadCustom() end");
 			logic.AddComponent<DependenceLogic>().soundplayer = logic.GetComponent<AudioSource>();
 		});
 		Engine.LoadScene("game");
-		Engine.Step();
 		return sdk;
 	}
 
@@ -135,30 +134,29 @@ function misuse_unprotected() DataBase.Instance:ReadCustom() end");
 	}
 
 	[Fact]
-	public void LoginAnswer_ReadsTheMerchandiseTableThenCallsLuaInitialize()
+	public void DeviceAnswersTheLogin_TheMerchandiseTableIsReadThenLuaInitializeRuns()
 	{
 		ExScript sdk = StartGameScene("function initialize() MiddleApi.setLogicInitialized() end");
 		Assert.False(DownloadManager.getInstance().isLogicInitialized());
-		sdk.gameObject.SendMessage("LogincSuccess", "account");
+		Engine.Step();
 		Assert.Equal("gold_1", sdk.GetGoodsID("1"));
 		Assert.True(DownloadManager.getInstance().isLogicInitialized());
 	}
 
 	[Fact]
-	public void PurchaseTheDeviceNeverConfirms_StaysUnpaid()
+	public void PurchaseTheDeviceRefuses_ReachesLuaAsAFailure()
 	{
 		ExScript sdk = StartGameScene(@"
 function initialize() end
 function callback_buy_pay_sdk_enter(id) entered = id end
-function callback_account_recharge(state, id) paid = id end
+function callback_account_recharge(state, id) paid = state .. ' ' .. id end
 function buy() return MiddleApi.buyMarketGoods('gold_1', 6, false, '') end
 function state() return entered, paid end");
-		sdk.gameObject.SendMessage("LogincSuccess", "account");
 		sdk.gameObject.SendMessage("SetOperatorID", "4");
 		ExScript.localnetwork = false;
 		Engine.Step(90);
 		Assert.Equal(true, LuaScriptMgr.Instance.CallLuaFunction("buy")[0]);
-		Engine.Step(300);
-		Assert.Equal(new object[] { "gold_1", null }, LuaScriptMgr.Instance.CallLuaFunction("state"));
+		Engine.Step();
+		Assert.Equal(new object[] { "gold_1", "1 gold_1" }, LuaScriptMgr.Instance.CallLuaFunction("state"));
 	}
 }
