@@ -4,7 +4,8 @@
  * Files: initialize() keeps the folders it is given. Config, streaming-asset and script reads look in
  * the extern home first (updated copies), then in the internal home (StreamingAssets): a config or
  * streaming-asset path is relative to the home, a script path to <home>/script/. The encrypted .ept4
- * files are not decoded: their reads find nothing, and saving one keeps nothing.
+ * files that ship are not decoded: their reads find nothing. What the game saves itself is kept as
+ * given, unencrypted, at <extern home>/<path>, and found and read back there.
  *
  * Servers: the game, login and update servers are not here. Nothing is ever connected and no
  * message comes; the game server reports a bad network; the login neither succeeds nor fails; an
@@ -16,6 +17,7 @@
  */
 #include <stdio.h>
 #include <string.h>
+#include <sys/stat.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -69,10 +71,9 @@ static int file_size(const char *dir, const char *path)
 	return (int)size;
 }
 
-/* Reads as much of the file as buff holds; *size gets the file's real size. */
-static int file_data(const char *dir, const char *path, unsigned char *buff, int buff_size, int *size)
+/* Reads as much of the open file f as buff holds; *size gets the file's real size. */
+static int read_file(FILE *f, unsigned char *buff, int buff_size, int *size)
 {
-	FILE *f = open_file(dir, path);
 	long n;
 	if (!f)
 		return 0;
@@ -83,6 +84,11 @@ static int file_data(const char *dir, const char *path, unsigned char *buff, int
 	fclose(f);
 	*size = (int)n;
 	return 1;
+}
+
+static int file_data(const char *dir, const char *path, unsigned char *buff, int buff_size, int *size)
+{
+	return read_file(open_file(dir, path), buff, buff_size, size);
 }
 
 EXPORT int initialize(const char *internal_home_path, const char *extern_home_path, const char *app_home_path, const char *version)
@@ -124,11 +130,46 @@ EXPORT int getFileDataFromScript(const char *file_path, unsigned char *buff, int
 	return file_data("script/", file_path, buff, buff_size, size);
 }
 
-/* The encrypted files: not decoded, so never found. */
-EXPORT int getEPT4FileDataFromStreamingAssets(const char *file_path, unsigned char *buff, int buff_size, int *size) { return 0; }
+/* The encrypted files that ship: not decoded, so never found. */
 EXPORT int getEPT4FileInfoFromStreamingAssets(const char *file_path, unsigned char *real_path, int *size) { return 0; }
-EXPORT int getEPT4FileInfoFromExternStreamingAssets(const char *file_path, unsigned char *real_path, int *size) { return 0; }
-EXPORT void saveEPT4FileDataToExternStreamingAssets(const char *file_path, unsigned char *data, int data_len) {}
+
+/* The game's saves: <extern home>/<path>; the info call gives that real path (into the caller's
+ * 256-byte buffer) and the size, and the data call reads the real path. */
+EXPORT int getEPT4FileInfoFromExternStreamingAssets(const char *file_path, unsigned char *real_path, int *size)
+{
+	FILE *f;
+	snprintf((char *)real_path, 256, "%s/%s", extern_home, file_path);
+	f = initialized ? fopen((char *)real_path, "rb") : NULL;
+	if (!f)
+		return 0;
+	fseek(f, 0, SEEK_END);
+	*size = (int)ftell(f);
+	fclose(f);
+	return 1;
+}
+EXPORT int getEPT4FileDataFromStreamingAssets(const char *file_path, unsigned char *buff, int buff_size, int *size)
+{
+	return read_file(fopen(file_path, "rb"), buff, buff_size, size);
+}
+EXPORT void saveEPT4FileDataToExternStreamingAssets(const char *file_path, unsigned char *data, int data_len)
+{
+	char full[4096];
+	char *slash;
+	FILE *f;
+	if (!initialized)
+		return;
+	snprintf(full, sizeof full, "%s/%s", extern_home, file_path);
+	for (slash = strchr(full + strlen(extern_home) + 1, '/'); slash; slash = strchr(slash + 1, '/')) {
+		*slash = 0;
+		mkdir(full, 0755);
+		*slash = '/';
+	}
+	f = fopen(full, "wb");
+	if (!f)
+		return;
+	fwrite(data, 1, data_len, f);
+	fclose(f);
+}
 
 /* No update has been applied: the version is empty. */
 EXPORT void getLastUpdateVersion(unsigned char *version) { version[0] = 0; }

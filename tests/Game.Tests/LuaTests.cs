@@ -59,6 +59,14 @@ end");
 	}
 
 	[Fact]
+	public void SavedDataFile_IsReadBackByTheNextLuaHost_AndANeverSavedOneIsEmpty()
+	{
+		StartLua("MiddleApi.saveDataFile('data/progress.ept4', 'coins=42')").Destroy();
+		WriteMain("return MiddleApi.loadDataFile('data/progress.ept4'), MiddleApi.loadDataFile('data/never.ept4')");
+		Assert.Equal(new object[] { "coins=42", "" }, new LuaScriptMgr().DoFile("main.lua"));
+	}
+
+	[Fact]
 	public void StopGame_GoesBackToTheLobbySceneThenHandsTheResultToLua()
 	{
 		Engine.RegisterScene("game", () => { });
