@@ -183,7 +183,8 @@ namespace UnityEngine
 		public void AddField(string fieldName, string value) { fields[fieldName] = value; }
 	}
 
-	// file:// addresses are read from disk at once; any other address fails: there is no network
+	// file:// addresses are read from disk at once, and jar:file://<dataPath>!/assets/<path> (inside the APK)
+	// from <streamingAssetsPath>/<path>; any other address fails: there is no network
 	public class WWW : IDisposable
 	{
 		byte[] data;
@@ -209,6 +210,9 @@ namespace UnityEngine
 		public WWW(string url)
 		{
 			this.url = url;
+			string apk = "jar:file://" + Application.dataPath + "!/assets/";
+			if (url.StartsWith(apk))
+				url = "file://" + Application.streamingAssetsPath + "/" + url.Substring(apk.Length);
 			if (!url.StartsWith("file://")) {
 				error = "Cannot connect to destination host";
 				return;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Sky mode: the boss's XL state machine, the emitters that time the waves, and the fly mission's
-// switch into the fly state.
+// switch into the fly state, which loads its tables.
 public class SkyTests : TestWorld
 {
 	// Answers conditions as SkyBoss does for its HP (content 1) and action time (content 0).
@@ -132,7 +132,7 @@ public class SkyTests : TestWorld
 	}
 
 	[Fact]
-	public void AFlyMissionStartsInTheFlyState()
+	public void AFlyMissionLoadsItsTablesAndStartsInTheFlyState()
 	{
 		GameData.GetInstance().gameMode = GameData.GAME_MODE_MISSION;
 		GameObject fight = new GameObject("GameFight");
@@ -142,6 +142,15 @@ public class SkyTests : TestWorld
 
 		// Init registers the states, then stops at the floor prefab (the ResourcesLoader is a prefab)
 		Assert.Throws<System.NullReferenceException>(() => flow.Init(main));
+		// the fly state's Init loads its tables from the app's streaming assets over the frames
+		// the fly state's Init loads its tables over the frames from the app's streaming assets, as Android
+		// addresses them (jar:file://<dataPath>!/assets/); the boss state's Init stops at the boss prefab
+		Assert.Throws<System.NullReferenceException>(() => flow.StateLoad(null));
+		Engine.Step(5);
+		Assert.Equal(new Vector2(560, 100), SkyModeConfig.Single.sky_screen);
+		Assert.Equal(12, Assert.Single(SkyStageData.Single.stage_cfg).scroll_spd);
+		Assert.Single(SkyStageData.Single.stage_cfg[0].bash);
+		Assert.Equal(600, Assert.Single(Assert.Single(SkyBossData.Single.actions)).acttack.speed);
 		// the fly state is pushed and entered; Enter stops at the player, also a prefab
 		Assert.Throws<System.NullReferenceException>(() => flow.FlowStart());
 		Assert.Equal(GameFlowState.flyMode, flow.GetFlowState());
