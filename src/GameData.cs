@@ -881,12 +881,12 @@ public class GameData
             identity.Add(tehLvl, ide);
         }
         // Thresholds are sorted ascending before the scan. The scan stops at the first threshold
-        // that count does not fall below.
+        // that count does not reach, leaving the highest one reached (the first when none is).
         level.Sort();
         int currectIdx = 0;
         for (int i = 0; i < level.Count; i++)
         {
-            if (count < level[i])
+            if (count >= level[i])
             {
                 currectIdx = ((int)i);
             }
@@ -895,9 +895,7 @@ public class GameData
                 break;
             }
         }
-        // identity is keyed by threshold value while currectIdx is a list position, so this lookup
-        // throws KeyNotFoundException unless the table has a threshold equal to that position.
-        string iconIdentity = identity[currectIdx];
+        string iconIdentity = identity[level[currectIdx]];
         string macroFile = MiddleApi.getFileDataFromConfig("macros/icon.json");
         LitJson.JSONArray iconMacros = LitJson.JSON.Parse(macroFile)["marcos_define"].AsArray;
         string originStr = null;

@@ -202,6 +202,17 @@ public class FightTests : TestWorld
 	}
 
 	[Fact]
+	public void DistanceRewardIcon_IsTheOneOfTheHighestThresholdReached()
+	{
+		Directory.CreateDirectory(Path.Combine(PersistentPath, "level"));
+		File.WriteAllText(Path.Combine(PersistentPath, "level/account_diamond.json"),
+			"{\"level_define\":{\"level_info\":[[0,\"x\"],[5,\"icon_reward\"],[100,\"y\"]]}}");
+		data.InitOnceGameData(LauncherJson("{\"fight_mode\":1}"));
+		// the reward at 500 is 10 diamonds
+		Assert.Equal("fight/sprite", data.disReward_icon_path[500]);
+	}
+
+	[Fact]
 	public void Hp_IsClampedDrainsTheBoostFirstAndTellsLowAndZeroOnce_AndALauncherRevivePaysAtOnce()
 	{
 		data.InitOnceGameData(LauncherJson("{\"fight_mode\":1}"));
