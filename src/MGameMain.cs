@@ -627,10 +627,10 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
             {
                 for (int j = 0; j < bossBonusStages.Length; j++)
                 {
-                    // Boss bonus entries are matched by id "boss1", "boss2", …, so slot i ends up
-                    // with the stage of entry j whose id is "boss"+(j+1). Entries with other ids
-                    // leave their slot null.
-                    if (bossbonusKeys[j]["id"].ToString() == ("boss" + (j + 1)))
+                    // Boss bonus entries are matched by id "boss1", "boss2", …, so slot i takes
+                    // the stage of the entry whose id is "boss"+(i+1). A slot with no such entry
+                    // stays null.
+                    if (bossbonusKeys[j]["id"].ToString() == ("boss" + (i + 1)))
                     {
                         var stageKeys = GameData.GetInstance().gameMode == GameData.GAME_MODE_MISSION ?
                             bossbonusKeys[j]["stage_mission"].AsArray : bossbonusKeys[j]["stage"].AsArray;
