@@ -1185,10 +1185,10 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
 
     private int GetNextStageOrder()
     {
-        // Clamped to the last stage, so at the end nextStageOrder equals currentStageOrder and
-        // ChangeNextStage stops advancing. With 3 stages, order 2 yields 2 again. The clamp is
-        // against stageDatas.Length, not the number of rows in normalModeStageInfos.
-        return Mathf.Clamp(currentStageOrder + 1, 0, stageDatas.Length - 1);
+        // Clamped to the last row of normalModeStageInfos, so at the end nextStageOrder equals
+        // currentStageOrder and ChangeNextStage stops advancing. With 3 rows, order 2 yields 2
+        // again.
+        return Mathf.Clamp(currentStageOrder + 1, 0, normalModeStageInfos.GetLength(0) - 1);
     }
 
     public int GetNextStageType()
