@@ -502,9 +502,9 @@ public class FlowState_Bonus : FlowState
 			{
 				int id = bonusData.obstacleIDs[obstacleIndex];
 				ObstacleBase obstacle = ObjectFactory.CreateObject(gameMain.resourcesLoader.GetObstaclePrefab(id), gameMain.elementLayer) as ObstacleBase;
-				if(GameIdManager.itemOrderToID.ContainsKey(id))
+				if(GameIdManager.obstacleOrderToID.ContainsKey(id))
 				{
-					obstacle.obstacleID = GameIdManager.itemOrderToID[id];
+					obstacle.obstacleID = GameIdManager.obstacleOrderToID[id];
 				}
 				else
 				{
