@@ -89,6 +89,8 @@ public class FlowState_Bonus : FlowState
 		{
             gameMain.currentPet.BanUseSkill();
 		}
+
+		GameEventCanter.GetInstance().TriggerEvent_MGame_EnterBonustime();
 	}
 
 	public override void Exit()
