@@ -595,6 +595,7 @@ public class MGameFlow : MonoBehaviour {
         nextFloorIndex = 0;
         nextObstacleIndex = 0;
         nextItemIndex = 0;
+        nextCarnivalIndex = 0;
 
         ReadCurrentStageItemGroupInfo();
 
