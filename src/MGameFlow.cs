@@ -682,6 +682,10 @@ public class MGameFlow : MonoBehaviour {
             f01st.SetPosition(new Vector2(-f01st.width, currentStageData.floorPositions[0].y));
             AddElementOnMoveList(f01st);
         }
+
+        if(infiniteRefreshFlooring) {
+            InfiniteRefreshFloor();
+        }
   
         while(nextFloorIndex < currentStageData.floorIDs.Length) {
             // Floors are spawned 1500 units ahead of the player, measured in stage-local
