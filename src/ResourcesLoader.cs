@@ -269,8 +269,7 @@ public class ResourcesLoader : MonoBehaviour {
 	//预先实例化所有的障碍物
 	public void PrestrainAllResoures(){
 
-		// Uses the loop index as the obstacle id, so ids must run from 0 to Count - 1.
-		for (int i=0; i<obstaclePrefabs.Count; i++) {
+		foreach (int i in obstaclePrefabs.Keys) {
 			IFactoryObject fo = ObjectFactory.CreateObject((IFactoryObject)GetObstaclePrefab(i),MGameMain.GetInstance().elementLayer);
 			if(!fo.Prestrain()){
 				ObjectFactory.DeteleObject(fo);
