@@ -483,9 +483,7 @@ public class XSpriteSource
 		int substart = sourcepath.LastIndexOf ("/");
 		string filename = substart >= 0 ? sourcepath.Substring (substart + 1) : sourcepath;
 		Material mat = LoadMaterial (filename, shader);
-		// Looks up the texture under path plus ".png", unlike LoadSpriteMaterial which caches it
-		// under the bare path.
-		Texture2D tex = TextureLib.instance.GetTexture (sourcepath + ".png", "spx");
+		Texture2D tex = TextureLib.instance.GetTexture (sourcepath, "spx");
 		if (tex != null) {
 			mat.mainTexture = tex;
 				}
