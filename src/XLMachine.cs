@@ -71,8 +71,7 @@ public class XLMachine
             byte type = (byte)bytes.readByte();
             switch(type)
             {
-                // Info blocks read no payload and leave the entry null, so the type assignment
-                // below dereferences null for them.
+                // Info blocks read no payload and leave the entry null.
                 case XLBlock.BLOCK_INFO:
                     {
 
@@ -81,15 +80,15 @@ public class XLMachine
                 case XLBlock.BLOCK_EXIT:
                     blocks[i] = new XLExit();
                     blocks[i].readData(bytes);
+                    blocks[i].type = type;
                     break;
                 case XLBlock.BLOCK_STATE:
                     blocks[i] = new XLState();
                     blocks[i].readData(bytes);
+                    blocks[i].type = type;
                     break;
 
             }
-
-            blocks[i].type = type;
         }
     }
 }

@@ -103,6 +103,20 @@ public class SkyTests : TestWorld
 		Assert.Throws<System.NullReferenceException>(() => ai.ChangeMachine(1));
 	}
 
+	[Fact]
+	public void AnInfoBlockKeepsTheMachinesAfterIt()
+	{
+		List<byte> b = new List<byte>();
+		// two machines: one of a single info block, then the one Machine writes
+		Put(b, 2, 2);
+		Put(b, 0, 2); Put(b, 1, 2); Put(b, XLBlock.BLOCK_INFO, 1);
+		b.AddRange(System.Linq.Enumerable.Skip(Machine(1), 2));
+		XLSystem ai = new XLSystem();
+		ai.Parse(new XInStream(b.ToArray()));
+		ai.ChangeMachine(1);
+		Assert.Equal(XLState.IDLE, ai.GetStateValueAt(0));
+	}
+
 	static Counter Run(System.Action<XEmitter> start, int frames)
 	{
 		Counter c = new Counter();
