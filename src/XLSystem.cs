@@ -82,8 +82,7 @@ public class XLSystem
 
     private void check_state(XLState state)
     {
-        // Every passing transition is taken in order, so later transitions still run after an
-        // earlier one changed state, using the old state's list.
+        // Only the first passing transition, in order, is taken.
         for (int i = 0, imax = state.pass_s.Length; i < imax; i++)
         {
             bool conditions_ok = true;
@@ -97,6 +96,7 @@ public class XLSystem
             if (conditions_ok)
             {
                 change_state(state.pass_s[i].target);
+                break;
             }
         }
     }

@@ -93,6 +93,30 @@ public class SkyTests : TestWorld
 	}
 
 	[Fact]
+	public void OnlyTheFirstPassingTransitionIsTaken()
+	{
+		List<byte> b = new List<byte>();
+		Put(b, 1, 2); Put(b, 0, 2); Put(b, 3, 2);
+		// state 0 passes to 1, then to 2, both when hp < 50
+		Put(b, XLBlock.BLOCK_STATE, 1); Put(b, 2, 2);
+		foreach (int target in new[] { 1, 2 })
+		{
+			Put(b, target, 2); Put(b, 1, 2); Put(b, 1, 2); Put(b, XLCondition.LESS, 2); Put(b, 50, 4);
+		}
+		Put(b, 1, 2); Put(b, XLState.IDLE, 4);
+		State(b, 0, 1, XLCondition.LESS, 0, XLState.ESCAPE);
+		State(b, 0, 1, XLCondition.LESS, 0, XLState.DIE);
+		Boss boss = new Boss { hp = 40 };
+		XLSystem ai = new XLSystem();
+		ai.SetObserver(boss);
+		ai.Parse(new XInStream(b.ToArray()));
+		ai.ChangeMachine(0);
+
+		ai.Run();
+		Assert.Equal(new[] { XLState.ESCAPE }, boss.states);
+	}
+
+	[Fact]
 	public void ACutStreamKeepsTheMachinesReadBeforeTheCut()
 	{
 		XLSystem ai = new XLSystem();
