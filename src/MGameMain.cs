@@ -401,7 +401,7 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
 /// <summary>
 /// 加载游戏
 /// </summary>
-    public void Coro_MGameLoadAndInit() {
+    public IEnumerator Coro_MGameLoadAndInit() {
         
         int loadNum = 0;
         isGamePause = true;
@@ -932,7 +932,8 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
         // again, so a destroyed instance gets no events.
         GameEventCanter.GetInstance().Event_MGame_StartDash += OnStartDash;
         isLoadDone = true;
-        // Play starts as soon as loading ends; MGameReady is the delayed alternative path.
+        // Play starts once the states have loaded too; MGameReady is the delayed alternative path.
+        while (!loadStateOver) yield return 0;
         MGameStart();
         if (loadNum != loadStepCount) {
             Debug.LogWarning("***********************实际加载步骤不等于设定总数,请更新总步骤数(" + loadNum + "/" + loadStepCount + ")****************************");
@@ -1774,7 +1775,7 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
         gameData.InitOnceGameData(dataJson);
         GameManager.gameLoadOver();
 
-        Coro_MGameLoadAndInit();
+        StartCoroutine(Coro_MGameLoadAndInit());
     }
 
 
