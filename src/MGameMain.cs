@@ -598,6 +598,7 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
 
             switch (missionType)
             {
+                case MissionType.fly:
                 case MissionType.run:
                     string stageID = (string)missionData["stage"];
                     var datas = VTools.LoadStageDataString(new string[] { stageID });
