@@ -595,6 +595,7 @@ public class MGameFlow : MonoBehaviour {
         nextFloorIndex = 0;
         nextObstacleIndex = 0;
         nextItemIndex = 0;
+        nextCarnivalIndex = 0;
 
         ReadCurrentStageItemGroupInfo();
 
@@ -680,6 +681,10 @@ public class MGameFlow : MonoBehaviour {
             // under and behind the role at start.
             f01st.SetPosition(new Vector2(-f01st.width, currentStageData.floorPositions[0].y));
             AddElementOnMoveList(f01st);
+        }
+
+        if(infiniteRefreshFlooring) {
+            InfiniteRefreshFloor();
         }
   
         while(nextFloorIndex < currentStageData.floorIDs.Length) {

@@ -401,7 +401,7 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
 /// <summary>
 /// 加载游戏
 /// </summary>
-    public void Coro_MGameLoadAndInit() {
+    public IEnumerator Coro_MGameLoadAndInit() {
         
         int loadNum = 0;
         isGamePause = true;
@@ -598,6 +598,7 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
 
             switch (missionType)
             {
+                case MissionType.fly:
                 case MissionType.run:
                     string stageID = (string)missionData["stage"];
                     var datas = VTools.LoadStageDataString(new string[] { stageID });
@@ -627,10 +628,10 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
             {
                 for (int j = 0; j < bossBonusStages.Length; j++)
                 {
-                    // Boss bonus entries are matched by id "boss1", "boss2", …, so slot i ends up
-                    // with the stage of entry j whose id is "boss"+(j+1). Entries with other ids
-                    // leave their slot null.
-                    if (bossbonusKeys[j]["id"].ToString() == ("boss" + (j + 1)))
+                    // Boss bonus entries are matched by id "boss1", "boss2", …, so slot i takes
+                    // the stage of the entry whose id is "boss"+(i+1). A slot with no such entry
+                    // stays null.
+                    if (bossbonusKeys[j]["id"].ToString() == ("boss" + (i + 1)))
                     {
                         var stageKeys = GameData.GetInstance().gameMode == GameData.GAME_MODE_MISSION ?
                             bossbonusKeys[j]["stage_mission"].AsArray : bossbonusKeys[j]["stage"].AsArray;
@@ -932,7 +933,8 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
         // again, so a destroyed instance gets no events.
         GameEventCanter.GetInstance().Event_MGame_StartDash += OnStartDash;
         isLoadDone = true;
-        // Play starts as soon as loading ends; MGameReady is the delayed alternative path.
+        // Play starts once the states have loaded too; MGameReady is the delayed alternative path.
+        while (!loadStateOver) yield return 0;
         MGameStart();
         if (loadNum != loadStepCount) {
             Debug.LogWarning("***********************实际加载步骤不等于设定总数,请更新总步骤数(" + loadNum + "/" + loadStepCount + ")****************************");
@@ -1185,10 +1187,10 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
 
     private int GetNextStageOrder()
     {
-        // Clamped to the last stage, so at the end nextStageOrder equals currentStageOrder and
-        // ChangeNextStage stops advancing. With 3 stages, order 2 yields 2 again. The clamp is
-        // against stageDatas.Length, not the number of rows in normalModeStageInfos.
-        return Mathf.Clamp(currentStageOrder + 1, 0, stageDatas.Length - 1);
+        // Clamped to the last row of normalModeStageInfos, so at the end nextStageOrder equals
+        // currentStageOrder and ChangeNextStage stops advancing. With 3 rows, order 2 yields 2
+        // again.
+        return Mathf.Clamp(currentStageOrder + 1, 0, normalModeStageInfos.GetLength(0) - 1);
     }
 
     public int GetNextStageType()
@@ -1774,7 +1776,7 @@ public class MGameMain : MonoBehaviour,ILoaderOnScene
         gameData.InitOnceGameData(dataJson);
         GameManager.gameLoadOver();
 
-        Coro_MGameLoadAndInit();
+        StartCoroutine(Coro_MGameLoadAndInit());
     }
 
 

@@ -93,6 +93,30 @@ public class SkyTests : TestWorld
 	}
 
 	[Fact]
+	public void OnlyTheFirstPassingTransitionIsTaken()
+	{
+		List<byte> b = new List<byte>();
+		Put(b, 1, 2); Put(b, 0, 2); Put(b, 3, 2);
+		// state 0 passes to 1, then to 2, both when hp < 50
+		Put(b, XLBlock.BLOCK_STATE, 1); Put(b, 2, 2);
+		foreach (int target in new[] { 1, 2 })
+		{
+			Put(b, target, 2); Put(b, 1, 2); Put(b, 1, 2); Put(b, XLCondition.LESS, 2); Put(b, 50, 4);
+		}
+		Put(b, 1, 2); Put(b, XLState.IDLE, 4);
+		State(b, 0, 1, XLCondition.LESS, 0, XLState.ESCAPE);
+		State(b, 0, 1, XLCondition.LESS, 0, XLState.DIE);
+		Boss boss = new Boss { hp = 40 };
+		XLSystem ai = new XLSystem();
+		ai.SetObserver(boss);
+		ai.Parse(new XInStream(b.ToArray()));
+		ai.ChangeMachine(0);
+
+		ai.Run();
+		Assert.Equal(new[] { XLState.ESCAPE }, boss.states);
+	}
+
+	[Fact]
 	public void ACutStreamKeepsTheMachinesReadBeforeTheCut()
 	{
 		XLSystem ai = new XLSystem();
@@ -101,6 +125,20 @@ public class SkyTests : TestWorld
 		ai.ChangeMachine(0);
 		Assert.Equal(XLState.IDLE, ai.GetStateValueAt(0));
 		Assert.Throws<System.NullReferenceException>(() => ai.ChangeMachine(1));
+	}
+
+	[Fact]
+	public void AnInfoBlockKeepsTheMachinesAfterIt()
+	{
+		List<byte> b = new List<byte>();
+		// two machines: one of a single info block, then the one Machine writes
+		Put(b, 2, 2);
+		Put(b, 0, 2); Put(b, 1, 2); Put(b, XLBlock.BLOCK_INFO, 1);
+		b.AddRange(System.Linq.Enumerable.Skip(Machine(1), 2));
+		XLSystem ai = new XLSystem();
+		ai.Parse(new XInStream(b.ToArray()));
+		ai.ChangeMachine(1);
+		Assert.Equal(XLState.IDLE, ai.GetStateValueAt(0));
 	}
 
 	static Counter Run(System.Action<XEmitter> start, int frames)
