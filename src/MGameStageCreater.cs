@@ -42,7 +42,7 @@ public class MGameStageCreater : MonoBehaviour
     public void MGameLoad(IMGameLoader loader, MGameType type = MGameType.Null)
     {
         main.gameType = type;
-        main.StartCoroutine(main.Coro_MGameLoadAndInit());
+        StartCoroutine(main.Coro_MGameLoadAndInit());
         loader.MGameLoadOver();
     }
 
@@ -58,7 +58,7 @@ public class MGameStageCreater : MonoBehaviour
         main.enforceUsedRole = role;
         main.enforceUsedPet = pet;
         main.gameType = type;
-        main.StartCoroutine(main.Coro_MGameLoadAndInit());
+        StartCoroutine(main.Coro_MGameLoadAndInit());
         loader.MGameLoadOver();
     }
 
@@ -69,7 +69,7 @@ public class MGameStageCreater : MonoBehaviour
     {
         main.gameType = MGameType.MissionMode;
         GameData.GetInstance().missionIndex = index;
-        main.StartCoroutine(main.Coro_MGameLoadAndInit());
+        StartCoroutine(main.Coro_MGameLoadAndInit());
         loader.MGameLoadOver();
     }
 
