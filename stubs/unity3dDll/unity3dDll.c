@@ -58,10 +58,9 @@ static FILE *open_file(const char *dir, const char *path)
 	return NULL;
 }
 
-/* Size of the file, or -1 when it is not found. */
-static int file_size(const char *dir, const char *path)
+/* Size of the open file f, which it closes, or -1 when there is none. */
+static int opened_size(FILE *f)
 {
-	FILE *f = open_file(dir, path);
 	long size;
 	if (!f)
 		return -1;
@@ -69,6 +68,12 @@ static int file_size(const char *dir, const char *path)
 	size = ftell(f);
 	fclose(f);
 	return (int)size;
+}
+
+/* Size of the file, or -1 when it is not found. */
+static int file_size(const char *dir, const char *path)
+{
+	return opened_size(open_file(dir, path));
 }
 
 /* Reads as much of the open file f as buff holds; *size gets the file's real size. */
@@ -137,14 +142,12 @@ EXPORT int getEPT4FileInfoFromStreamingAssets(const char *file_path, unsigned ch
  * 256-byte buffer) and the size, and the data call reads the real path. */
 EXPORT int getEPT4FileInfoFromExternStreamingAssets(const char *file_path, unsigned char *real_path, int *size)
 {
-	FILE *f;
+	int n;
 	snprintf((char *)real_path, 256, "%s/%s", extern_home, file_path);
-	f = initialized ? fopen((char *)real_path, "rb") : NULL;
-	if (!f)
+	n = initialized ? opened_size(fopen((char *)real_path, "rb")) : -1;
+	if (n < 0)
 		return 0;
-	fseek(f, 0, SEEK_END);
-	*size = (int)ftell(f);
-	fclose(f);
+	*size = n;
 	return 1;
 }
 EXPORT int getEPT4FileDataFromStreamingAssets(const char *file_path, unsigned char *buff, int buff_size, int *size)
