@@ -1,11 +1,14 @@
 /*
  * Stands in for unity3dDll, the game's native plug-in (src/DllApi.cs), built into libunity3dDll.so.
  *
- * Files: initialize() keeps the folders it is given. Config, streaming-asset and script reads look in
- * the extern home first (updated copies), then in the internal home (StreamingAssets): a config or
- * streaming-asset path is relative to the home, a script path to <home>/script/. The encrypted .ept4
- * files that ship are not decoded: their reads find nothing. What the game saves itself is kept as
- * given, unencrypted, at <extern home>/<path>, and found and read back there.
+ * Files: initialize() keeps the folders it is given, and destroy() keeps them too: no connection is
+ * ever made here, so it has nothing to end, and after a hot update's restart the game, which calls
+ * initialize() only on its first pass, reads on from the same folders. Config, streaming-asset and
+ * script reads look in the extern home first (updated copies), then in the internal home
+ * (StreamingAssets): a config or streaming-asset path is relative to the home, a script path to
+ * <home>/script/. The encrypted .ept4 files that ship are not decoded: their reads find nothing. What
+ * the game saves itself is kept as given, unencrypted, at <extern home>/<path>, and found and read
+ * back there.
  *
  * Servers: the game, login and update servers are not here. Nothing is ever connected and no
  * message comes; the game server reports a bad network; the login neither succeeds nor fails; an
@@ -106,10 +109,7 @@ EXPORT int initialize(const char *internal_home_path, const char *extern_home_pa
 	return 1;
 }
 
-EXPORT void destroy(void)
-{
-	initialized = 0;
-}
+EXPORT void destroy(void) {}
 
 EXPORT int isValidAppHomePath(void) { return initialized; }
 EXPORT int isValidInternalHomePath(void) { return initialized; }

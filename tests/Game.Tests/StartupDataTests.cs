@@ -20,17 +20,23 @@ public class StartupDataTests : TestWorld
 		DllApi.initialize(Application.streamingAssetsPath, Application.persistentDataPath, Application.dataPath, "1.0");
 	}
 
+	// The first pass initializes the plug-in and raises the update count; a hot update's restart
+	// (Client.StartEnterUpdate) destroys the plug-in and loads update again, which reads on.
 	[Fact]
-	public void UpdateSceneLoadsTheStageCacheThenTheGameScene()
+	public void UpdateSceneLoadsTheStageCacheThenTheGameScene_AndAgainAfterAHotUpdateRestart()
 	{
 		bool gameBuilt = false;
 		Engine.RegisterScene("game", () => gameBuilt = true);
-		GameObject go = new GameObject("update");
-		UpdateLogo logo = go.AddComponent<UpdateLogo>();
-		logo.progressLabel = go.AddComponent<UILabel>();
-		logo.progressSlider = go.AddComponent<UISlider>();
-		logo.showTextLabel = go.AddComponent<UILabel>();
-		go.AddComponent<UpdateFile>();
+		UpdateLogo logo = null;
+		Engine.RegisterScene("update", () => {
+			GameObject go = new GameObject("update");
+			logo = go.AddComponent<UpdateLogo>();
+			logo.progressLabel = go.AddComponent<UILabel>();
+			logo.progressSlider = go.AddComponent<UISlider>();
+			logo.showTextLabel = go.AddComponent<UILabel>();
+			go.AddComponent<UpdateFile>();
+		});
+		Application.LoadLevel("update");
 
 		Assert.True(Engine.StepUntil(() => Application.loadedLevelName == "game", 30));
 		Assert.True(gameBuilt);
@@ -39,6 +45,12 @@ public class StartupDataTests : TestWorld
 		Assert.Contains("\"nodesFloor\"", FightCache.GetMapData("1"));
 		Assert.Equal(new[] { "Normal", "Bonus", "Boss" }, ResourcesData.themeNames);
 		Assert.Equal(new Vector2(124, 64), ResourcesData.floorSizes[1][2]);
+
+		DllApi.destroy();
+		DownloadManager.getInstance().StartUpdate();
+		Assert.True(Engine.StepUntil(() => Application.loadedLevelName == "update", 1));
+		Assert.True(Engine.StepUntil(() => Application.loadedLevelName == "game", 30));
+		Assert.DoesNotContain("fail to get file map/SD.dorapkg, invalid StreamingAssets", errors);
 	}
 
 	[Fact]
