@@ -117,7 +117,7 @@ using UnityEngine;
                 }
 
                 // A partial set is discarded; with no complete set packageUrlInfo stays unassigned
-                // and the indexing below fails.
+                // and every package is reported as failed below.
                 if (urls.Count == packageNumber)
                 {
                     packageUrlInfo = new PackageURL[packageNumber];
@@ -130,6 +130,16 @@ using UnityEngine;
                     // same as with fresh info.
                     infoUpdated = true;
                 } 
+            }
+
+            if (packageUrlInfo == null)
+            {
+                for (int i = 0; i < packageNumber; i++)
+                {
+                    if (callback != null)
+                        callback(false, i);
+                }
+                yield break;
             }
 
             // Download Font AssetBundle
