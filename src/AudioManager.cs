@@ -224,11 +224,6 @@ public class AudioManager : MonoBehaviour
     public void StopLoop(AudioClip clip)
     {
         //声音播放的开关由PlayLoop负责
-        if (!GameData.GetInstance().soundOn)
-        {
-            return;
-        }
-
         int code = clip.GetHashCode();
 
         if (loopAudios.ContainsKey(code))
