@@ -170,7 +170,7 @@ public class AutoSetLable : MonoBehaviour
                 else
                 {
                     float skill_mp_next_lv1 = (float)Configer.GetConfig("data_秘密道具_" + mgr.himi_item_name[arg] + "_" + (now_himi_lv + 1) + "级_能力参数.f");
-                    float skill_mp_next_lv2 = (float)Configer.GetConfig("data_秘密道具_" + mgr.himi_item_name[arg] + "_" + now_himi_lv + "级_能力参数2.f");
+                    float skill_mp_next_lv2 = (float)Configer.GetConfig("data_秘密道具_" + mgr.himi_item_name[arg] + "_" + (now_himi_lv + 1) + "级_能力参数2.f");
                     value.text = string.Format(Configer.GetConfig("data_秘密道具_" + mgr.himi_item_name[arg] + "_发动时间.st").ToString(),
                         skill_mp_next_lv1, skill_mp_next_lv2);
                 }
