@@ -111,14 +111,14 @@ public class BackCount : MonoBehaviour
 
             if (addc + currenthright >= total_count) addc = total_count - currenthright;
 
-            // 700 s elapsed gives dif = 300 - 100 = 200, so 300 - 200 = 100 s have passed toward
-            // the next point; that progress is lost because the saved time is reset to now below.
-            if (currenthright + addc < total_count) dif = get_heart_interval - (dif - addc * get_heart_interval);
+            // 700 s elapsed gives dif = 700 - 600 = 100 s passed toward the next point; the saved
+            // time below moves by whole intervals only, so that progress is kept.
+            if (currenthright + addc < total_count) dif = dif - addc * get_heart_interval;
             else dif = get_heart_interval;
 
             // The stored time moves only when at least one interval has passed, so elapsed time
             // keeps building until then.
-            DataRWiter.SetData("bctdr_回复", current.Ticks);
+            DataRWiter.SetData("bctdr_回复", currenthright + addc < total_count ? preTicks + addc * get_heart_interval * System.TimeSpan.TicksPerSecond : current.Ticks);
         }
 
         if (addc > 0)
