@@ -29,10 +29,12 @@ public class Buff_ScudDash : Buff_Dash
 		
 		role.ScudExit ();
 		
-		// effect_Line is only created when speedLine is set, so clearing assumes that prefab was
-		// assigned.
-		effect_Line.OverEffect ();
-		effect_Line = null;
+		// effect_Line is only created when speedLine is set, so it may be null here when that prefab
+		// was not assigned.
+		if (effect_Line != null) {
+			effect_Line.OverEffect ();
+			effect_Line = null;
+		}
 		
 		base._ClearBuff ();
 	}
