@@ -25,8 +25,10 @@ public class Buff_StartDash : Buff_Dash {
         MGameMain.GetInstance().effect_Widescreen.OverEffect ();
         role.ScudExit();
 		
-		effect_Line.OverEffect ();
-		effect_Line = null;
+		if (effect_Line != null) {
+			effect_Line.OverEffect ();
+			effect_Line = null;
+		}
 		
         base._ClearBuff();
     }
