@@ -54,8 +54,8 @@ public class Buttle_BM_Normal : Buttle
 		MGameMain.GetInstance().gameFlow.RemoveElementOnMoveList(this);
 		MGameMain.GetInstance().gameFlow.RemoveButtleAtSceneButtlesList(this);
 		StopCoroutine ("Coro_FlyUpdate");
-		// The blast uses its own frame count from the current nowFrame, so a frame index past the
-		// blast length skips the blast.
+		// The blast uses its own frame count, starting from the first blast frame.
+		nowFrame = 0;
 		StartCoroutine ("Coro_BombUpdate");
 	}
 
