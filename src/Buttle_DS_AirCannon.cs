@@ -150,7 +150,7 @@ public class Buttle_DS_AirCannon : Buttle
             if (VTools.CheckRectIntersect(bossRect[i], thisRect))//碰撞到Boss之一
             {
                 attackedObjectIDs.Add(bossID);
-                if (!penetration)
+                if (!penetration && !bombing)
                     Bomb();
                 return true;
             }
