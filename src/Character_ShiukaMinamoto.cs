@@ -45,6 +45,10 @@ public class Character_ShiukaMinamoto : GameCharacter
 
     public override void UnUse()
     {
+        if (nowSkillState == SkillState.cast)
+        {
+            SkillOVer();
+        }
         base.UnUse();
         if (progressObject != null)
         {
