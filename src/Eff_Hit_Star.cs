@@ -27,6 +27,9 @@ public class Eff_Hit_Star : PoolMonoBehaviour {
         tAlpha.ResetToBeginning();
         tScale.ResetToBeginning();
         tPosition.ResetToBeginning();
+        tAlpha.enabled = true;
+        tScale.enabled = true;
+        tPosition.enabled = true;
         used = true;
         
     }
