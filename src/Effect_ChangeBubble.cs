@@ -39,11 +39,14 @@ public class Effect_ChangeBubble : Effect {
 	public override void Uninstall (System.Action onComplete)
 	{
 		used=false;
+		StopAllCoroutines();
 		bubbleSprite.enabled=false;
 		bubbleRenderer.enabled=false;
 		
 		smokeSprite.enabled=false;
 		smokeRenderer.enabled=false;
+		if(onComplete!=null)
+			onComplete();
 	}
 	#endregion
 	

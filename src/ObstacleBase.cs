@@ -630,6 +630,7 @@ public class ObstacleBase : StageNodeBase
             // The steady bubble effect is only started if the obstacle is still in use and still
             // bubbled when the transform effect ends, which guards against recycling in between.
             effect_ChangeBubble.StartEffect(delegate {
+                effect_ChangeBubble = null;
                 // 触发持续泡泡特效
                 if (used && isBubbled)
                 {
