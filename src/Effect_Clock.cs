@@ -32,9 +32,8 @@ public class Effect_Clock : Effect {
         {
             GameCharacter role=MGameMain.GetInstance().Player;
             Vector2 roleScale = role.CacheTransform.localScale;
-            // The x offset adds the player's x scale directly, while the y offset is multiplied by
-            // the player's y scale.
-            CacheTranform.localPosition = role.GetPosition() + new Vector3(roleScale.x + posForRole.x, roleScale.y * posForRole.y);
+            // The x and y offsets are multiplied by the player's x and y scale.
+            CacheTranform.localPosition = role.GetPosition() + new Vector3(roleScale.x * posForRole.x, roleScale.y * posForRole.y);
             ringSprite.cachedTransform.localPosition = CacheTranform.position;
             ringSprite.cachedTransform.localScale = CacheTranform.lossyScale;
         }
@@ -84,6 +83,7 @@ public class Effect_Clock : Effect {
 	{
 		used=true;
 		CacheGameObject.SetActive(true);
+        ringSprite.enabled=true;
 	}
 	public override void Uninstall (System.Action onComplete)
 	{
