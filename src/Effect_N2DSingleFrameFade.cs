@@ -39,7 +39,6 @@ public class Effect_N2DSingleFrameFade : Effect
             HOTween.To(spriteRenderer, fadeTime, new TweenParms().Prop("color", new Color(color.r, color.g, color.b, alpha)));
 
             // Fade-in counts toward duration: duration 1 with fadeTime 0.5 leaves 0.5 s after it.
-            t -= fadeTime;
         }
         else
         {
