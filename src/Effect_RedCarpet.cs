@@ -42,5 +42,6 @@ public class Effect_RedCarpet : Effect {
     {
         used = false;
         CacheGameObject.SetActive(false);
+        if (onComplete != null) onComplete();
     }
 }
