@@ -71,6 +71,8 @@ public class Effect_ShurikenBase : Effect {
     public override void Uninstall(System.Action onComplete)
     {
         used = false;
+        // Cancels a pending Detele or warm-up OverEffect, so neither can end a reused instance.
+        CancelInvoke();
         if (shuriken.isPlaying)
         {
             shuriken.Stop ();
