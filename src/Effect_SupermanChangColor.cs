@@ -44,14 +44,14 @@ public class Effect_SupermanChangColor : Effect
         mesh.colors = (Color[])sourceMesh.colors.Clone();
         //初始化效果参数
         effectMaterial.color = new Color(1, 1, 1, 0);
-        myTransform.localScale = Vector3.one * 2f;
+        myTransform.localScale = Vector3.one * startScale;
 
         StartCoroutine(CoroUpdate());
     }
 
     IEnumerator CoroUpdate()
     {
-        float vaule = 3f;
+        float vaule = startScale;
         float alpha = 0f;
         while (true)
         {
