@@ -565,7 +565,7 @@ public class FlowState_Bonus : FlowState
 				{
 					itemIndex = 0;
 					//更新预置的阀值
-					lastStageData += bonustimeFlyedDistance + 1500f;
+					lastStageData = bonustimeFlyedDistance + 1500f;
 				}
 			}
 			else
