@@ -951,13 +951,13 @@ public class FlowState_Boss: FlowState {
 				if(!string.IsNullOrEmpty(items[nnn]["anima"].ToString()) ) {
 					JSONNode anima = items[nnn]["anima"];
 					// Anima row layout is [time, 0, id, loop, playSpeed, regain]. The second slot
-					// is the type code that the timeline switch reads; loop and playSpeed default
-					// to 1 when absent.
+					// is the type code that the timeline switch reads; loop, playSpeed and regain
+					// default to 1 when absent.
 					bossSkillData[ii][nnn] = new float[6] {
 						time, 0, anima["id"].AsInt,
 						string.IsNullOrEmpty(anima["loop"].ToString())? 1 : anima["loop"].AsInt,
 						string.IsNullOrEmpty(anima["playSpeed"].ToString()) ? 1 : anima["playSpeed"].AsFloat,
-						string.IsNullOrEmpty(anima["playSpeed"].ToString()) ? 1 : anima["regain"].AsBool ? 1 : 0
+						string.IsNullOrEmpty(anima["regain"].ToString()) ? 1 : anima["regain"].AsBool ? 1 : 0
 					}; 
 				}else if(!string.IsNullOrEmpty(items[nnn]["obs"].ToString())) {
 					JSONArray ob = items[nnn]["obs"].AsArray;
