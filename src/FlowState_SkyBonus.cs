@@ -318,9 +318,8 @@ public class FlowState_SkyBonus:FlowState
 		// be sorted by x.
 		while(itemIndex < bonusData.itemIDs.Length){
 			if(bonusData.itemPositions[itemIndex].x<(bonustimeFlyedDistance+1500)){
-				// The item ID comes from obstacleIDs at the same index, so both arrays need to be
-				// as long as itemIDs.
-				int itemID=bonusData.obstacleIDs[itemIndex];
+				// The item ID comes from itemIDs at the same index.
+				int itemID=bonusData.itemIDs[itemIndex];
 				ItemBase boItemObj=(ItemBase)GameIdManager.CtreateItemFromRuntime(MGameMain.GetInstance(), itemID);
 				
 				Transform boItemTrans=boItemObj.transform;
