@@ -1273,10 +1273,10 @@ public class GameCharacter : MonoBehaviour
             case 1:
                 // isWillSlide is cleared before the pause and ban checks, so a release is never
                 // lost while paused. That prevents a slide stuck on.
+                isWillSlide = false;
                 if (banSlideKey) {
                     return;
                 }
-                isWillSlide = false;
 
                 if (gameMain.IsGamePause || banOperate) {
                     return;
@@ -1343,6 +1343,7 @@ public class GameCharacter : MonoBehaviour
 
         // The first jump gives full RoleJumpSpeed. Further jumps up to jumpNumberMax use
         // RoleJumpSpeed*mutliJumpDecay, and only if multi jump is switched on.
+        int jumpNumberBefore = nowJumpNumber;
         if (nowJumpNumber == 0)
         {
 			AudioManager.Instance().Play(AudioIDManager.Single.roleJumpAudio);
@@ -1387,7 +1388,7 @@ public class GameCharacter : MonoBehaviour
             GameData.GetInstance().saveInfo_DoubleJumpCount++;
         }
 
-        if (gameMain.jumpType == MGameMain.JumpType.fixedDistance && dashAboveBoost)
+        if (nowJumpNumber != jumpNumberBefore && gameMain.jumpType == MGameMain.JumpType.fixedDistance && dashAboveBoost)
         {
             // Gravity is scaled by RoleDashGravityDecay while dashing. Scaling the launch speed by
             // its square root keeps the peak height v*v/(2g) unchanged. For example, a decay of
