@@ -108,7 +108,7 @@ public class GameInput :MonoBehaviour{
 			}
 		
 		}
-		else
+		else if(Input.touchCount > 0)
 		{
 			// Compares with last frame's position. Zero vertical movement keeps the previous
 			// state, so a held swipe stays active while the finger rests.
