@@ -205,11 +205,10 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 		int num6 = (int)parma[16];
 		int num7 = (int)parma[15];
 		string text = (string)parma[8];
-		// An empty once-item list falls back to "1", so the parsing below always sees at least one
-		// id.
+		// A missing once-item list is treated as empty, so the parsing below sees no id.
 		if (string.IsNullOrEmpty(text))
 		{
-			text = "1";
+			text = string.Empty;
 		}
 		int num8 = (int)parma[23];
 		int num9 = (int)parma[24];
@@ -271,7 +270,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 						}
 					}
 					short num17 = (short)DataRWiter.GetData(name);
-					if (num17 > 0)
+					if (num17 > 0 && Array.Exists(array3, s => int.Parse(s) == num13))
 					{
 						flag2 = true;
 						DataRWiter.SetData(name, (short)(num17 - 1));
