@@ -145,6 +145,11 @@ public class HotUpdate {
 							break;
 						yield return 0;
 					}
+					if(!string.IsNullOrEmpty(w.error)){
+						//下载失败,不覆盖本地文件,使用本地文件
+						actuator.StartCoroutine(CheckUpdateForLocal());
+						yield break;
+					}
 					using (FileStream fs = File.Create(GetDataFilePath(waitUpdateInfo[i,0]))) {
 						fs.Write (w.bytes, 0, w.bytes.Length);
 						fs.Close ();
