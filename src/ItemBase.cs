@@ -166,6 +166,8 @@ public class ItemBase : StageNodeBase
 			OverTracing();
 		}else if(nowAffectedType==AffectedType.RubberBand){
 			OverRubberBandTracing();
+		}else if(nowAffectedType==AffectedType.FlyShake){
+			nowAffectedType=AffectedType.Node;
 		}
 		
 		if(continuingEffectObject){
