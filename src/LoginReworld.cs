@@ -25,7 +25,7 @@ public class ComBoDay
         int m = date_x[1];
         int y = date_x[0];
 
-        byte comboday = 0;
+        byte comboday = 1;
         
         byte t_combo = (byte)DataRWiter.GetData("active_登录_连续日");
         byte t_day = (byte)DataRWiter.GetData("active_登录_日");
@@ -50,7 +50,7 @@ public class ComBoDay
         }
 
         // The streak grows only when the last login was exactly the day before, including across a
-        // month or year boundary that lands on day 1; any other gap sets comboday to 0.
+        // month or year boundary that lands on day 1; any other gap sets comboday to 1.
         if (t_day + 1 == d)
         {
             comboday = next_combo;
@@ -72,12 +72,12 @@ public class ComBoDay
 
         if (t_year != y || t_month != m || t_day != d)
         {
-            // Finishing the configured cycle, for example the 7th straight day of a 7-day cycle,
-            // starts a new week and resets the streak to 0.
-            if (comboday >= (int)Configer.GetConfig("data_系统_连续登录周期.i"))
+            // Once the configured cycle has been finished, for example after the 7th straight day of
+            // a 7-day cycle, the next login starts a new week and restarts the streak at 1.
+            if (t_combo >= (int)Configer.GetConfig("data_系统_连续登录周期.i"))
             {
                 //完成一次登录周期
-                comboday = next_combo = 0;
+                comboday = 1;
 
                 int week_count = (int)DataRWiter.GetData("active_登录_周");
 
@@ -86,7 +86,7 @@ public class ComBoDay
 
             DataRWiter.SetData("active_登录_可领取奖励", true);
 
-            DataRWiter.SetData("active_登录_连续日", next_combo);
+            DataRWiter.SetData("active_登录_连续日", comboday);
             
             DataRWiter.SetData("active_登录_日", (byte)d);
             DataRWiter.SetData("active_登录_月", (byte)m);
