@@ -116,6 +116,10 @@ public class MainTest : MonoBehaviour, IMGameLoader
 	private void DataInitOver()
 	{
 		GetterMissionCount();
+		MGameMain instance = MGameMain.GetInstance();
+		flyUpSpeed = (int)instance.roleUpSpeed;
+		flyDownSpeed = (int)instance.roleDownSpeed;
+		initOver = true;
 	}
 
 	private void OnGameMainInit()
