@@ -96,14 +96,14 @@ public class MissionConfig
 			{
 				MissionItemInfo itemInfo=new MissionItemInfo();
 				
-				string label="mission_关卡"+(i+1);
+				string label="mission_关卡"+(j+1);
 				itemInfo.name=Configer.GetConfig(label+"_关卡名.st").ToString();
 				itemInfo.part=map_data.map_id;
 				itemInfo.level=j;
-				string label2="map_关卡"+(i+1);
-				itemInfo.pos=new Vector3((int)Configer.GetConfig(label2+"x.i"),(int)Configer.GetConfig(label2+"y.i"));//设置子关卡在小地图上的显示坐标
+				string label2="map_关卡"+(j+1);
+				itemInfo.pos=new Vector3((int)Configer.GetConfig(label2+"_x.i"),(int)Configer.GetConfig(label2+"_y.i"));//设置子关卡在小地图上的显示坐标
 				itemInfo.useEnergy = (int)Configer.GetConfig(label+"_所需豆沙包.i");	//所需豆沙包数
-				itemInfo.type=(MissionItemInfo.Type)(int)Configer.GetConfig(label+"_所需豆沙包.i");//设置关卡类型
+				itemInfo.type=(MissionItemInfo.Type)(int)Configer.GetConfig(label+"_类型.b");//设置关卡类型
 				
 				int target_cdt1=(int)Configer.GetConfig(label+"_2星条件类型.i");
 				int target_cdt3=(int)Configer.GetConfig(label+"_3星条件类型.i");
