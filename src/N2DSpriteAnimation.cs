@@ -110,9 +110,10 @@ public class N2DSpriteAnimaion : MonoBehaviour
         currentAnimationFrames = animations[id].frames;
         frameCount = currentAnimationFrames.Length;
 
-        // An empty clip leaves the previous timer running.
+        // An empty clip stops the previous timer and shows nothing new.
         if (frameCount == 0)
         {
+            CancelInvoke("PlayNextFrame");
             return;
         }
 
