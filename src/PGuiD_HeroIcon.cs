@@ -111,6 +111,8 @@ public class PGuiD_HeroIcon : MonoBehaviour, IFrameEvent {
       if (currecntPath[heroID] != heroIconNames[heroID].changedPath) {
         heroSprite[heroID].SetSpriteDync(heroIconNames[heroID].changedPath, string.Empty, "Unlit/Transparent Colored");
         currecntPath[heroID] = heroIconNames[heroID].changedPath;
+      } else {
+        heroSprite[heroID].SetShader("Unlit/Transparent Colored");
       }
       heroSprite[heroID].Play(heroIconNames[heroID].changedAciton);
     }
@@ -122,7 +124,7 @@ public class PGuiD_HeroIcon : MonoBehaviour, IFrameEvent {
     // Reacts only when the event comes from the "changed" animation, so frame events from other
     // animations are ignored.
     if (XSpriteTool.Instance.getActions(spr.spriteFilePath)[spr.Action] == heroIconNames[heroID].changedAciton) {
-      spr.playOnce = true;
+      spr.playOnce = false;
       if (currecntPath[heroID] != heroIconNames[heroID].selectedPath) {
         heroSprite[heroID].SetSpriteDync(heroIconNames[heroID].selectedPath, string.Empty, "Unlit/Transparent Colored");
         currecntPath[heroID] = heroIconNames[heroID].selectedPath;
