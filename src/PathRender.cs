@@ -84,7 +84,10 @@ public class PathRender : MonoBehaviour {
 			}
 		} else {
 			render = go.AddComponent<PathRender>();
-			LineRenderer line_render = go.AddComponent<LineRenderer>();
+			LineRenderer line_render = go.GetComponent<LineRenderer>();
+			if (line_render == null) {
+				line_render = go.AddComponent<LineRenderer>();
+			}
 			line_render.useWorldSpace = false;
 			line_render.castShadows = false;
 			line_render.receiveShadows = false;
