@@ -52,13 +52,13 @@ public class PguiBonustimeProgressBar : MonoBehaviour {
       // 进度条值发生改变后会触发、进度条的值为动态的动画
       if (slider.value < energyVaule) {
         // 如果动能距离下次到达目标值有一个倒计时，超出倒计时时间则自动刷新为目标值，倒计时有外界刷新
-        if (syncTimer >= 0f) // 这里值为0时是进度条动画中断的
+        if (syncTimer >= 0f) // 这里值小于0时是进度条动画中断的
         {
           syncTimer -= Time.deltaTime;
           if (syncTimer <= 0f) {
-            // Pinning the timer at 0 keeps it from counting below zero while the value is still
-            // catching up.
-            syncTimer = 0f;
+            // Setting the timer below zero keeps the tween from being restarted while the value is
+            // still catching up.
+            syncTimer = -1f;
             if (tweener != null) {
               HOTween.Kill(tweener);
             }
