@@ -82,8 +82,9 @@ public class PguiDistanceProgressBar : MonoBehaviour
 
     void Activate( bool v )
     {
-        activateProgress = v;
+        activateProgress = activateProgress || v;
         Visble(v);
+        activateProgress = v;
     }
 
     /// <summary>
