@@ -103,6 +103,8 @@ public class PguiSkillButton_MagicBall : PguiSkillButton {
 			} else if(a == 0) {
 				fullBallSprite.enabled = false;
 				waterSprite.enabled = false;
+			} else {
+				waterSprite.enabled = true;
 			}
 		} else {
 			if(a > 0) {
