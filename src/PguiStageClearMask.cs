@@ -8,10 +8,12 @@ public class PguiStageClearMask : MonoBehaviour {
 	public Holoville.HOTween.EaseType aminaEaseType;
 	UISprite uiSprite;
 	GameObject cachedGameOjbect;
+	Vector3 initialScale;
 
 	void Awake() {
 		cachedGameOjbect = gameObject;
 		uiSprite = leadBackgroud.uiSprite;
+		initialScale = uiSprite.cachedTransform.localScale;
 		// Set before the first show so the background covers edge seams.
 		leadBackgroud.extendOnePixel = true;
 		GameEventCanter.GetInstance().Event_MGame_StartStageClearMask += StartMask;
@@ -29,6 +31,7 @@ public class PguiStageClearMask : MonoBehaviour {
 		uiSprite.cachedTransform.localPosition = new Vector2(568f, MGameMain.GetInstance().gameHeight * 0.5f);
 		uiSprite.width = 2000;
 		uiSprite.height = 2000;
+		uiSprite.cachedTransform.localScale = initialScale;
 		leadBackgroud.enabled = true;
 		Holoville.HOTween.HOTween.To(uiSprite, animaTime, new Holoville.HOTween.TweenParms().Prop("width", 0).Ease(aminaEaseType));
 		// Both axes share the time and ease; only the height tween's end collapses the scale so
