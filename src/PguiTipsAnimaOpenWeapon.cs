@@ -38,6 +38,7 @@ public class PguiTipsAnimaOpenWeapon : PoolMonoBehaviour
         // Polls the sprite each frame because it gives no completion callback in this code.
         if (actived && !xnSprite.IsPlaying)
         {
+            actived = false;
             ObjectFactory.DeteleObject(this);
         }
     }
