@@ -143,6 +143,10 @@ public class PguiTipsSkillName : PoolMonoBehaviour
 				if (bgXEffectObject != null) {
 						ObjectFactory.DeteleObject (bgXEffectObject);
 				}
+
+				if (onComplete != null) {
+						onComplete ();
+				}
 		}
 
 		public override bool Prestrain ()
