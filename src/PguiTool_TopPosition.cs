@@ -19,6 +19,8 @@ public class PguiTool_TopPosition : MonoBehaviour
 
 		void OnGameInit ()
 		{
+				if (used)
+						return;
 				Transform t = transform;
 				Vector3 oldPos = t.localPosition;
 				// Distance from the top of a 640-high layout, e.g. y = 600 is 40 below the top and
@@ -40,6 +42,7 @@ public class PguiTool_TopPosition : MonoBehaviour
 						Vector3 oldPos = t.localPosition;
 						float nscreenOldHeight = 640 - oldPos.y;
 						t.localPosition = new Vector3 (oldPos.x, MGameMain.GetInstance ().gameHeight * MGameMain.GetInstance ().gameScale - nscreenOldHeight, oldPos.z);
+						used = true;
 				}
 		}
 
