@@ -11,6 +11,8 @@ public class PguiTouchBar : MonoBehaviour
     public UISprite downRight;
     private GameObject cacheGameObject;
     private Transform cacheTransform;
+    private bool upHeld;
+    private bool downHeld;
 
     private void Awake()
     {
@@ -35,6 +37,8 @@ public class PguiTouchBar : MonoBehaviour
 
     private void VisibleChange(bool visible)
     {
+        if (!visible && upHeld) On_UpDragOut();
+        if (!visible && downHeld) On_DownDragOut();
         cacheGameObject.SetActive(visible);
     }
 
@@ -43,6 +47,7 @@ public class PguiTouchBar : MonoBehaviour
         // The highlight fades over 0.25s while the input is sent at once, not after the fade.
         HOTween.To(upLight, 0.25f, new TweenParms().Prop("alpha", 1f));
 
+        upHeld = true;
         GameInput.GetInstance().JumpButtonDown();
     }
 
@@ -50,6 +55,7 @@ public class PguiTouchBar : MonoBehaviour
     {
         HOTween.To(upLight, 0.25f, new TweenParms().Prop("alpha", 0f));
 
+        upHeld = false;
         GameInput.GetInstance().JumpButtonUp();
     }
 
@@ -57,6 +63,7 @@ public class PguiTouchBar : MonoBehaviour
     {
         HOTween.To(downRight, 0.25f, new TweenParms().Prop("alpha", 1f));
 
+        downHeld = true;
         GameInput.GetInstance().SlideButtonDown();
     }
 
@@ -64,6 +71,7 @@ public class PguiTouchBar : MonoBehaviour
     {
         HOTween.To(downRight, 0.25f, new TweenParms().Prop("alpha", 0f));
 
+        downHeld = false;
         GameInput.GetInstance().SlideButtonUp();
     }
 }
