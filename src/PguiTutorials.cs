@@ -85,6 +85,7 @@ public class PguiTutorials : MonoBehaviour
                 GameInput.GetInstance().SetKeyActived((int)ControlButton.Slide, false);
 
                 bgMask.enabled = true;
+                bgMask.uiSprite.enabled = true;
 
                 cursorTransform.localPosition = new Vector2(suggestionRect.x, suggestionRect.y);
                 bgMask.uiSprite.width = (int)suggestionRect.width;
