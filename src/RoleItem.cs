@@ -129,6 +129,10 @@ public class RoleItem : UIListitem {
 			state_btns[bsHold].SetActive(false);
 			state_btns[bsLock].SetActive(true);
 			card_state = csStandby;
+			if (uiBtnMsg!=null) {
+				Destroy(uiBtnMsg);
+				uiBtnMsg = null;
+			}
 		}
 
 		role_sp.GetComponent<AutoSetXNSpriteOnRole>().arg = id;
