@@ -12,6 +12,7 @@ public class SceneLoader : MonoBehaviour
 	public static void LoadScene (string sName, Action onComple)
 	{
 		GameObject go = new GameObject ();
+		DontDestroyOnLoad (go);
 		SceneLoader sl = go.AddComponent <SceneLoader> ();
 		sl.StartLoaded (sName, onComple);
 	}
