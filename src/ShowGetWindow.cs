@@ -7,6 +7,7 @@ public class ShowGetWindow : Window
     public XNSprite[] show_icons;
     public UILabel[] show_count;
     int temp;
+    int[] show_actions = new int[0];
     protected override void OnStart()
     {
         base.OnStart();
@@ -34,6 +35,7 @@ public class ShowGetWindow : Window
         base.Open(parmas);
 
         int count = (int)parmas[0];
+        show_actions = new int[count];
         bool ischange_icon = GiftRefreshConfig.Single.change_icon;
         for (int i = 0; i < count; ++i)
         {
@@ -56,6 +58,7 @@ public class ShowGetWindow : Window
             {
                 temp = resource;
             }
+            show_actions[i] = temp;
 
             show_count[i].text = "x" + parmas[j + 1].ToString();
         }
@@ -64,13 +67,16 @@ public class ShowGetWindow : Window
     }
 
     /// <summary>
-    /// Only the first icon is updated, and it uses the last entry's resource.
+    /// Each shown icon is updated with its own entry's resource.
     /// </summary>
     public void Update()
     {
-        if (show_icons[0].Action != temp)
+        for (int i = 0; i < show_actions.Length; ++i)
         {
-            show_icons[0].Action = temp;
+            if (show_icons[i].Action != show_actions[i])
+            {
+                show_icons[i].Action = show_actions[i];
+            }
         }
     }
 }
