@@ -124,7 +124,7 @@ public class SkyAIEnemy : SkyEnemy {
 			if(eInfo==null){
 				die();
 			}else{
-				if(_action_step==eInfo.move.Length){
+				if(_action_step==eInfo.move.Length-1){
 					die();
 				}
 			}
