@@ -334,7 +334,7 @@ public class SkyBoss : ObstacleBase, XIEmitterEventTrigger,XILProcss {
 			bid = ba.bid;
 			angle = ba.angle;
 			between = ba.between;
-			current_bron_count = ba.count;
+			current_bron_count = ba.sametime_acttack?ba.count:1;
 			current_bullte_speed = ba.speed;
 		    // A same-time attack triggers one phase that fires all count bullets at once.
 		    // Otherwise there is one phase per bullet.
