@@ -249,6 +249,9 @@ public class SkyEnemy : ObstacleBase, XIEmitterEventTrigger, XITransitionsEventT
 	}
 	
 	private void shootFireBall(){
+		if(bCreator==null){
+			return;
+		}
 		bCreator.CreateButtle(0,Transform.localPosition);
 	}
 }
