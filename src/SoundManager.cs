@@ -126,9 +126,9 @@ public class SoundManager
 
     public void PlayMusic(string music_index, float volume, bool loop = true)
     {
-		// Calls with the current index are ignored. The index is stored before the mute check so
-		// OpenMusic(true) can resume it later.
-		if (current_bgm_index == music_index) return;
+		// Calls with the current index are ignored while a clip is loaded. The index is stored
+		// before the mute check so OpenMusic(true) can resume it later.
+		if (current_bgm_index == music_index && bgm.clip != null) return;
 		current_bgm_index = music_index;
         if (!background_music) return;
         bgm.clip = music[music_index];
