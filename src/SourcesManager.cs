@@ -52,6 +52,7 @@ public class SourcesManager
     {
         _memory = new Dictionary<string,object>() ;
         _obj_ids = new Dictionary<string,int>() ;
+        _dora_upgrade_item = new int[himi_item_name.Length] ;
         int len = source_name.Length ;
         for(int i = 0 ; i < len ; i++)
         {
