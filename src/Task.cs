@@ -133,9 +133,15 @@ public class Task : IDataTrigger
 				task_dictionary.Add(key, v);
 			}
 		}
-		// The claimable counter is reset to zero here and is only raised again when a task first
-		// crosses its goal.
-		DataRWiter.SetData("everyday_可领取_数量", (short)0);
+		// The claimable counter is recounted here from tasks that reached their goal but are not
+		// yet claimed, and is raised again when a task first crosses its goal.
+		short claimable = 0;
+		for(int i = 0; i < every_count; i++){
+			if(td[i].isdone == 0 && td[i].progressvalue >= td[i].maxvalue){
+				claimable++;
+			}
+		}
+		DataRWiter.SetData("everyday_可领取_数量", claimable);
 		SourcesManager.Instance.LoadTask (td);
 	}
 
