@@ -173,11 +173,10 @@ public class TrailMine : MonoBehaviour
                 // For a unit vector this is |x|, so normal1 and normal2 are the two perpendiculars
                 // of the direction.
                 float hypotenuse = Mathf.Sqrt(normal.x * normal.x / (-normal.y * -normal.y + normal.x * normal.x));
-                float yOnX = -normal.y / normal.x;
 
 
-				Vector2 normal1 = new Vector2(yOnX * hypotenuse, hypotenuse);
-				Vector2 normal2 = new Vector2(yOnX * -hypotenuse, -hypotenuse);
+				Vector2 normal1 = new Vector2(-normal.y * Mathf.Sign(normal.x), hypotenuse);
+				Vector2 normal2 = new Vector2(normal.y * Mathf.Sign(normal.x), -hypotenuse);
                 // 0 at the oldest point, 1 at the newest, e.g. startWidth 50, endWidth 0, ratio
                 // 0.5 gives 25 across, 12.5 per side.
                 float currentRatio = allLength > 0 ? currentLength / allLength : 1;

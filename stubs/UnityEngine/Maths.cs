@@ -284,6 +284,8 @@ namespace UnityEngine
 		public const float Rad2Deg = 180 / PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
+		// 1 for zero too
+		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
