@@ -61,9 +61,9 @@ public class TweenAlphaN2D : MonoBehaviour {
 		// Clamp01 makes the last step exactly 1, so the equality check below is reached.
 		currentProgress = Mathf.Clamp01(currentTime/duration) ;
 		
-		// Alpha is curve times (to - form), e.g. form 0.2 and to 0.8 with the curve ending at 1
-		// give a final alpha of 0.6.
-		currentcolor.a = animationCurve.Evaluate (currentProgress) * targetValue ;
+		// Alpha is form plus curve times (to - form), e.g. form 0.2 and to 0.8 with the curve ending at 1
+		// give a final alpha of 0.8.
+		currentcolor.a = form + animationCurve.Evaluate (currentProgress) * targetValue ;
 		sprite.color = currentcolor ;
 		
 		if(currentProgress==1){

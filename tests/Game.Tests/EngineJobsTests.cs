@@ -33,7 +33,7 @@ public class EngineJobsTests : TestWorld
 		tween.animationCurve = AnimationCurve.Linear(0, 0, 1, 1);
 		go.SetActive(true);
 		Assert.True(Engine.StepUntil(() => !tween.enabled, 60));
-		Assert.Equal(0.6f, go.GetComponent<SpriteRenderer>().color.a, 3);
+		Assert.Equal(0.8f, go.GetComponent<SpriteRenderer>().color.a, 3);
 		Assert.False(tween.IsInvoking("TweenUpdate"));
 	}
 
