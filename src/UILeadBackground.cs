@@ -44,6 +44,7 @@ public class UILeadBackground : UIWidget {
 		get{
 			if(!spriteTransform) {
 				spriteTransform = uiSprite.transform;
+				spriteParentTransform = spriteTransform.parent;
 			}
 			return spriteTransform;
 		}
@@ -51,8 +52,10 @@ public class UILeadBackground : UIWidget {
 
 	protected override void Awake() {
 		base.Awake();
-		spriteTransform = uiSprite.transform;
-		spriteParentTransform = spriteTransform.parent;
+		if(uiSprite) {
+			spriteTransform = uiSprite.transform;
+			spriteParentTransform = spriteTransform.parent;
+		}
 	}
 
 	void OnDestroy(){
@@ -113,6 +116,7 @@ public class UILeadBackground : UIWidget {
 		Vector3 rightBottom = cachedTransform.InverseTransformPoint(spriteParentTransform.TransformPoint(new Vector3(pos.x + (1 - anchorPoisition.x) * aWidth, pos.y - anchorPoisition.y * aHeight, 0)));
 
 
+		originShift = offect;
 		Vector3 pPos_L_B = Vector3.zero - originShift;
 		Vector3 pPos_L_T = new Vector3(0, gameHeigh*scale.y*1.2f, 0) - originShift;
 		Vector3 pPos_R_T = new Vector3(1200*scale.x, gameHeigh*scale.y*1.2f, 0) - originShift;
