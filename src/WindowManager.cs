@@ -74,9 +74,9 @@ public class WindowManager : MonoBehaviour
 
     public void OpenWindow(Config.WindowKey witch, ArrayList parmas, bool visibackground, TweenParms baseanima, WinOpenAnimaStartData start, TweenParms coloranima)
     {
-        // A request is dropped, not queued, when that window is already on top, an ALERT is on
+        // A request is dropped, not queued, when that window is already open, an ALERT is on
         // top, the loading plan is showing, or a delayed open is pending.
-        if (_current_win == witch || _current_win == Config.WindowKey.ALERT || load_plan.isLoading || _is_open_window_waiting)
+        if (_current_win == witch || _current_win == Config.WindowKey.ALERT || load_plan.isLoading || _is_open_window_waiting || _windows_instancs.ContainsKey(witch))
             return;
 
         _current_win = witch;
@@ -88,8 +88,7 @@ public class WindowManager : MonoBehaviour
         Window window = win.GetComponent<Window>();
         window.witch = witch;
 
-        // Dictionary.Add throws if this key is still open lower in the stack, so one window type
-        // cannot appear twice.
+        // A window type already open lower in the stack is refused above, so both keys are new.
         _windows_paramas.Add(witch, new Dictionary<string, object>());
         _windows_instancs.Add(witch, window);
 
@@ -171,6 +170,7 @@ public class WindowManager : MonoBehaviour
         _current_win = _windows.Count > 1 ? _windows[_windows.Count - 2].GetComponent<Window>().witch : Config.WindowKey.NONE;
 
         int last = _windows.Count - 1;
+        GameObject closing = _windows[last];
 
         if (tweenparms != null)
         {
@@ -178,7 +178,11 @@ public class WindowManager : MonoBehaviour
             HOTween.To(_windows[last].transform, 0.2f, parms.OnComplete(() =>
             {
                 if (all) onClear();
-                else onClosed();
+                else if (_windows.Remove(closing))
+                {
+                    _windows.Add(closing);
+                    onClosed();
+                }
 
                 if (OnComplete != null) OnComplete();
             }).Delay(delay));
