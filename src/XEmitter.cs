@@ -69,6 +69,10 @@ public class XEmitter
 		_delaytime = delay ;
 		_intervaltime = interval ;
 		
+		if(_bronCount < 0){
+			_bronMax = _bronCount ;
+		}
+		
 		_unFire = false;
 		
 	}
