@@ -224,7 +224,8 @@ public   class XNCustomSprite:UIWidget
 		Color colorF = this.color;
 		colorF.a *= finalAlpha;
 		Color32 color = premultipliedAlpha ? NGUITools.ApplyPMA(colorF) : colorF;
-		// sequenceIndex must stay below frames.Count here.
+		// An index past the last frame, e.g. after removeFrame, falls back to the first frame.
+		if (sequenceIndex >= frames.Count) sequenceIndex = 0;
 		var _vertices = frames[sequenceIndex].vertices;
 		var len = _vertices.Length;
 		for(int i=0;i<len;i++){
@@ -442,7 +443,7 @@ public   class XNCustomSprite:UIWidget
 		if (cantPlay) return;
 		isPlaying = true;
         sequenceIndex = 0;
-		
+		frameDelay = 0;
 		playedCount = 0;
 		curr_delay = delay;
         mChanged = true;
