@@ -402,6 +402,7 @@ public   class XNSprite:UIWidget
 		XSpriteSource.Instance.LoadSpriteFromStreamingAssets(this, path, format, (o) => {
 				
 			refreshSpriteData(o,targetAction,path,label);
+			SetAction(action);
 			Stop(frame);
 		}, shader,1,label);
 	}
@@ -443,6 +444,7 @@ public   class XNSprite:UIWidget
 		actions = xspd.getActions();
 		// Playback position restarts, but sequenceIndex is kept if it fits the action.
 		frameDelay = 0;
+        actionIndex = action;
         frameTotal = actions[action].Length;
         if (sequenceIndex >= frameTotal)
         {
@@ -486,8 +488,8 @@ public   class XNSprite:UIWidget
 		xspd = xsps.GetSpriteData(sprite_id,format);
 		if(xspd !=null){
 		actions = xspd.getActions();
-		frameIndex = actions[actionIndex][sequenceIndex];
 		frameTotal = actions[actionIndex].Length;
+		frameIndex = actions[actionIndex][sequenceIndex < frameTotal ? sequenceIndex : 0];
 		}
 		if (sequenceIndex>=frameTotal)
 		{
