@@ -246,6 +246,7 @@ public class XSprite : MonoBehaviour {
 		
 		sequenceIndex = 0 ;
 		frameDelay = 0  ;
+		playedCount = 0 ;
 		
 		frameIndex = actions[actionIndex][sequenceIndex] ;
 		frameTotal = actions[actionIndex].Length ;
@@ -383,6 +384,7 @@ public class XSprite : MonoBehaviour {
 		if(!recover){
 			playedCount = 0 ;
 			sequenceIndex = 0 ;
+			frameDelay = 0 ;
 		}
 	}
 	
