@@ -52,6 +52,10 @@ public class Character_TakeshiGian : GameCharacter
 
     public override void UnUse()
     {
+        if (nowSkillState == SkillState.cast)
+        {
+            SkillOver();
+        }
         base.UnUse();
         if (progressObject != null)
         {
