@@ -19,12 +19,10 @@ public class Effect_WarningLine : Effect {
         used = true;
     }
 
-    /// <summary>
-    /// onComplete is not invoked here.
-    /// </summary>
     public override void Uninstall(System.Action onComplete)
     {
         CacheGameObject.SetActive(false);
         used = false;
+        if (onComplete != null) onComplete();
     }
 }

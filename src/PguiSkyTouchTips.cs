@@ -17,6 +17,7 @@ public class PguiSkyTouchTips : PoolMonoBehaviour {
 		playing = false;
 		used = false;
 		xSprite.enabled = false;
+		if(onComplete != null) onComplete();
 	}
 	
 	public override bool Prestrain() {
