@@ -118,6 +118,46 @@ public class LobbyTests : TestWorld
 		LoadTables();
 		Assert.Equal(1, (int)DataRWiter.GetData("everyday_每日任务_0_内容_进度"));
 		Assert.Equal(500, (int)DataRWiter.GetData("everyday_每日任务_1_内容_进度"));
+		// Reloaded, the two reached goals still count as claimable.
+		new Task().LoadEveryData();
+		Assert.Equal((short)2, (short)DataRWiter.GetData("everyday_可领取_数量"));
+	}
+
+	[Fact]
+	public void LoginStreakReachesTheCycleEndStartsANewWeekAndRestartsAfterAMissedDay()
+	{
+		LoadTables();
+		// The 7th straight day of the 7-day cycle gives its last slot.
+		SaveLastLogin(System.DateTime.Now.AddDays(-1), 6);
+		Assert.True(new ComBoDay().aNewDay());
+		Assert.Equal(6, new ComBoDay().Reworded());
+
+		SaveLastLogin(System.DateTime.Now.AddDays(-1), 7);
+		Assert.True(new ComBoDay().aNewDay());
+		Assert.Equal(0, new ComBoDay().Reworded());
+		Assert.Equal(1, (int)DataRWiter.GetData("active_登录_周"));
+
+		SaveLastLogin(System.DateTime.Now.AddDays(-3), 3);
+		Assert.True(new ComBoDay().aNewDay());
+		Assert.Equal(0, new ComBoDay().Reworded());
+	}
+
+	static void SaveLastLogin(System.DateTime day, byte streak)
+	{
+		DataRWiter.SetData("active_登录_年", (short)day.Year);
+		DataRWiter.SetData("active_登录_月", (byte)day.Month);
+		DataRWiter.SetData("active_登录_日", (byte)day.Day);
+		DataRWiter.SetData("active_登录_连续日", streak);
+	}
+
+	[Fact]
+	public void AFirstRunWithNoPackageInfoReportsEveryPackageFailed()
+	{
+		Runner screen = new GameObject("login").AddComponent<Runner>();
+		List<int> failed = new List<int>();
+		ABManager.Single.DownloadAB(screen, (success, id) => { if (!success) failed.Add(id); });
+		Assert.True(Engine.StepUntil(() => failed.Count == 3, 30));
+		Assert.Equal(new[] { 0, 1, 2 }, failed);
 	}
 
 	[Fact]
