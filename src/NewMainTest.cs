@@ -124,22 +124,22 @@ public class NewMainTest : MonoBehaviour
 		this.petSelects = new List<int>();
 		this.petLevels = new List<int>();
 		this.useShopItems = new bool[this.shopItemIds.Length];
-		string text = MiddleApi.getFileDataFromConfig("macros/fight_power.json");
-		text = VTools.RemoveComment(text);
+		string jsonText = MiddleApi.getFileDataFromConfig("macros/fight_power.json");
+		jsonText = VTools.RemoveComment(jsonText);
 		// Power switches map one-to-one onto the entries of "marcos_define". The saved file stores
 		// them by position, so reordering the config changes which switch a saved flag refers to.
-		JSONArray jSONArray = JSON.Parse(text)["marcos_define"].AsArray;
-		this.powerNames = new string[jSONArray.Count];
-		this.powerVaules = new int[jSONArray.Count];
-		this.powerSwitchs = new bool[jSONArray.Count];
-		for (int i = 0; i < jSONArray.Count; i++)
+		JSONArray defines = JSON.Parse(jsonText)["marcos_define"].AsArray;
+		this.powerNames = new string[defines.Count];
+		this.powerVaules = new int[defines.Count];
+		this.powerSwitchs = new bool[defines.Count];
+		for (int i = 0; i < defines.Count; i++)
 		{
-			this.powerNames[i] = jSONArray[i]["marcos_alias"].ToString();
-			this.powerVaules[i] = jSONArray[i]["marcos_value"].AsInt;
+			this.powerNames[i] = defines[i]["marcos_alias"].ToString();
+			this.powerVaules[i] = defines[i]["marcos_value"].AsInt;
 		}
-		text = MiddleApi.getFileDataFromConfig("map/mission_config.json");
-		text = VTools.RemoveComment(text);
-		this.missionCount = JSON.Parse(text)["missions"].Count;
+		jsonText = MiddleApi.getFileDataFromConfig("map/mission_config.json");
+		jsonText = VTools.RemoveComment(jsonText);
+		this.missionCount = JSON.Parse(jsonText)["missions"].Count;
 		this.missionNames = new string[this.missionCount];
 		for (int j = 0; j < this.missionCount; j++)
 		{
@@ -147,62 +147,62 @@ public class NewMainTest : MonoBehaviour
 			// into gate ids.
 			this.missionNames[j] = (j + 1).ToString();
 		}
-		Dictionary<string, string> dictionary = new Dictionary<string, string>();
-		text = MiddleApi.getFileDataFromConfig("hero/hero.json");
-		jSONArray = JSON.Parse(text)["module_define"].AsArray;
-		this.roleNames = new string[jSONArray.Count];
-		this.roleIDs = new string[jSONArray.Count];
-		for (int k = 0; k < jSONArray.Count; k++)
+		Dictionary<string, string> roleIDtoSkillID = new Dictionary<string, string>();
+		jsonText = MiddleApi.getFileDataFromConfig("hero/hero.json");
+		defines = JSON.Parse(jsonText)["module_define"].AsArray;
+		this.roleNames = new string[defines.Count];
+		this.roleIDs = new string[defines.Count];
+		for (int k = 0; k < defines.Count; k++)
 		{
-			this.roleNames[k] = (string)jSONArray[k]["hero_name"];
-			this.roleIDs[k] = (string)jSONArray[k]["hero_index"];
-			string key = (string)jSONArray[k]["hero_skill_index"];
+			this.roleNames[k] = (string)defines[k]["hero_name"];
+			this.roleIDs[k] = (string)defines[k]["hero_index"];
+			string skillID = (string)defines[k]["hero_skill_index"];
 			// Dictionary.Add throws on a duplicate hero_index. The same holds for every Add below,
 			// so config ids must be unique.
-			dictionary.Add(this.roleIDs[k], key);
+			roleIDtoSkillID.Add(this.roleIDs[k], skillID);
 		}
-		text = MiddleApi.getFileDataFromConfig("skill/hero_skill.json");
-		Dictionary<string, float[][]> dictionary2 = new Dictionary<string, float[][]>();
-		Dictionary<string, int[]> dictionary3 = new Dictionary<string, int[]>();
-		Dictionary<string, float[]> dictionary4 = new Dictionary<string, float[]>();
-		Dictionary<string, float[]> dictionary5 = new Dictionary<string, float[]>();
-		Dictionary<string, int[]> dictionary6 = new Dictionary<string, int[]>();
-		Dictionary<string, float[]> dictionary7 = new Dictionary<string, float[]>();
-		Dictionary<string, string[]> dictionary8 = new Dictionary<string, string[]>();
-		jSONArray = JSON.Parse(text)["module_define"].AsArray;
-		for (int l = 0; l < jSONArray.Count; l++)
+		jsonText = MiddleApi.getFileDataFromConfig("skill/hero_skill.json");
+		Dictionary<string, float[][]> skillValues = new Dictionary<string, float[][]>();
+		Dictionary<string, int[]> skillHpValues = new Dictionary<string, int[]>();
+		Dictionary<string, float[]> skillSpeedValues = new Dictionary<string, float[]>();
+		Dictionary<string, float[]> skillAttackValues = new Dictionary<string, float[]>();
+		Dictionary<string, int[]> skillJumpMaxs = new Dictionary<string, int[]>();
+		Dictionary<string, float[]> skillBlockValues = new Dictionary<string, float[]>();
+		Dictionary<string, string[]> skillReliveNeeds = new Dictionary<string, string[]>();
+		defines = JSON.Parse(jsonText)["module_define"].AsArray;
+		for (int l = 0; l < defines.Count; l++)
 		{
-			string key2 = (string)jSONArray[l]["skill_index"];
-			JSONArray jSONArray2 = jSONArray[l]["skill_level_info"].AsArray;
-			float[][] array = new float[jSONArray2.Count][];
-			int[] array2 = new int[jSONArray2.Count];
-			float[] array3 = new float[jSONArray2.Count];
-			float[] array4 = new float[jSONArray2.Count];
-			int[] array5 = new int[jSONArray2.Count];
-			float[] array6 = new float[jSONArray2.Count];
-			string[] array7 = new string[jSONArray2.Count];
-			for (int m = 0; m < jSONArray2.Count; m++)
+			string skillID = (string)defines[l]["skill_index"];
+			JSONArray levelInfo = defines[l]["skill_level_info"].AsArray;
+			float[][] values = new float[levelInfo.Count][];
+			int[] hpValues = new int[levelInfo.Count];
+			float[] speedValues = new float[levelInfo.Count];
+			float[] attackValues = new float[levelInfo.Count];
+			int[] jumpMaxs = new int[levelInfo.Count];
+			float[] blockValues = new float[levelInfo.Count];
+			string[] reliveNeeds = new string[levelInfo.Count];
+			for (int m = 0; m < levelInfo.Count; m++)
 			{
-				array[m] = new float[]
+				values[m] = new float[]
 				{
-					jSONArray2[m]["skill_value1"].AsFloat,
-					jSONArray2[m]["skill_value2"].AsFloat,
-					jSONArray2[m]["skill_value3"].AsFloat
+					levelInfo[m]["skill_value1"].AsFloat,
+					levelInfo[m]["skill_value2"].AsFloat,
+					levelInfo[m]["skill_value3"].AsFloat
 				};
-				array2[m] = jSONArray2[m]["skill_hp"].AsInt;
-				array3[m] = jSONArray2[m]["skill_speed_value"].AsFloat;
-				array4[m] = jSONArray2[m]["skill_boss_challenge_value"].AsFloat;
-				array5[m] = jSONArray2[m][NamesMgr.SKILL_JUMP_NUM].AsInt;
-				array6[m] = jSONArray2[m][NamesMgr.SKILL_OUT_HURT].AsFloat;
-				array7[m] = jSONArray2[m][NamesMgr.SKILL_RELIVE_STRENGTH].ToString();
+				hpValues[m] = levelInfo[m]["skill_hp"].AsInt;
+				speedValues[m] = levelInfo[m]["skill_speed_value"].AsFloat;
+				attackValues[m] = levelInfo[m]["skill_boss_challenge_value"].AsFloat;
+				jumpMaxs[m] = levelInfo[m][NamesMgr.SKILL_JUMP_NUM].AsInt;
+				blockValues[m] = levelInfo[m][NamesMgr.SKILL_OUT_HURT].AsFloat;
+				reliveNeeds[m] = levelInfo[m][NamesMgr.SKILL_RELIVE_STRENGTH].ToString();
 			}
-			dictionary2.Add(key2, array);
-			dictionary3.Add(key2, array2);
-			dictionary4.Add(key2, array3);
-			dictionary5.Add(key2, array4);
-			dictionary6.Add(key2, array5);
-			dictionary7.Add(key2, array6);
-			dictionary8.Add(key2, array7);
+			skillValues.Add(skillID, values);
+			skillHpValues.Add(skillID, hpValues);
+			skillSpeedValues.Add(skillID, speedValues);
+			skillAttackValues.Add(skillID, attackValues);
+			skillJumpMaxs.Add(skillID, jumpMaxs);
+			skillBlockValues.Add(skillID, blockValues);
+			skillReliveNeeds.Add(skillID, reliveNeeds);
 		}
 		this.roleSkillValues = new Dictionary<string, float[][]>();
 		this.roleHpValues = new Dictionary<string, int[]>();
@@ -216,51 +216,51 @@ public class NewMainTest : MonoBehaviour
 			// Each role gets its own copy of its skill's per-level arrays, keyed by role id. A
 			// hero whose skill index is missing from hero_skill.json throws KeyNotFoundException
 			// here.
-			string key3 = dictionary[this.roleIDs[n]];
-			this.roleSkillValues.Add(this.roleIDs[n], dictionary2[key3]);
-			this.roleHpValues.Add(this.roleIDs[n], dictionary3[key3]);
-			this.roleSpeedValues.Add(this.roleIDs[n], dictionary4[key3]);
-			this.roleAttackValues.Add(this.roleIDs[n], dictionary5[key3]);
-			this.roleJumpMaxs.Add(this.roleIDs[n], dictionary6[key3]);
-			this.roleBlockVaules.Add(this.roleIDs[n], dictionary7[key3]);
-			this.roleReliveNeeds.Add(this.roleIDs[n], dictionary8[key3]);
+			string skillID = roleIDtoSkillID[this.roleIDs[n]];
+			this.roleSkillValues.Add(this.roleIDs[n], skillValues[skillID]);
+			this.roleHpValues.Add(this.roleIDs[n], skillHpValues[skillID]);
+			this.roleSpeedValues.Add(this.roleIDs[n], skillSpeedValues[skillID]);
+			this.roleAttackValues.Add(this.roleIDs[n], skillAttackValues[skillID]);
+			this.roleJumpMaxs.Add(this.roleIDs[n], skillJumpMaxs[skillID]);
+			this.roleBlockVaules.Add(this.roleIDs[n], skillBlockValues[skillID]);
+			this.roleReliveNeeds.Add(this.roleIDs[n], skillReliveNeeds[skillID]);
 		}
 		this.petIDtoSkillID = new Dictionary<string, string>();
-		Dictionary<string, float[][]> dictionary9 = new Dictionary<string, float[][]>();
-		text = MiddleApi.getFileDataFromConfig("pet/pet.json");
-		jSONArray = JSON.Parse(text)["module_define"].AsArray;
-		this.petIDs = new string[jSONArray.Count];
-		this.petNames = new string[jSONArray.Count];
-		for (int num = 0; num < jSONArray.Count; num++)
+		Dictionary<string, float[][]> petSkillIDtoValues = new Dictionary<string, float[][]>();
+		jsonText = MiddleApi.getFileDataFromConfig("pet/pet.json");
+		defines = JSON.Parse(jsonText)["module_define"].AsArray;
+		this.petIDs = new string[defines.Count];
+		this.petNames = new string[defines.Count];
+		for (int num = 0; num < defines.Count; num++)
 		{
-			this.petIDs[num] = (string)jSONArray[num]["pet_index"];
-			this.petNames[num] = (string)jSONArray[num]["pet_name"];
-			string key4 = (string)jSONArray[num]["pet_skill_index"];
-			this.petIDtoSkillID.Add(this.petIDs[num], key4);
+			this.petIDs[num] = (string)defines[num]["pet_index"];
+			this.petNames[num] = (string)defines[num]["pet_name"];
+			string skillID = (string)defines[num]["pet_skill_index"];
+			this.petIDtoSkillID.Add(this.petIDs[num], skillID);
 		}
-		text = MiddleApi.getFileDataFromConfig("skill/pet_skill.json");
-		jSONArray = JSON.Parse(text)["module_define"].AsArray;
-		for (int num2 = 0; num2 < jSONArray.Count; num2++)
+		jsonText = MiddleApi.getFileDataFromConfig("skill/pet_skill.json");
+		defines = JSON.Parse(jsonText)["module_define"].AsArray;
+		for (int num2 = 0; num2 < defines.Count; num2++)
 		{
-			string key5 = (string)jSONArray[num2]["skill_index"];
-			JSONArray jSONArray3 = jSONArray[num2]["skill_level_info"].AsArray;
-			float[][] array8 = new float[jSONArray3.Count][];
-			for (int num3 = 0; num3 < jSONArray3.Count; num3++)
+			string skillID = (string)defines[num2]["skill_index"];
+			JSONArray levelInfo = defines[num2]["skill_level_info"].AsArray;
+			float[][] values = new float[levelInfo.Count][];
+			for (int num3 = 0; num3 < levelInfo.Count; num3++)
 			{
-				array8[num3] = new float[]
+				values[num3] = new float[]
 				{
-					jSONArray3[num3]["skill_value1"].AsFloat,
-					jSONArray3[num3]["skill_value2"].AsFloat,
-					jSONArray3[num3]["skill_value3"].AsFloat
+					levelInfo[num3]["skill_value1"].AsFloat,
+					levelInfo[num3]["skill_value2"].AsFloat,
+					levelInfo[num3]["skill_value3"].AsFloat
 				};
 			}
-			dictionary9.Add(key5, array8);
+			petSkillIDtoValues.Add(skillID, values);
 		}
 		this.petSkillValues = new Dictionary<string, float[][]>();
 		for (int num4 = 0; num4 < this.petIDs.Length; num4++)
 		{
 			// Pets are resolved the same way: pet id, then skill id, then per-level value rows.
-			this.petSkillValues.Add(this.petIDs[num4], dictionary9[this.petIDtoSkillID[this.petIDs[num4]]]);
+			this.petSkillValues.Add(this.petIDs[num4], petSkillIDtoValues[this.petIDtoSkillID[this.petIDs[num4]]]);
 		}
 		// Saved values are applied only if they fall inside the current option lists. Otherwise
 		// the field keeps its default. map_index and doko_time are only checked for being
@@ -270,9 +270,9 @@ public class NewMainTest : MonoBehaviour
 			FileStream fileStream = File.OpenRead(Application.persistentDataPath + "/testsave.json");
 			byte[] array9 = new byte[fileStream.Length];
 			fileStream.Read(array9, 0, (int)fileStream.Length);
-			text = Encoding.UTF8.GetString(array9);
+			jsonText = Encoding.UTF8.GetString(array9);
 			fileStream.Close();
-			JSONNode jSONNode = JSON.Parse(text);
+			JSONNode jSONNode = JSON.Parse(jsonText);
 			int num5;
 			if (jSONNode["fight_mode"] != null)
 			{
