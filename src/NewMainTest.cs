@@ -268,100 +268,100 @@ public class NewMainTest : MonoBehaviour
 		if (File.Exists(Application.persistentDataPath + "/testsave.json"))
 		{
 			FileStream fileStream = File.OpenRead(Application.persistentDataPath + "/testsave.json");
-			byte[] array9 = new byte[fileStream.Length];
-			fileStream.Read(array9, 0, (int)fileStream.Length);
-			jsonText = Encoding.UTF8.GetString(array9);
+			byte[] bytes = new byte[fileStream.Length];
+			fileStream.Read(bytes, 0, (int)fileStream.Length);
+			jsonText = Encoding.UTF8.GetString(bytes);
 			fileStream.Close();
-			JSONNode jSONNode = JSON.Parse(jsonText);
-			int num5;
-			if (jSONNode["fight_mode"] != null)
+			JSONNode saved = JSON.Parse(jsonText);
+			int savedValue;
+			if (saved["fight_mode"] != null)
 			{
-				num5 = jSONNode["fight_mode"].AsInt;
-				if (num5 >= 0 && num5 < this.gameModeNames.Length)
+				savedValue = saved["fight_mode"].AsInt;
+				if (savedValue >= 0 && savedValue < this.gameModeNames.Length)
 				{
-					this.fight_mode = num5;
+					this.fight_mode = savedValue;
 				}
 			}
-			if (jSONNode["map_index"] != null)
+			if (saved["map_index"] != null)
 			{
-				num5 = jSONNode["map_index"].AsInt;
-				if (num5 >= 0)
+				savedValue = saved["map_index"].AsInt;
+				if (savedValue >= 0)
 				{
-					this.mapIndex = num5;
+					this.mapIndex = savedValue;
 				}
 			}
-			if (jSONNode["role"] != null)
+			if (saved["role"] != null)
 			{
-				num5 = jSONNode["role"].AsInt;
-				if (num5 >= 0 && num5 < this.roleNames.Length)
+				savedValue = saved["role"].AsInt;
+				if (savedValue >= 0 && savedValue < this.roleNames.Length)
 				{
-					this.roleSelected = num5;
+					this.roleSelected = savedValue;
 				}
 			}
-			if (jSONNode["role_level"] != null)
+			if (saved["role_level"] != null)
 			{
-				num5 = jSONNode["role_level"].AsInt;
-				if (num5 >= 0 && num5 < this.levelNames.Length)
+				savedValue = saved["role_level"].AsInt;
+				if (savedValue >= 0 && savedValue < this.levelNames.Length)
 				{
-					this.roleLevel = num5;
+					this.roleLevel = savedValue;
 				}
 			}
-			if (jSONNode["pet"] != null)
+			if (saved["pet"] != null)
 			{
-				num5 = jSONNode["pet"].AsInt;
-				if (num5 >= 0 && num5 < this.petNames.Length)
+				savedValue = saved["pet"].AsInt;
+				if (savedValue >= 0 && savedValue < this.petNames.Length)
 				{
-					this.petSelected = num5;
+					this.petSelected = savedValue;
 				}
 			}
-			if (jSONNode["pet_level"] != null)
+			if (saved["pet_level"] != null)
 			{
-				num5 = jSONNode["pet_level"].AsInt;
-				if (num5 >= 0 && num5 < this.petLevelNames.Length)
+				savedValue = saved["pet_level"].AsInt;
+				if (savedValue >= 0 && savedValue < this.petLevelNames.Length)
 				{
-					this.petLevel = num5;
+					this.petLevel = savedValue;
 				}
 			}
-			if (jSONNode["doko_time"] != null)
+			if (saved["doko_time"] != null)
 			{
-				num5 = jSONNode["doko_time"].AsInt;
-				if (num5 >= 0)
+				savedValue = saved["doko_time"].AsInt;
+				if (savedValue >= 0)
 				{
-					this.dokoTime = num5;
+					this.dokoTime = savedValue;
 				}
 			}
-			if (jSONNode["free_revive"] != null)
+			if (saved["free_revive"] != null)
 			{
-				num5 = jSONNode["free_revive"].AsInt;
+				savedValue = saved["free_revive"].AsInt;
 				// free_revive is taken without a range check, so an out-of-range saved value
 				// reaches the popup as is.
-				this.freeRevive = num5;
+				this.freeRevive = savedValue;
 			}
-			if (jSONNode["sound_on"] != null)
+			if (saved["sound_on"] != null)
 			{
-				num5 = jSONNode["sound_on"].AsInt;
-				this.soundOn = (num5 == 1);
+				savedValue = saved["sound_on"].AsInt;
+				this.soundOn = (savedValue == 1);
 			}
 			for (int num6 = 0; num6 < this.powerSwitchs.Length; num6++)
 			{
-				if (jSONNode["power_switch_" + num6] != null)
+				if (saved["power_switch_" + num6] != null)
 				{
-					num5 = jSONNode["power_switch_" + num6].AsInt;
-					this.powerSwitchs[num6] = (num5 == 1);
+					savedValue = saved["power_switch_" + num6].AsInt;
+					this.powerSwitchs[num6] = (savedValue == 1);
 				}
 			}
 			for (int num7 = 0; num7 < this.useShopItems.Length; num7++)
 			{
-				if (jSONNode["use_shop_item_" + num7] != null)
+				if (saved["use_shop_item_" + num7] != null)
 				{
-					num5 = jSONNode["use_shop_item_" + num7].AsInt;
-					this.useShopItems[num7] = (num5 == 1);
+					savedValue = saved["use_shop_item_" + num7].AsInt;
+					this.useShopItems[num7] = (savedValue == 1);
 				}
 			}
-			JSONArray jSONArray4 = jSONNode["pvp_mode_role_pet"].AsArray;
+			JSONArray pvpRows = saved["pvp_mode_role_pet"].AsArray;
 			// The arena list length sets the role count. An empty or missing array falls back to a
 			// single default row so the four parallel lists are never empty.
-			this.useRoleMax = jSONArray4.Count;
+			this.useRoleMax = pvpRows.Count;
 			if (this.useRoleMax <= 0)
 			{
 				this.useRoleMax = 1;
@@ -374,72 +374,72 @@ public class NewMainTest : MonoBehaviour
 			{
 				for (int num8 = 0; num8 < this.useRoleMax; num8++)
 				{
-					if (jSONArray4[num8]["role"] != null)
+					if (pvpRows[num8]["role"] != null)
 					{
-						num5 = jSONArray4[num8]["role"].AsInt;
-						if (num5 >= 0 && num5 < this.roleNames.Length)
+						savedValue = pvpRows[num8]["role"].AsInt;
+						if (savedValue >= 0 && savedValue < this.roleNames.Length)
 						{
-							this.roleSelects.Add(num5);
+							this.roleSelects.Add(savedValue);
 						}
 						else
 						{
 							// An invalid saved role is replaced by the first role index not yet
 							// used in roleSelects. If every role is already used, index 0 is
 							// taken.
-							int num9 = 0;
+							int unusedRole = 0;
 							for (int num10 = 0; num10 < this.roleNames.Length; num10++)
 							{
-								bool flag = false;
+								bool used = false;
 								for (int num11 = 0; num11 < this.roleSelects.Count; num11++)
 								{
 									if (num10 == this.roleSelects[num11])
 									{
-										flag = true;
+										used = true;
 										break;
 									}
 								}
-								if (!flag)
+								if (!used)
 								{
-									num9 = num10;
+									unusedRole = num10;
 									break;
 								}
 							}
-							this.roleSelects.Add(num9);
+							this.roleSelects.Add(unusedRole);
 						}
 					}
 					// The four lists only grow when their key is present. A save missing a key
 					// leaves them with different lengths from useRoleMax, and later indexing by
 					// row then fails.
-					if (jSONArray4[num8]["role_level"] != null)
+					if (pvpRows[num8]["role_level"] != null)
 					{
-						num5 = jSONArray4[num8]["role_level"].AsInt;
-						if (num5 >= 0 && num5 < this.levelNames.Length)
+						savedValue = pvpRows[num8]["role_level"].AsInt;
+						if (savedValue >= 0 && savedValue < this.levelNames.Length)
 						{
-							this.roleLevels.Add(num5);
+							this.roleLevels.Add(savedValue);
 						}
 						else
 						{
 							this.roleLevels.Add(0);
 						}
 					}
-					if (jSONArray4[num8]["pet"] != null)
+					if (pvpRows[num8]["pet"] != null)
 					{
-						num5 = jSONArray4[num8]["pet"].AsInt;
-						if (num5 >= 0 && num5 < this.petNames.Length)
+						savedValue = pvpRows[num8]["pet"].AsInt;
+						if (savedValue >= 0 && savedValue < this.petNames.Length)
 						{
-							this.petSelects.Add(num5);
+							this.petSelects.Add(savedValue);
 						}
 						else
 						{
 							this.petSelects.Add(0);
 						}
 					}
-					if (jSONArray4[num8]["pet_level"] != null)
+					if (pvpRows[num8]["pet_level"] != null)
 					{
-						num5 = jSONArray4[num8]["pet_level"].AsInt;
-						if (num5 >= 0 && num5 < this.petLevelNames.Length)
+						savedValue = pvpRows[num8]["pet_level"].AsInt;
+						if (savedValue >= 0 && savedValue < this.petLevelNames.Length)
 						{
-							this.petLevels.Add(num5);
+							this.petLevels.Add(savedValue);
 						}
 						else
 						{
