@@ -466,45 +466,45 @@ public class NewMainTest : MonoBehaviour
 		this.mapIndex = GUILayoutPro.Popup("关卡", this.mapIndex, this.missionNames, 6u);
 		if (this.fight_mode == 3)
 		{
-			// Popup works with a 0-based count, so useRoleMax - 1 selects it and num + 1 turns it
+			// Popup works with a 0-based count, so useRoleMax - 1 selects it and roleCountIndex + 1 turns it
 			// back into a count from 1 to 4.
-			int num = GUILayoutPro.Popup("角色人数", this.useRoleMax - 1, this.roleCountNames, 100u);
-			if (this.useRoleMax < num + 1)
+			int roleCountIndex = GUILayoutPro.Popup("角色人数", this.useRoleMax - 1, this.roleCountNames, 100u);
+			if (this.useRoleMax < roleCountIndex + 1)
 			{
-				int num2 = num + 1 - this.useRoleMax;
+				int rowsToAdd = roleCountIndex + 1 - this.useRoleMax;
 				// New rows get the first unused role, or 0 if all are used, plus level 0 and pet
 				// 0, keeping the four lists the same length.
-				for (int i = 0; i < num2; i++)
+				for (int i = 0; i < rowsToAdd; i++)
 				{
-					int num3 = 0;
+					int unusedRole = 0;
 					for (int j = 0; j < this.roleNames.Length; j++)
 					{
-						bool flag = false;
+						bool used = false;
 						for (int k = 0; k < this.roleSelects.Count; k++)
 						{
 							if (j == this.roleSelects[k])
 							{
-								flag = true;
+								used = true;
 								break;
 							}
 						}
-						if (!flag)
+						if (!used)
 						{
-							num3 = j;
+							unusedRole = j;
 							break;
 						}
 					}
-					this.roleSelects.Add(num3);
+					this.roleSelects.Add(unusedRole);
 					this.roleLevels.Add(0);
 					this.petSelects.Add(0);
 					this.petLevels.Add(0);
 				}
-				this.useRoleMax = num + 1;
+				this.useRoleMax = roleCountIndex + 1;
 			}
-			else if (this.useRoleMax > num + 1)
+			else if (this.useRoleMax > roleCountIndex + 1)
 			{
-				int num4 = this.useRoleMax - (num + 1);
-				for (int l = 0; l < num4; l++)
+				int rowsToRemove = this.useRoleMax - (roleCountIndex + 1);
+				for (int l = 0; l < rowsToRemove; l++)
 				{
 					// Shrinking removes rows from the end of all four lists together.
 					this.roleSelects.RemoveAt(this.roleSelects.Count - 1);
@@ -512,7 +512,7 @@ public class NewMainTest : MonoBehaviour
 					this.petSelects.RemoveAt(this.petSelects.Count - 1);
 					this.petLevels.RemoveAt(this.petLevels.Count - 1);
 				}
-				this.useRoleMax = num + 1;
+				this.useRoleMax = roleCountIndex + 1;
 			}
 			for (int m = 0; m < this.useRoleMax; m++)
 			{
