@@ -725,24 +725,24 @@ public class NewMainTest : MonoBehaviour
 		stringBuilder.Append('"').Append(NamesMgr.CARNIVAL_GROUP).Append("\":");
 		stringBuilder.Append(this.GetCarnivalJson());
 		stringBuilder.Append(",\n");
-		int num = 0;
+		int powerFlag = 0;
 		for (int k = 0; k < this.powerSwitchs.Length; k++)
 		{
 			if (this.powerSwitchs[k])
 			{
 				// Each switched-on power's configured value is ORed into one flag word. Example:
 				// switches carrying 1 and 4 give 5. Values that share bits merge rather than add.
-				num |= this.powerVaules[k];
+				powerFlag |= this.powerVaules[k];
 			}
 		}
-		stringBuilder.Append('"').Append(NamesMgr.FIGHT_POWER_FLAG).Append("\":").Append(num).Append(",\n");
+		stringBuilder.Append('"').Append(NamesMgr.FIGHT_POWER_FLAG).Append("\":").Append(powerFlag).Append(",\n");
 		stringBuilder.Append('"').Append(NamesMgr.FIGHT_SHIELD_COUNT).Append("\":").Append(this.useShopItems[0] ? 1 : 0).Append(",\n");
 		// Each shop-item slot maps to a fixed output field: slot 0 gives a shield count of 1, slot
 		// 3 gives a spurt time of 35, slot 1 gives 16, and slot 2 gives a fold time of 1. If slots
 		// 1 and 3 are both on, 35 wins.
 		stringBuilder.Append('"').Append(NamesMgr.FIGHT_SPURT_TIME).Append("\":").Append(this.useShopItems[3] ? 35 : (this.useShopItems[1] ? 16 : 0)).Append(",\n");
 		stringBuilder.Append('"').Append(NamesMgr.FIGHT_TOOLS_FOLD_TIME).Append("\":").Append(this.useShopItems[2] ? 1 : 0).Append(",\n");
-		string text = string.Empty;
+		string itemIds = string.Empty;
 		for (int l = 0; l < this.useShopItems.Length; l++)
 		{
 			if (this.useShopItems[l])
@@ -751,19 +751,19 @@ public class NewMainTest : MonoBehaviour
 				// spurt-time rule above, so only the longer spurt's id is sent.
 				if (l != 1 || !this.useShopItems[3])
 				{
-					text += this.shopItemIds[l];
+					itemIds += this.shopItemIds[l];
 					// The comma depends on the slot's position in the full array, not on whether
 					// any later slot is actually selected. Example: if only slots 0 and 2 are on,
 					// the list becomes "10,12,". If slots 1 and 3 are both on, the skipped slot 1
 					// also emits no comma.
 					if (l < this.useShopItems.Length - 1)
 					{
-						text += ',';
+						itemIds += ',';
 					}
 				}
 			}
 		}
-		stringBuilder.Append('"').Append(NamesMgr.ITEM_DATA_LIST).Append("\":[").Append(text).Append("],\n");
+		stringBuilder.Append('"').Append(NamesMgr.ITEM_DATA_LIST).Append("\":[").Append(itemIds).Append("],\n");
 		stringBuilder.Append('"').Append(NamesMgr.FIGHT_BUY_RELIVE_GIFT_FLAG).Append("\":").Append(1).Append(",\n");
 		stringBuilder.Append('"').Append(NamesMgr.FIGHT_IS_DISTANCE_REWARD).Append("\":").Append(2).Append(",\n");
 		// A fixed distance reward table, sent verbatim.
