@@ -779,111 +779,111 @@ public class NewMainTest : MonoBehaviour
 	/// </summary>
 	private string GetCarnivalJson()
 	{
-		string text = string.Empty;
+		string groupIndex = string.Empty;
 		if (this.fight_mode == 0)
 		{
-			JSONArray jSONArray = JSON.Parse(MiddleApi.getFileDataFromConfig("gate/gate.json"))["module_define"].AsArray;
-			for (int i = 0; i < jSONArray.Count; i++)
+			JSONArray gates = JSON.Parse(MiddleApi.getFileDataFromConfig("gate/gate.json"))["module_define"].AsArray;
+			for (int i = 0; i < gates.Count; i++)
 			{
 				// Gate indices in gate.json are 10000 plus the zero-based stage index. Example:
 				// stage index 4 looks up gate 10004.
-				if (jSONArray[i]["gate_index"].AsInt == 10000 + this.mapIndex)
+				if (gates[i]["gate_index"].AsInt == 10000 + this.mapIndex)
 				{
-					text = jSONArray[i]["carnival_group_index"].ToString();
+					groupIndex = gates[i]["carnival_group_index"].ToString();
 					break;
 				}
 			}
 		}
 		else if (this.fight_mode == 1)
 		{
-			text = "endless_index1";
+			groupIndex = "endless_index1";
 		}
 		else if (this.fight_mode == 3)
 		{
-			text = "pvp_inedex1";
+			groupIndex = "pvp_inedex1";
 		}
-		int num = 0;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = 0f;
-		string text2 = string.Empty;
-		StringBuilder stringBuilder = new StringBuilder();
-		if (!string.IsNullOrEmpty(text))
+		int carnivalCount = 0;
+		float carnivalPercent = 0f;
+		float carnivalPercentCumulation = 0f;
+		float carnivalTime = 0f;
+		float carnivalBossPercent = 0f;
+		string unitIndex = string.Empty;
+		StringBuilder weightsJson = new StringBuilder();
+		if (!string.IsNullOrEmpty(groupIndex))
 		{
-			JSONArray jSONArray2 = JSON.Parse(MiddleApi.getFileDataFromConfig("carnival/carnival_group.json"))["module_define"].AsArray;
-			for (int j = 0; j < jSONArray2.Count; j++)
+			JSONArray groups = JSON.Parse(MiddleApi.getFileDataFromConfig("carnival/carnival_group.json"))["module_define"].AsArray;
+			for (int j = 0; j < groups.Count; j++)
 			{
-				if (jSONArray2[j][NamesMgr.CARNIVAL_GROUP_INDEX].ToString() == text)
+				if (groups[j][NamesMgr.CARNIVAL_GROUP_INDEX].ToString() == groupIndex)
 				{
-					num = jSONArray2[j][NamesMgr.CARNIVAL_TIMES].AsInt;
+					carnivalCount = groups[j][NamesMgr.CARNIVAL_TIMES].AsInt;
 					// Slot 5 forces the carnival percent to 1, and slot 4 below forces the boss
 					// percent to 1, instead of the table values.
-					num2 = ((!this.useShopItems[5]) ? jSONArray2[j][NamesMgr.CARNIVAL_PERCENT].AsFloat : 1f);
-					num3 = jSONArray2[j][NamesMgr.CARNIVAL_PERCENT_CUMULATION].AsFloat;
-					num4 = jSONArray2[j][NamesMgr.CARNIVAL_TIME].AsFloat;
-					num5 = ((!this.useShopItems[4]) ? jSONArray2[j][NamesMgr.CARNIVAL_BOSS_PERCENT].AsFloat : 1f);
-					JSONClass asObject = jSONArray2[j][NamesMgr.CARNIVAL_CHECK_LIST].AsObject;
+					carnivalPercent = ((!this.useShopItems[5]) ? groups[j][NamesMgr.CARNIVAL_PERCENT].AsFloat : 1f);
+					carnivalPercentCumulation = groups[j][NamesMgr.CARNIVAL_PERCENT_CUMULATION].AsFloat;
+					carnivalTime = groups[j][NamesMgr.CARNIVAL_TIME].AsFloat;
+					carnivalBossPercent = ((!this.useShopItems[4]) ? groups[j][NamesMgr.CARNIVAL_BOSS_PERCENT].AsFloat : 1f);
+					JSONClass checkList = groups[j][NamesMgr.CARNIVAL_CHECK_LIST].AsObject;
 					if (this.fight_mode == 3)
 					{
-						int num6 = -1;
+						int highestLevel = -1;
 						for (int k = 0; k < this.roleLevels.Count; k++)
 						{
-							if (this.roleLevels[k] > num6)
+							if (this.roleLevels[k] > highestLevel)
 							{
-								num6 = this.roleLevels[k];
+								highestLevel = this.roleLevels[k];
 							}
 						}
 						// Arena mode looks up the check list by the highest level among all chosen
 						// roles. Levels are stored 0-based and the config keys are 1-based, so
 						// index 2 reads "check_hero_level3".
-						text2 = asObject["check_hero_level" + (num6 + 1)].ToString();
+						unitIndex = checkList["check_hero_level" + (highestLevel + 1)].ToString();
 					}
 					else
 					{
-						text2 = asObject["check_hero_level" + (this.roleLevel + 1)].ToString();
+						unitIndex = checkList["check_hero_level" + (this.roleLevel + 1)].ToString();
 					}
 					break;
 				}
 			}
-			// If no group matched, text2 stays empty. If no unit matches, the weight list is
+			// If no group matched, unitIndex stays empty. If no unit matches, the weight list is
 			// written as "[]".
-			stringBuilder.Append('[');
-			JSONArray jSONArray3 = JSON.Parse(MiddleApi.getFileDataFromConfig("carnival/carnival_unit.json"))["module_define"].AsArray;
-			for (int l = 0; l < jSONArray3.Count; l++)
+			weightsJson.Append('[');
+			JSONArray units = JSON.Parse(MiddleApi.getFileDataFromConfig("carnival/carnival_unit.json"))["module_define"].AsArray;
+			for (int l = 0; l < units.Count; l++)
 			{
-				if (jSONArray3[l][NamesMgr.CARNIVAL_INDEX].ToString() == text2)
+				if (units[l][NamesMgr.CARNIVAL_INDEX].ToString() == unitIndex)
 				{
-					JSONClass asObject2 = jSONArray3[l][NamesMgr.CARNIVAL_WEIGHT_LIST].AsObject;
+					JSONClass weightList = units[l][NamesMgr.CARNIVAL_WEIGHT_LIST].AsObject;
 					// Exactly twelve weights are copied, keys "carnival_weight1" to
 					// "carnival_weight12". A unit with fewer keys still yields twelve entries.
 					for (int m = 0; m < 12; m++)
 					{
-						stringBuilder.Append((string)asObject2["carnival_weight" + (m + 1)]);
+						weightsJson.Append((string)weightList["carnival_weight" + (m + 1)]);
 						if (m < 11)
 						{
-							stringBuilder.Append(',');
+							weightsJson.Append(',');
 						}
 					}
 					break;
 				}
 			}
-			stringBuilder.Append(']');
+			weightsJson.Append(']');
 		}
-		StringBuilder stringBuilder2 = new StringBuilder();
-		stringBuilder2.Append("{\n");
+		StringBuilder carnivalJson = new StringBuilder();
+		carnivalJson.Append("{\n");
 		// For modes without a carnival group (mode 2, or mode 0 when no gate matches), the result
 		// is an empty object "{}".
-		if (!string.IsNullOrEmpty(text))
+		if (!string.IsNullOrEmpty(groupIndex))
 		{
-			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_TIMES).Append("\":").Append(num).Append(",\n");
-			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_PERCENT).Append("\":").Append(num2).Append(",\n");
-			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_PERCENT_CUMULATION).Append("\":").Append(num3).Append(",\n");
-			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_TIME).Append("\":").Append(num4).Append(",\n");
-			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_BOSS_PERCENT).Append("\":").Append(num5).Append(",\n");
-			stringBuilder2.Append('"').Append(NamesMgr.CARNIVAL_WEIGHT_LIST).Append("\":").Append(stringBuilder.ToString()).Append("\n");
+			carnivalJson.Append('"').Append(NamesMgr.CARNIVAL_TIMES).Append("\":").Append(carnivalCount).Append(",\n");
+			carnivalJson.Append('"').Append(NamesMgr.CARNIVAL_PERCENT).Append("\":").Append(carnivalPercent).Append(",\n");
+			carnivalJson.Append('"').Append(NamesMgr.CARNIVAL_PERCENT_CUMULATION).Append("\":").Append(carnivalPercentCumulation).Append(",\n");
+			carnivalJson.Append('"').Append(NamesMgr.CARNIVAL_TIME).Append("\":").Append(carnivalTime).Append(",\n");
+			carnivalJson.Append('"').Append(NamesMgr.CARNIVAL_BOSS_PERCENT).Append("\":").Append(carnivalBossPercent).Append(",\n");
+			carnivalJson.Append('"').Append(NamesMgr.CARNIVAL_WEIGHT_LIST).Append("\":").Append(weightsJson.ToString()).Append("\n");
 		}
-		stringBuilder2.Append('}');
-		return stringBuilder2.ToString();
+		carnivalJson.Append('}');
+		return carnivalJson.ToString();
 	}
 }
