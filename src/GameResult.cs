@@ -165,17 +165,17 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 
 	public void RedoMission()
 	{
-		StateManager instance = StateManager.GetInstance();
-		if (instance.GetCurrentState() != (int)Config.State.GAME_CORE)
+		StateManager stateMgr = StateManager.GetInstance();
+		if (stateMgr.GetCurrentState() != (int)Config.State.GAME_CORE)
 		{
 			ActionTrace.instance.upLoadData(string.Format("重玩本关", new object[0]), string.Empty);
 			if (Config.Instance.off_line)
 			{
-				instance.ChangeState(Config.State.GAME_CORE);
-				GameObject currentStateContent = instance.GetCurrentStateContent();
-				MGameStageCreater component = currentStateContent.GetComponent<MGameStageCreater>();
-				new GameLoader().BeginLoad(component, MGameType.MissionMode, MissionList.currentSelectLevel());
-				WindowSettings.GetInstance().setPlanPosition(component.transform, Config.ViewAlign.BOTTOM_LEFT);
+				stateMgr.ChangeState(Config.State.GAME_CORE);
+				GameObject currentStateContent = stateMgr.GetCurrentStateContent();
+				MGameStageCreater stageCreater = currentStateContent.GetComponent<MGameStageCreater>();
+				new GameLoader().BeginLoad(stageCreater, MGameType.MissionMode, MissionList.currentSelectLevel());
+				WindowSettings.GetInstance().setPlanPosition(stageCreater.transform, Config.ViewAlign.BOTTOM_LEFT);
 			}
 		}
 	}
