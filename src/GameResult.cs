@@ -191,40 +191,40 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 	/// </summary>
 	public void initWithData(ArrayList parma)
 	{
-		SourcesManager instance = SourcesManager.Instance;
+		SourcesManager sMgr = SourcesManager.Instance;
 		wMgr = WindowManager.GetInstance();
 		up_score = new List<Vector2>();
 		up_coin = new List<Vector2>();
 		gameType = (MGameType)(int)parma[0];
-		bool flag = (bool)parma[1];
-		int num = (int)parma[2];
-		float num2 = (float)parma[12];
-		int num3 = (int)parma[3];
-		int num4 = (int)parma[17];
-		int num5 = (int)parma[22];
-		int num6 = (int)parma[16];
-		int num7 = (int)parma[15];
-		string text = (string)parma[8];
+		bool success = (bool)parma[1];
+		int score = (int)parma[2];
+		float distance = (float)parma[12];
+		int coins = (int)parma[3];
+		int jumpCount = (int)parma[17];
+		int carnivalCount = (int)parma[22];
+		int destroyCount = (int)parma[16];
+		int hitCount = (int)parma[15];
+		string usedItemInfo = (string)parma[8];
 		// A missing once-item list is treated as empty, so the parsing below sees no id.
-		if (string.IsNullOrEmpty(text))
+		if (string.IsNullOrEmpty(usedItemInfo))
 		{
-			text = string.Empty;
+			usedItemInfo = string.Empty;
 		}
-		int num8 = (int)parma[23];
-		int num9 = (int)parma[24];
-		int num10 = (int)parma[21];
-		string[] array = null;
-		string text2 = (string)parma[9];
-		// array is filled only when a comma appears after the first character.
-		if (text2.IndexOf(',') > 0)
+		int killBossCount = (int)parma[23];
+		int skyModeCount = (int)parma[24];
+		int petUpgradeCount = (int)parma[21];
+		string[] itemUsedTimers = null;
+		string usedPetInfo = (string)parma[9];
+		// itemUsedTimers is filled only when a comma appears after the first character.
+		if (usedPetInfo.IndexOf(',') > 0)
 		{
-			array = text2.Split(new char[1]
+			itemUsedTimers = usedPetInfo.Split(new char[1]
 			{
 				','
 			});
 		}
-		int num11 = (int)parma[13];
-		int num12 = instance.GetRankWeekTopScore();
+		int missionIndex = (int)parma[13];
+		int weekTopScore = sMgr.GetRankWeekTopScore();
 		string[] array2 = new string[3];
 		switch (gameType)
 		{
@@ -235,19 +235,19 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 		{
 			bg_spr_frame = 1;
 			SureBtnObj.transform.localPosition = new Vector3(0f, -230f);
-			labelScore.text = TextFormat.ToMoneyNum(num);
-			labelDistance.text = num2.ToString();
-			labelHistoryHighScore.text = num12.ToString();
+			labelScore.text = TextFormat.ToMoneyNum(score);
+			labelDistance.text = distance.ToString();
+			labelHistoryHighScore.text = weekTopScore.ToString();
 			bool flag2 = false;
-			if (text.Length > 0)
+			if (usedItemInfo.Length > 0)
 			{
 				// Id 3 is the coin-up item, and id 4 is always skipped. Id 3 is decremented only
 				// after the other ids in the list.
 				int num13 = 3;
-				string name = "dr_商城物品_" + instance.shop_item_name[num13] + "_个数";
-				if (text.IndexOf(',') >= 0)
+				string name = "dr_商城物品_" + sMgr.shop_item_name[num13] + "_个数";
+				if (usedItemInfo.IndexOf(',') >= 0)
 				{
-					string[] array3 = text.Split(new char[1]
+					string[] array3 = usedItemInfo.Split(new char[1]
 					{
 						','
 					});
@@ -259,7 +259,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 						// consumed once and flags the bonus only if stock was left.
 						if (num15 != num13 && num15 != num13 + 1)
 						{
-							string name2 = "dr_商城物品_" + instance.shop_item_name[num15] + "_个数";
+							string name2 = "dr_商城物品_" + sMgr.shop_item_name[num15] + "_个数";
 							short num16 = (short)DataRWiter.GetData(name2);
 							// Counts never go below zero; a zero stock leaves the record
 							// unchanged.
@@ -278,12 +278,12 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 				}
 				else
 				{
-					int num18 = int.Parse(text);
+					int num18 = int.Parse(usedItemInfo);
 					// A single id of 3 flags the coin bonus even when its stock is already zero,
 					// unlike the comma case above.
 					if (num18 != num13 + 1)
 					{
-						string name3 = "dr_商城物品_" + instance.shop_item_name[num18] + "_个数";
+						string name3 = "dr_商城物品_" + sMgr.shop_item_name[num18] + "_个数";
 						short num19 = (short)DataRWiter.GetData(name3);
 						if (num19 > 0)
 						{
@@ -299,40 +299,40 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			// Entry 0 of each list holds the base value, with x = -1. Later entries use x as an
 			// icon index (0 role, 1 coin pet, 2 coin-up) that OnTrigger reads, so the order of
 			// adds matters.
-			up_coin.Add(new Vector2(-1f, num3));
-			up_score.Add(new Vector2(-1f, num));
-			int selectedRole = instance.GetSelectedRole();
-			if (instance.char_name[selectedRole].Equals("小夫"))
+			up_coin.Add(new Vector2(-1f, coins));
+			up_score.Add(new Vector2(-1f, score));
+			int selectedRole = sMgr.GetSelectedRole();
+			if (sMgr.char_name[selectedRole].Equals("小夫"))
 			{
-				int num20 = instance.GetRoleLevel((ushort)selectedRole);
-				float num21 = (float)Configer.GetConfig("data_人物_" + instance.char_name[selectedRole] + "_" + num20 + "级_技能参数.f");
+				int num20 = sMgr.GetRoleLevel((ushort)selectedRole);
+				float num21 = (float)Configer.GetConfig("data_人物_" + sMgr.char_name[selectedRole] + "_" + num20 + "级_技能参数.f");
 				// The config value is a percentage of base coins. For example, 300 coins at 15
 				// gives a bonus of 45, truncated toward zero.
-				int num22 = (int)((float)num3 * (num21 * 0.01f));
+				int num22 = (int)((float)coins * (num21 * 0.01f));
 				up_coin.Add(new Vector2(0f, num22));
 			}
-			int selectedDoraemon = instance.GetSelectedDoraemon();
+			int selectedDoraemon = sMgr.GetSelectedDoraemon();
 			if (selectedDoraemon >= 0)
 			{
-				if (instance.himi_item_name[selectedDoraemon].Equals("采钱蜂"))
+				if (sMgr.himi_item_name[selectedDoraemon].Equals("采钱蜂"))
 				{
-					int num23 = instance.GetDoraemonLevel((ushort)selectedDoraemon);
-					float num24 = (float)Configer.GetConfig("data_秘密道具_" + instance.himi_item_name[selectedDoraemon] + "_" + num23 + "级_能力参数.f");
-					int num25 = (int)((float)num3 * (num24 * 0.01f));
+					int num23 = sMgr.GetDoraemonLevel((ushort)selectedDoraemon);
+					float num24 = (float)Configer.GetConfig("data_秘密道具_" + sMgr.himi_item_name[selectedDoraemon] + "_" + num23 + "级_能力参数.f");
+					int num25 = (int)((float)coins * (num24 * 0.01f));
 					up_coin.Add(new Vector2(1f, num25));
 				}
-				else if (instance.himi_item_name[selectedDoraemon].Equals("幸运月"))
+				else if (sMgr.himi_item_name[selectedDoraemon].Equals("幸运月"))
 				{
-					int num26 = instance.GetDoraemonLevel((ushort)selectedDoraemon);
-					float num27 = (float)Configer.GetConfig("data_秘密道具_" + instance.himi_item_name[selectedDoraemon] + "_" + num26 + "级_能力参数.f");
-					int num28 = (int)((float)num * (num27 * 0.01f));
+					int num26 = sMgr.GetDoraemonLevel((ushort)selectedDoraemon);
+					float num27 = (float)Configer.GetConfig("data_秘密道具_" + sMgr.himi_item_name[selectedDoraemon] + "_" + num26 + "级_能力参数.f");
+					int num28 = (int)((float)score * (num27 * 0.01f));
 					up_score.Add(new Vector2(0f, num28));
 				}
 			}
 			if (flag2)
 			{
 				// The coin-up item adds 20% of base coins, so 333 coins gives a bonus of 66.
-				int num29 = (int)((float)num3 * 0.2f);
+				int num29 = (int)((float)coins * 0.2f);
 				up_coin.Add(new Vector2(2f, num29));
 			}
 			// result_coin is only added to, never reset here, so this assumes one initWithData per
@@ -351,17 +351,17 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			result_value_list = new List<object>
 			{
 				num30,
-				num2,
+				distance,
 				result_coin,
-				text,
-				instance.GetSelectedRole()
+				usedItemInfo,
+				sMgr.GetSelectedRole()
 			};
-			instance.UseEnergy(1f);
+			sMgr.UseEnergy(1f);
 			break;
 		}
 		case MGameType.MissionMode:
 		{
-			gameWin = flag;
+			gameWin = success;
 			if (gameWin)
 			{
 				SureBtnObj.transform.localPosition = new Vector3(0f, -248f);
@@ -370,13 +370,13 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			{
 				SureBtnObj.SetActive(false);
 			}
-			labelScore.text = TextFormat.ToMoneyNum(num);
-			transLevelModeMsg.localPosition = new Vector3(0f, (!flag) ? (-58f) : 0f, 0f);
+			labelScore.text = TextFormat.ToMoneyNum(score);
+			transLevelModeMsg.localPosition = new Vector3(0f, (!success) ? (-58f) : 0f, 0f);
 			// Stars start at 1 and a completed mission adds 1 unconditionally, so the base is 2.
 			// Each met target adds 1, giving a maximum of 4. Displayed stars are this minus 1.
 			byte resultStar = 1;
-			int num31 = (int)MissionData.indexs[num11].x;
-			int num32 = (int)MissionData.indexs[num11].y;
+			int num31 = (int)MissionData.indexs[missionIndex].x;
+			int num32 = (int)MissionData.indexs[missionIndex].y;
 			MissionItemInfo missionItemInfo = MissionConfig.Single.mission_maps[num31].item_info[num32];
 			resultStar = (byte)(resultStar + 1);
 			int num33 = (int)missionItemInfo.target[0].x;
@@ -385,12 +385,12 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			// always 0, so a target of that type is met only when its y is 0 or less.
 			int[] array4 = new int[6]
 			{
-				num7,
+				hitCount,
 				0,
-				num8,
-				num,
-				num6,
-				num3
+				killBossCount,
+				score,
+				destroyCount,
+				coins
 			};
 			if (array4[num33] >= (int)missionItemInfo.target[0].y)
 			{
@@ -404,9 +404,9 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			int num36 = (int)missionItemInfo.target[1].y;
 			if (missionItemInfo.type == MissionItemInfo.Type.BOSS)
 			{
-				labelKillBossValue.text = num8 + "/" + 1;
+				labelKillBossValue.text = killBossCount + "/" + 1;
 				spriteKillBossFinish.Action = 36;
-				spriteKillBossFinish.SequenceFrame = ((num8 >= 1) ? 1 : 0);
+				spriteKillBossFinish.SequenceFrame = ((killBossCount >= 1) ? 1 : 0);
 			}
 			else
 			{
@@ -414,37 +414,37 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 				spriteCollectCoinFinish.Action = 36;
 				spriteCollectCoinFinish.SequenceFrame = ((num35 >= num36) ? 1 : 0);
 			}
-			if (flag)
+			if (success)
 			{
-				int selectedRole2 = instance.GetSelectedRole();
+				int selectedRole2 = sMgr.GetSelectedRole();
 				// Win backgrounds use frames 6 to 8, one per star total from 2 to 4.
 				bg_spr_frame = resultStar + 4;
 				// The mission layout is mission index then star byte. OnTrigger unboxes index 1
 				// as byte, so it must stay a byte.
 				result_value_list = new List<object>
 				{
-					num11,
+					missionIndex,
 					resultStar
 				};
-				result_coin = num3;
-				instance.UseEnergy((int)Configer.GetConfig("mission_关卡" + (num11 + 1) + "_所需豆沙包.i"));
+				result_coin = coins;
+				sMgr.UseEnergy((int)Configer.GetConfig("mission_关卡" + (missionIndex + 1) + "_所需豆沙包.i"));
 			}
 			else
 			{
 				effectLight.gameObject.SetActive(false);
 				bg_spr_frame = 0;
-				PushMissionGift(num11);
+				PushMissionGift(missionIndex);
 			}
 			break;
 		}
 		}
 		// Music slots: 0 for mode value 0, 2 for any other mode on success, and 1 otherwise.
-		int musicType = (gameType != 0) ? ((!flag) ? 1 : 2) : 0;
-		SoundManager instance2 = SoundManager.Instance;
-		instance2.StopMusic();
-		instance2.InitMusicSound(instance2.result_music);
-		instance2.PlayMusic(instance2.result_music[musicType], 1f, false);
-		instance2.OpenMusic((!instance.GetEnableMusic()) ? false : true);
+		int musicType = (gameType != 0) ? ((!success) ? 1 : 2) : 0;
+		SoundManager soundMgr = SoundManager.Instance;
+		soundMgr.StopMusic();
+		soundMgr.InitMusicSound(soundMgr.result_music);
+		soundMgr.PlayMusic(soundMgr.result_music[musicType], 1f, false);
+		soundMgr.OpenMusic((!sMgr.GetEnableMusic()) ? false : true);
 	}
 
 	private Transform CreateRewardItem(int itemID, int itemCount, int index, float posy)
