@@ -238,60 +238,60 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			labelScore.text = TextFormat.ToMoneyNum(score);
 			labelDistance.text = distance.ToString();
 			labelHistoryHighScore.text = weekTopScore.ToString();
-			bool flag2 = false;
+			bool coinUpUsed = false;
 			if (usedItemInfo.Length > 0)
 			{
 				// Id 3 is the coin-up item, and id 4 is always skipped. Id 3 is decremented only
 				// after the other ids in the list.
-				int num13 = 3;
-				string name = "dr_商城物品_" + sMgr.shop_item_name[num13] + "_个数";
+				int coinUpID = 3;
+				string coinUpKey = "dr_商城物品_" + sMgr.shop_item_name[coinUpID] + "_个数";
 				if (usedItemInfo.IndexOf(',') >= 0)
 				{
-					string[] array3 = usedItemInfo.Split(new char[1]
+					string[] itemIDs = usedItemInfo.Split(new char[1]
 					{
 						','
 					});
-					int num14 = array3.Length;
-					for (int i = 0; i < num14; i++)
+					int itemIDCount = itemIDs.Length;
+					for (int i = 0; i < itemIDCount; i++)
 					{
-						int num15 = int.Parse(array3[i]);
+						int itemID = int.Parse(itemIDs[i]);
 						// Ids 3 and 4 are excluded here; 3 is handled after the loop, so it is
 						// consumed once and flags the bonus only if stock was left.
-						if (num15 != num13 && num15 != num13 + 1)
+						if (itemID != coinUpID && itemID != coinUpID + 1)
 						{
-							string name2 = "dr_商城物品_" + sMgr.shop_item_name[num15] + "_个数";
-							short num16 = (short)DataRWiter.GetData(name2);
+							string countKey = "dr_商城物品_" + sMgr.shop_item_name[itemID] + "_个数";
+							short stock = (short)DataRWiter.GetData(countKey);
 							// Counts never go below zero; a zero stock leaves the record
 							// unchanged.
-							if (num16 > 0)
+							if (stock > 0)
 							{
-								DataRWiter.SetData(name2, (short)(num16 - 1));
+								DataRWiter.SetData(countKey, (short)(stock - 1));
 							}
 						}
 					}
-					short num17 = (short)DataRWiter.GetData(name);
-					if (num17 > 0 && Array.Exists(array3, s => int.Parse(s) == num13))
+					short coinUpStock = (short)DataRWiter.GetData(coinUpKey);
+					if (coinUpStock > 0 && Array.Exists(itemIDs, s => int.Parse(s) == coinUpID))
 					{
-						flag2 = true;
-						DataRWiter.SetData(name, (short)(num17 - 1));
+						coinUpUsed = true;
+						DataRWiter.SetData(coinUpKey, (short)(coinUpStock - 1));
 					}
 				}
 				else
 				{
-					int num18 = int.Parse(usedItemInfo);
+					int itemID = int.Parse(usedItemInfo);
 					// A single id of 3 flags the coin bonus even when its stock is already zero,
 					// unlike the comma case above.
-					if (num18 != num13 + 1)
+					if (itemID != coinUpID + 1)
 					{
-						string name3 = "dr_商城物品_" + sMgr.shop_item_name[num18] + "_个数";
-						short num19 = (short)DataRWiter.GetData(name3);
-						if (num19 > 0)
+						string countKey = "dr_商城物品_" + sMgr.shop_item_name[itemID] + "_个数";
+						short stock = (short)DataRWiter.GetData(countKey);
+						if (stock > 0)
 						{
-							DataRWiter.SetData(name3, (short)(num19 - 1));
+							DataRWiter.SetData(countKey, (short)(stock - 1));
 						}
-						if (num18 == num13)
+						if (itemID == coinUpID)
 						{
-							flag2 = true;
+							coinUpUsed = true;
 						}
 					}
 				}
@@ -304,36 +304,36 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			int selectedRole = sMgr.GetSelectedRole();
 			if (sMgr.char_name[selectedRole].Equals("小夫"))
 			{
-				int num20 = sMgr.GetRoleLevel((ushort)selectedRole);
-				float num21 = (float)Configer.GetConfig("data_人物_" + sMgr.char_name[selectedRole] + "_" + num20 + "级_技能参数.f");
+				int roleLevel = sMgr.GetRoleLevel((ushort)selectedRole);
+				float skillPercent = (float)Configer.GetConfig("data_人物_" + sMgr.char_name[selectedRole] + "_" + roleLevel + "级_技能参数.f");
 				// The config value is a percentage of base coins. For example, 300 coins at 15
 				// gives a bonus of 45, truncated toward zero.
-				int num22 = (int)((float)coins * (num21 * 0.01f));
-				up_coin.Add(new Vector2(0f, num22));
+				int coinBonus = (int)((float)coins * (skillPercent * 0.01f));
+				up_coin.Add(new Vector2(0f, coinBonus));
 			}
 			int selectedDoraemon = sMgr.GetSelectedDoraemon();
 			if (selectedDoraemon >= 0)
 			{
 				if (sMgr.himi_item_name[selectedDoraemon].Equals("采钱蜂"))
 				{
-					int num23 = sMgr.GetDoraemonLevel((ushort)selectedDoraemon);
-					float num24 = (float)Configer.GetConfig("data_秘密道具_" + sMgr.himi_item_name[selectedDoraemon] + "_" + num23 + "级_能力参数.f");
-					int num25 = (int)((float)coins * (num24 * 0.01f));
-					up_coin.Add(new Vector2(1f, num25));
+					int doraemonLevel = sMgr.GetDoraemonLevel((ushort)selectedDoraemon);
+					float abilityPercent = (float)Configer.GetConfig("data_秘密道具_" + sMgr.himi_item_name[selectedDoraemon] + "_" + doraemonLevel + "级_能力参数.f");
+					int coinBonus = (int)((float)coins * (abilityPercent * 0.01f));
+					up_coin.Add(new Vector2(1f, coinBonus));
 				}
 				else if (sMgr.himi_item_name[selectedDoraemon].Equals("幸运月"))
 				{
-					int num26 = sMgr.GetDoraemonLevel((ushort)selectedDoraemon);
-					float num27 = (float)Configer.GetConfig("data_秘密道具_" + sMgr.himi_item_name[selectedDoraemon] + "_" + num26 + "级_能力参数.f");
-					int num28 = (int)((float)score * (num27 * 0.01f));
-					up_score.Add(new Vector2(0f, num28));
+					int doraemonLevel = sMgr.GetDoraemonLevel((ushort)selectedDoraemon);
+					float abilityPercent = (float)Configer.GetConfig("data_秘密道具_" + sMgr.himi_item_name[selectedDoraemon] + "_" + doraemonLevel + "级_能力参数.f");
+					int scoreBonus = (int)((float)score * (abilityPercent * 0.01f));
+					up_score.Add(new Vector2(0f, scoreBonus));
 				}
 			}
-			if (flag2)
+			if (coinUpUsed)
 			{
 				// The coin-up item adds 20% of base coins, so 333 coins gives a bonus of 66.
-				int num29 = (int)((float)coins * 0.2f);
-				up_coin.Add(new Vector2(2f, num29));
+				int coinBonus = (int)((float)coins * 0.2f);
+				up_coin.Add(new Vector2(2f, coinBonus));
 			}
 			// result_coin is only added to, never reset here, so this assumes one initWithData per
 			// instance.
@@ -341,16 +341,16 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			{
 				result_coin += (int)up_coin[j].y;
 			}
-			int num30 = 0;
+			int totalScore = 0;
 			for (int k = 0; k < up_score.Count; k++)
 			{
-				num30 += (int)up_score[k].y;
+				totalScore += (int)up_score[k].y;
 			}
 			// The Normal-mode layout is score, distance, coins, item string, role. OnTrigger
 			// reads indices 0 and 2.
 			result_value_list = new List<object>
 			{
-				num30,
+				totalScore,
 				distance,
 				result_coin,
 				usedItemInfo,
