@@ -375,15 +375,15 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			// Stars start at 1 and a completed mission adds 1 unconditionally, so the base is 2.
 			// Each met target adds 1, giving a maximum of 4. Displayed stars are this minus 1.
 			byte resultStar = 1;
-			int num31 = (int)MissionData.indexs[missionIndex].x;
-			int num32 = (int)MissionData.indexs[missionIndex].y;
-			MissionItemInfo missionItemInfo = MissionConfig.Single.mission_maps[num31].item_info[num32];
+			int mapIndex = (int)MissionData.indexs[missionIndex].x;
+			int levelIndex = (int)MissionData.indexs[missionIndex].y;
+			MissionItemInfo missionItemInfo = MissionConfig.Single.mission_maps[mapIndex].item_info[levelIndex];
 			resultStar = (byte)(resultStar + 1);
-			int num33 = (int)missionItemInfo.target[0].x;
-			int num34 = (int)missionItemInfo.target[1].x;
+			int twoStarType = (int)missionItemInfo.target[0].x;
+			int threeStarType = (int)missionItemInfo.target[1].x;
 			// target[].x indexes this table, so target types must stay within 0 to 5. Slot 1 is
 			// always 0, so a target of that type is met only when its y is 0 or less.
-			int[] array4 = new int[6]
+			int[] targetValues = new int[6]
 			{
 				hitCount,
 				0,
@@ -392,16 +392,16 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 				destroyCount,
 				coins
 			};
-			if (array4[num33] >= (int)missionItemInfo.target[0].y)
+			if (targetValues[twoStarType] >= (int)missionItemInfo.target[0].y)
 			{
 				resultStar = (byte)(resultStar + 1);
 			}
-			if (array4[num34] >= (int)missionItemInfo.target[1].y)
+			if (targetValues[threeStarType] >= (int)missionItemInfo.target[1].y)
 			{
 				resultStar = (byte)(resultStar + 1);
 			}
-			int num35 = array4[num34];
-			int num36 = (int)missionItemInfo.target[1].y;
+			int threeStarValue = targetValues[threeStarType];
+			int threeStarGoal = (int)missionItemInfo.target[1].y;
 			if (missionItemInfo.type == MissionItemInfo.Type.BOSS)
 			{
 				labelKillBossValue.text = killBossCount + "/" + 1;
@@ -410,13 +410,13 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			}
 			else
 			{
-				labelCollectCoinValue.text = num35 + "/" + num36;
+				labelCollectCoinValue.text = threeStarValue + "/" + threeStarGoal;
 				spriteCollectCoinFinish.Action = 36;
-				spriteCollectCoinFinish.SequenceFrame = ((num35 >= num36) ? 1 : 0);
+				spriteCollectCoinFinish.SequenceFrame = ((threeStarValue >= threeStarGoal) ? 1 : 0);
 			}
 			if (success)
 			{
-				int selectedRole2 = sMgr.GetSelectedRole();
+				int selectedRole = sMgr.GetSelectedRole();
 				// Win backgrounds use frames 6 to 8, one per star total from 2 to 4.
 				bg_spr_frame = resultStar + 4;
 				// The mission layout is mission index then star byte. OnTrigger unboxes index 1
