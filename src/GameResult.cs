@@ -460,26 +460,26 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 		// item id minus 10. Any other id is only displayed and never stored.
 		if (itemID < 2)
 		{
-			string name = "dr_资源_" + SourcesManager.Instance.source_name[itemID];
-			DataRWiter.SetData(name, (int)DataRWiter.GetData(name) + itemCount);
+			string resourceKey = "dr_资源_" + SourcesManager.Instance.source_name[itemID];
+			DataRWiter.SetData(resourceKey, (int)DataRWiter.GetData(resourceKey) + itemCount);
 		}
 		else if (itemID == 2)
 		{
-			string name2 = "dr_资源_" + SourcesManager.Instance.source_name[itemID];
-			DataRWiter.SetData(name2, (float)DataRWiter.GetData(name2) + (float)itemCount);
+			string resourceKey = "dr_资源_" + SourcesManager.Instance.source_name[itemID];
+			DataRWiter.SetData(resourceKey, (float)DataRWiter.GetData(resourceKey) + (float)itemCount);
 		}
 		else if (itemID >= 10 && itemID < 50)
 		{
 			// Id 14 overwrites the type record with the count instead of adding to it.
 			if (itemID == 14)
 			{
-				string name3 = "dr_商城物品_" + SourcesManager.Instance.shop_item_name[itemID - 10] + "_种类";
-				DataRWiter.SetData(name3, (short)itemCount);
+				string typeKey = "dr_商城物品_" + SourcesManager.Instance.shop_item_name[itemID - 10] + "_种类";
+				DataRWiter.SetData(typeKey, (short)itemCount);
 			}
 			else
 			{
-				string name4 = "dr_商城物品_" + SourcesManager.Instance.shop_item_name[itemID - 10] + "_个数";
-				DataRWiter.SetData(name4, (short)((short)DataRWiter.GetData(name4) + (short)itemCount));
+				string countKey = "dr_商城物品_" + SourcesManager.Instance.shop_item_name[itemID - 10] + "_个数";
+				DataRWiter.SetData(countKey, (short)((short)DataRWiter.GetData(countKey) + (short)itemCount));
 			}
 		}
 		return transform;
