@@ -505,8 +505,8 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			labelScore.fontSize = 25;
 			transNormalModeMsg.gameObject.SetActive(true);
 			transLevelModeMsg.gameObject.SetActive(false);
-			Transform transform2 = CreateRewardItem(1, (int)result_value_list[2], 0, 17f);
-			string[] array = new string[3]
+			Transform coinItem = CreateRewardItem(1, (int)result_value_list[2], 0, 17f);
+			string[] iconPaths = new string[3]
 			{
 				"perfab/result_ui_element/suneo_icon",
 				"perfab/result_ui_element/been_coin_icon",
@@ -514,35 +514,35 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			};
 			// Entry 0 of up_coin is the base, so one icon is spawned per bonus. Each one is placed
 			// 90 units further right and delayed one second more than the last.
-			int num = up_coin.Count - 1;
-			for (int i = 0; i < num; i++)
+			int bonusCount = up_coin.Count - 1;
+			for (int i = 0; i < bonusCount; i++)
 			{
-				ScaleAnima scaleAnima = (Instantiate(Resources.Load<ScaleAnima>(array[(int)up_coin[i + 1].x])) as ScaleAnima);
-				Transform transform3 = scaleAnima.transform;
-				transform3.parent = transform2;
-				transform3.localPosition = Vector3.right * 90f * (float)(i + 1);
+				ScaleAnima scaleAnima = (Instantiate(Resources.Load<ScaleAnima>(iconPaths[(int)up_coin[i + 1].x])) as ScaleAnima);
+				Transform iconTransform = scaleAnima.transform;
+				iconTransform.parent = coinItem;
+				iconTransform.localPosition = Vector3.right * 90f * (float)(i + 1);
 				scaleAnima.delay = i;
 				scaleAnima.Begin();
-				MovingAnima component = scaleAnima.GetComponent<MovingAnima>();
-				component.path[0] = transform3.localPosition;
-				component.path[2] = Vector3.zero;
-				component.delay = i;
-				component.Begin();
+				MovingAnima movingAnima = scaleAnima.GetComponent<MovingAnima>();
+				movingAnima.path[0] = iconTransform.localPosition;
+				movingAnima.path[2] = Vector3.zero;
+				movingAnima.delay = i;
+				movingAnima.Begin();
 			}
 			// More than one score entry means a score bonus was applied.
 			if (up_score.Count > 1)
 			{
 				CoinUp.SetActive(true);
 			}
-			int num2 = (int)DataRWiter.GetData("dr_无尽模式_历史最高分");
-			if ((int)result_value_list[0] > num2)
+			int highScore = (int)DataRWiter.GetData("dr_无尽模式_历史最高分");
+			if ((int)result_value_list[0] > highScore)
 			{
-				num2 = (int)result_value_list[0];
+				highScore = (int)result_value_list[0];
 				DataRWiter.SetData("dr_无尽模式_历史最高分", (int)result_value_list[0]);
 			}
-			labelHistoryHighScore.text = num2.ToString();
-			int num3 = (int)DataRWiter.GetData("dr_无尽模式_挑战次数");
-			DataRWiter.SetData("dr_无尽模式_挑战次数", num3 + 1);
+			labelHistoryHighScore.text = highScore.ToString();
+			int challengeCount = (int)DataRWiter.GetData("dr_无尽模式_挑战次数");
+			DataRWiter.SetData("dr_无尽模式_挑战次数", challengeCount + 1);
 			DataRWiter.instance.SaveData("dr");
 			ActionTrace.instance.upLoadData(string.Format("完成{0}", gameType.ToString()), string.Empty);
 			break;
