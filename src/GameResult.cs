@@ -494,7 +494,7 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 			return;
 		}
 		anima_last_frame = true;
-		SourcesManager instance = SourcesManager.Instance;
+		SourcesManager sMgr = SourcesManager.Instance;
 		switch (gameType)
 		{
 		case MGameType.Tutorials:
@@ -555,89 +555,89 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 				transNormalModeMsg.gameObject.SetActive(false);
 				transLevelModeMsg.gameObject.SetActive(true);
 				float posy = -7.5f;
-				int num5 = 0;
-				CreateRewardItem(1, result_coin, num5, posy);
-				num5++;
-				int num6 = (int)result_value_list[0];
-				byte b = (byte)result_value_list[1];
-				// num7 is the number of stars shown, 1 to 3.
-				int num7 = b - 1;
-				byte missionState = instance.GetMissionState(num6);
-				int missionStar = instance.GetMissionStar();
-				string text2 = "mission_关卡" + (num6 + 1);
+				int rewardIndex = 0;
+				CreateRewardItem(1, result_coin, rewardIndex, posy);
+				rewardIndex++;
+				int missionIndex = (int)result_value_list[0];
+				byte resultStar = (byte)result_value_list[1];
+				// shownStars is the number of stars shown, 1 to 3.
+				int shownStars = resultStar - 1;
+				byte missionState = sMgr.GetMissionState(missionIndex);
+				int starTotal = sMgr.GetMissionStar();
+				string missionLabel = "mission_关卡" + (missionIndex + 1);
 				DataRWiter.SetData("dr_挑战模式_通关次数", (int)DataRWiter.GetData("dr_挑战模式_通关次数") + 1);
-				int num8 = (int)DataRWiter.GetData("dr_挑战模式_最大开启");
+				int maxUnlocked = (int)DataRWiter.GetData("dr_挑战模式_最大开启");
 				// Clearing a mission at or past the second-to-last unlocked one raises the unlock
 				// count by one.
-				if (num6 > num8 - 2)
+				if (missionIndex > maxUnlocked - 2)
 				{
-					DataRWiter.SetData("dr_挑战模式_最大开启", num8 + 1);
+					DataRWiter.SetData("dr_挑战模式_最大开启", maxUnlocked + 1);
 				}
 				// State 1 means unlocked but never cleared, so first-clear rewards go here and the
 				// star-bonus rolls do not. The second reward is only checked when the first one
 				// exists.
 				if (missionState == 1)
 				{
-					object config = Configer.GetConfig(text2 + "_首通奖励类型.b");
-					if (config != null)
+					object firstTypeConfig = Configer.GetConfig(missionLabel + "_首通奖励类型.b");
+					if (firstTypeConfig != null)
 					{
-						int num9 = (int)config;
-						if (num9 >= 0)
+						int firstType = (int)firstTypeConfig;
+						if (firstType >= 0)
 						{
-							int itemCount = (int)Configer.GetConfig(text2 + "_首通奖励数量.i");
-							CreateRewardItem(num9, itemCount, num5, posy);
-							num5++;
-							object config2 = Configer.GetConfig(text2 + "_首通奖励2类型.b");
-							if (config2 != null)
+							int firstCount = (int)Configer.GetConfig(missionLabel + "_首通奖励数量.i");
+							CreateRewardItem(firstType, firstCount, rewardIndex, posy);
+							rewardIndex++;
+							object secondTypeConfig = Configer.GetConfig(missionLabel + "_首通奖励2类型.b");
+							if (secondTypeConfig != null)
 							{
-								int num10 = (int)config2;
-								if (num10 >= 0)
+								int secondType = (int)secondTypeConfig;
+								if (secondType >= 0)
 								{
-									int itemCount2 = (int)Configer.GetConfig(text2 + "_首通奖励2数量.i");
-									CreateRewardItem(num10, itemCount2, num5, posy);
-									num5++;
+									int secondCount = (int)Configer.GetConfig(missionLabel + "_首通奖励2数量.i");
+									CreateRewardItem(secondType, secondCount, rewardIndex, posy);
+									rewardIndex++;
 								}
 							}
 						}
 					}
-					// Stars from an uncleared mission are added once here. If b is greater than 1,
-					// the block below then writes the total again using b minus state 1, which
+					// Stars from an uncleared mission are added once here. If resultStar is greater than 1,
+					// the block below then writes the total again using resultStar minus state 1, which
 					// gives the same value.
-					DataRWiter.SetData("dr_挑战模式_闯关星数", missionStar + b - 1);
+					DataRWiter.SetData("dr_挑战模式_闯关星数", starTotal + resultStar - 1);
 				}
-				else if (num7 > 1)
+				else if (shownStars > 1)
 				{
-					object config3 = Configer.GetConfig(text2 + "_2星奖励类型.b");
-					if (config3 != null)
+					object twoStarTypeConfig = Configer.GetConfig(missionLabel + "_2星奖励类型.b");
+					if (twoStarTypeConfig != null)
 					{
-						int num11 = (int)config3;
-						if (num11 >= 0)
+						int twoStarType = (int)twoStarTypeConfig;
+						if (twoStarType >= 0)
 						{
-							float num12 = (float)Configer.GetConfig(text2 + "_2星奖励几率.f");
+							float twoStarChance = (float)Configer.GetConfig(missionLabel + "_2星奖励几率.f");
 							// Range(0, 100) over ints gives 0 to 99. A chance of 0.3 therefore
 							// passes on 0 to 29, which is 30% of rolls.
-							if ((float)UnityEngine.Random.Range(0, 100) * 0.01f < num12)
+							if ((float)UnityEngine.Random.Range(0, 100) * 0.01f < twoStarChance)
 							{
-								int itemCount3 = (int)Configer.GetConfig(text2 + "_2星奖励数量.i");
-								CreateRewardItem(num11, itemCount3, num5, posy);
-								num5++;
+								int twoStarCount = (int)Configer.GetConfig(missionLabel + "_2星奖励数量.i");
+								CreateRewardItem(twoStarType, twoStarCount, rewardIndex, posy);
+								rewardIndex++;
 							}
 						}
 					}
-					if (num7 > 2)
+					if (shownStars > 2)
 					{
-						object config4 = Configer.GetConfig(text2 + "_3星奖励类型.b");
-						if (config4 != null)
+						object threeStarTypeConfig = Configer.GetConfig(missionLabel + "_3星奖励类型.b");
+						if (threeStarTypeConfig != null)
 						{
-							int num13 = (int)config4;
-							if (num13 >= 0)
+							int threeStarType = (int)threeStarTypeConfig;
+							if (threeStarType >= 0)
 							{
-								float num14 = (float)Configer.GetConfig(text2 + "_3星奖励几率.f");
-								if ((float)UnityEngine.Random.Range(0, 100) * 0.01f < num14)
+								float threeStarChance = (float)Configer.GetConfig(missionLabel + "_3星奖励几率.f");
+								if ((float)UnityEngine.Random.Range(0, 100) * 0.01f < threeStarChance)
 								{
-									int itemCount4 = (int)Configer.GetConfig(text2 + "_3星奖励数量.i");
-									CreateRewardItem(num13, itemCount4, num5, posy);
-									num5++;
+									int threeStarCount = (int)Configer.GetConfig(missionLabel + "_3星奖励数量.i");
+									CreateRewardItem(threeStarType, threeStarCount, rewardIndex, posy);
+									rewardIndex++;
 								}
 							}
 						}
@@ -645,22 +645,22 @@ public class GameResult : MonoBehaviour, IState, IFrameEvent
 				}
 				// Only a better result replaces the stored state. The star total grows by the
 				// difference.
-				if (b > missionState)
+				if (resultStar > missionState)
 				{
-					DataRWiter.SetData("dr_挑战模式_第_" + num6 + "_关", b);
-					DataRWiter.SetData("dr_挑战模式_闯关星数", missionStar + b - missionState);
+					DataRWiter.SetData("dr_挑战模式_第_" + missionIndex + "_关", resultStar);
+					DataRWiter.SetData("dr_挑战模式_闯关星数", starTotal + resultStar - missionState);
 				}
 				// Unlocks the next mission only when it exists and is still locked at state 0.
-				if (num6 < instance.GetMissionTotal() - 1 && instance.GetMissionState(num6 + 1) == 0)
+				if (missionIndex < sMgr.GetMissionTotal() - 1 && sMgr.GetMissionState(missionIndex + 1) == 0)
 				{
-					DataRWiter.SetData("dr_挑战模式_第_" + (num6 + 1) + "_关", (byte)1);
+					DataRWiter.SetData("dr_挑战模式_第_" + (missionIndex + 1) + "_关", (byte)1);
 				}
-				for (int l = 0; l < num7; l++)
+				for (int l = 0; l < shownStars; l++)
 				{
 					star_efs[l].SetActive(true);
 				}
 				DataRWiter.instance.SaveData("dr");
-				ActionTrace.instance.upLoadData(string.Format("完成{0}", gameType.ToString()), num7.ToString());
+				ActionTrace.instance.upLoadData(string.Format("完成{0}", gameType.ToString()), shownStars.ToString());
 			}
 			else
 			{
