@@ -64,9 +64,9 @@ public class XNCustomSpriteWrap
 	{
 		// Only the zero-argument constructor is bound. Any argument count other than zero raises
 		// an error instead of being ignored.
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		int result;
-		if (num == 0)
+		if (count == 0)
 		{
 			XNCustomSprite o = new XNCustomSprite();
 			LuaScriptMgr.Push(L, o);
@@ -1113,39 +1113,39 @@ public class XNCustomSpriteWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int addCurveFrame(IntPtr L)
 	{
-		int num = LuaDLL.lua_gettop(L);
+		int count = LuaDLL.lua_gettop(L);
 		int result;
 		// Both overloads take exactly eight arguments, so only the type of argument 5 picks the
 		// branch. A .NET List<Color> is checked first. A Lua table falls to the second branch,
 		// where it is read as a single Color.
-		if (num == 8 && LuaScriptMgr.CheckTypes(L, 1, typeof(XNCustomSprite), typeof(string), typeof(string), typeof(XPoint[]), typeof(List<Color>), typeof(int), typeof(int), typeof(int)))
+		if (count == 8 && LuaScriptMgr.CheckTypes(L, 1, typeof(XNCustomSprite), typeof(string), typeof(string), typeof(XPoint[]), typeof(List<Color>), typeof(int), typeof(int), typeof(int)))
 		{
 			XNCustomSprite netObject = LuaScriptMgr.GetNetObject<XNCustomSprite>(L, 1);
-			string @string = LuaScriptMgr.GetString(L, 2);
-			string string2 = LuaScriptMgr.GetString(L, 3);
-			XPoint[] arrayObject = LuaScriptMgr.GetArrayObject<XPoint>(L, 4);
-			List<Color> netObject2 = LuaScriptMgr.GetNetObject<List<Color>>(L, 5);
+			string framekey = LuaScriptMgr.GetString(L, 2);
+			string tiles = LuaScriptMgr.GetString(L, 3);
+			XPoint[] beziers = LuaScriptMgr.GetArrayObject<XPoint>(L, 4);
+			List<Color> colors = LuaScriptMgr.GetNetObject<List<Color>>(L, 5);
 			// The three trailing numbers are truncated to int, so 4.7 becomes 4. This is the same
 			// in both branches.
-			int num2 = (int)LuaScriptMgr.GetNumber(L, 6);
-			int num3 = (int)LuaScriptMgr.GetNumber(L, 7);
-			int num4 = (int)LuaScriptMgr.GetNumber(L, 8);
-			netObject.addCurveFrame(@string, string2, arrayObject, netObject2, num2, num3, num4);
+			int length = (int)LuaScriptMgr.GetNumber(L, 6);
+			int startwidth = (int)LuaScriptMgr.GetNumber(L, 7);
+			int endwidth = (int)LuaScriptMgr.GetNumber(L, 8);
+			netObject.addCurveFrame(framekey, tiles, beziers, colors, length, startwidth, endwidth);
 			result = 0;
 		}
-		else if (num == 8 && LuaScriptMgr.CheckTypes(L, 1, typeof(XNCustomSprite), typeof(string), typeof(string), typeof(XPoint[]), typeof(LuaTable), typeof(int), typeof(int), typeof(int)))
+		else if (count == 8 && LuaScriptMgr.CheckTypes(L, 1, typeof(XNCustomSprite), typeof(string), typeof(string), typeof(XPoint[]), typeof(LuaTable), typeof(int), typeof(int), typeof(int)))
 		{
 			// Same receiver, strings, points and ints as the first branch. Only argument 5 is read
 			// differently, as one Color.
-			XNCustomSprite netObject3 = LuaScriptMgr.GetNetObject<XNCustomSprite>(L, 1);
-			string string3 = LuaScriptMgr.GetString(L, 2);
-			string string4 = LuaScriptMgr.GetString(L, 3);
-			XPoint[] arrayObject2 = LuaScriptMgr.GetArrayObject<XPoint>(L, 4);
+			XNCustomSprite netObject = LuaScriptMgr.GetNetObject<XNCustomSprite>(L, 1);
+			string framekey = LuaScriptMgr.GetString(L, 2);
+			string tiles = LuaScriptMgr.GetString(L, 3);
+			XPoint[] beziers = LuaScriptMgr.GetArrayObject<XPoint>(L, 4);
 			Color color = LuaScriptMgr.GetColor(L, 5);
-			int num5 = (int)LuaScriptMgr.GetNumber(L, 6);
-			int num6 = (int)LuaScriptMgr.GetNumber(L, 7);
-			int num7 = (int)LuaScriptMgr.GetNumber(L, 8);
-			netObject3.addCurveFrame(string3, string4, arrayObject2, color, num5, num6, num7);
+			int length = (int)LuaScriptMgr.GetNumber(L, 6);
+			int startwidth = (int)LuaScriptMgr.GetNumber(L, 7);
+			int endwidth = (int)LuaScriptMgr.GetNumber(L, 8);
+			netObject.addCurveFrame(framekey, tiles, beziers, color, length, startwidth, endwidth);
 			result = 0;
 		}
 		else
