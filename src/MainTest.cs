@@ -314,62 +314,62 @@ public class MainTest : MonoBehaviour, IMGameLoader
 	{
 		GUILayout.BeginHorizontal();
 		GUILayout.Label("\u89d2\u8272:");
-		int result;
+		int newRole;
 		// Each field is stored only when it parses, differs from the current value and falls in
 		// range. Here the role must be 0 to 3 and the level 0 to 4. Out-of-range text is dropped
 		// and the old value is redrawn next frame.
-		if (int.TryParse(GUILayout.TextField(role.ToString()), out result) && role != result && result >= 0 && result < 4)
+		if (int.TryParse(GUILayout.TextField(role.ToString()), out newRole) && role != newRole && newRole >= 0 && newRole < 4)
 		{
-			role = result;
+			role = newRole;
 			SetTestToolVaule(role, "TestRole");
 		}
 		GUILayout.Label("LV");
-		int result2;
-		if (int.TryParse(GUILayout.TextField(roleLevel.ToString()), out result2) && roleLevel != result2 && result2 >= 0 && result2 < 5)
+		int newRoleLevel;
+		if (int.TryParse(GUILayout.TextField(roleLevel.ToString()), out newRoleLevel) && roleLevel != newRoleLevel && newRoleLevel >= 0 && newRoleLevel < 5)
 		{
-			roleLevel = result2;
+			roleLevel = newRoleLevel;
 			SetTestToolVaule(roleLevel, "TestRoleLevel");
 		}
 		GUILayout.Label("\u4e3b\u89d2\u8840\u91cf");
-		int result3;
+		int newHp;
 		// HP is accepted only from 1 to 5 inclusive.
-		if (int.TryParse(GUILayout.TextField(hp.ToString()), out result3) && hp != result3 && result3 > 0 && result3 <= 5)
+		if (int.TryParse(GUILayout.TextField(hp.ToString()), out newHp) && hp != newHp && newHp > 0 && newHp <= 5)
 		{
-			hp = result3;
+			hp = newHp;
 			SetTestToolVaule(hp, "TestRoleHp");
 		}
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal();
 		GUILayout.Label("\u5ba0\u7269:");
-		int result4;
+		int newPet;
 		// Pets are accepted from 0 to 12.
-		if (int.TryParse(GUILayout.TextField(pet.ToString()), out result4) && pet != result4 && result4 >= 0 && result4 < 13)
+		if (int.TryParse(GUILayout.TextField(pet.ToString()), out newPet) && pet != newPet && newPet >= 0 && newPet < 13)
 		{
-			pet = result4;
+			pet = newPet;
 			SetTestToolVaule(pet, "TestPet");
 		}
 		GUILayout.Label("LV");
-		int result5;
-		if (int.TryParse(GUILayout.TextField(petLevel.ToString(), GUILayout.Width(148f)), out result5) && petLevel != result5 && result5 >= 0 && result5 < 5)
+		int newPetLevel;
+		if (int.TryParse(GUILayout.TextField(petLevel.ToString(), GUILayout.Width(148f)), out newPetLevel) && petLevel != newPetLevel && newPetLevel >= 0 && newPetLevel < 5)
 		{
-			petLevel = result5;
+			petLevel = newPetLevel;
 			SetTestToolVaule(petLevel, "TestPetLevel");
 		}
 		GUILayout.EndHorizontal();
-		bool flag = GUILayout.Toggle(costomBossID, "\u663e\u793aBOSS\u5de5\u5177");
-		if (costomBossID != flag)
+		bool showBossTools = GUILayout.Toggle(costomBossID, "\u663e\u793aBOSS\u5de5\u5177");
+		if (costomBossID != showBossTools)
 		{
-			costomBossID = flag;
+			costomBossID = showBossTools;
 			// Toggles are stored as 1 for on and 0 for off, because the setter takes an int.
-			int value = (flag ? 1 : 0);
+			int value = (showBossTools ? 1 : 0);
 			SetTestToolVaule(value, "TestCostomBossID");
 		}
-		bool flag2 = GUILayout.Toggle(showMapSpeed, "\u663e\u793a\u5f53\u524d\u901f\u5ea6");
-		if (showMapSpeed != flag2)
+		bool showSpeed = GUILayout.Toggle(showMapSpeed, "\u663e\u793a\u5f53\u524d\u901f\u5ea6");
+		if (showMapSpeed != showSpeed)
 		{
-			showMapSpeed = flag2;
-			int value2 = (flag2 ? 1 : 0);
-			SetTestToolVaule(value2, "TestShowMapSpeed");
+			showMapSpeed = showSpeed;
+			int value = (showSpeed ? 1 : 0);
+			SetTestToolVaule(value, "TestShowMapSpeed");
 		}
 	}
 
@@ -384,10 +384,10 @@ public class MainTest : MonoBehaviour, IMGameLoader
 	private void GetterMissionCount()
 	{
 		string mapConfigPath = "map/mission_config.json";
-		string text = VTools.RemoveComment(MiddleApi.getFileDataFromConfig(mapConfigPath));
+		string mapJson = VTools.RemoveComment(MiddleApi.getFileDataFromConfig(mapConfigPath));
 		// The comment stripping runs before parsing so the JSON parser gets plain JSON. The count
 		// is the number of entries under "missions", and a missing key or bad text fails here.
-		missionCount = LitJson.JSON.Parse(text)["missions"].Count;
+		missionCount = LitJson.JSON.Parse(mapJson)["missions"].Count;
 	}
 
 	public static void Log(string str)
