@@ -82,11 +82,11 @@ public class ResultNormal : MonoBehaviour, IState
 	public void initWithData(ArrayList parma)
 	{
 		wMgr = WindowManager.GetInstance();
-		float num = (float)parma[1];
-		float num2 = (float)parma[9];
-		total = (int)(num + num2);
-		lab_score.text = ((int)num).ToString();
-		lab_distance.text = ((int)num2 / 70).ToString();
+		float score = (float)parma[1];
+		float distance = (float)parma[9];
+		total = (int)(score + distance);
+		lab_score.text = ((int)score).ToString();
+		lab_distance.text = ((int)distance / 70).ToString();
 		// HOTween drives the Currnum property by name, so its setter updates the label each step
 		// over 3 seconds.
 		TweenParms to = new TweenParms().Prop("Currnum", total);
