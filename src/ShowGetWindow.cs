@@ -6,7 +6,6 @@ public class ShowGetWindow : Window
 
     public XNSprite[] show_icons;
     public UILabel[] show_count;
-    int temp;
     int[] show_actions = new int[0];
     protected override void OnStart()
     {
@@ -45,6 +44,7 @@ public class ShowGetWindow : Window
             int resource = (int)parmas[j];
 
             // With change_icon set, resources 0 and 2 swap icons.
+            int temp;
             if (ischange_icon)
             {
                 if (resource == 0)
