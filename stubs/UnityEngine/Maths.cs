@@ -284,9 +284,9 @@ namespace UnityEngine
 		public const float Rad2Deg = 180 / PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
+		public static int Abs(int i) { return Math.Abs(i); }
 		// 1 for zero too
 		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
