@@ -28,12 +28,12 @@ public class Client : MonoBehaviour
 
     void Awake()
     {
-        _instance = this;
         if (created)
         {
             Destroy(gameObject);
             return;
         }
+        _instance = this;
         created = true;
         DontDestroyOnLoad(gameObject);
         luaMgr = new LuaScriptMgr();

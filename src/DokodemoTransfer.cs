@@ -198,7 +198,7 @@ public class DokodemoTransfer : StageNodeBase {
         callback_hit = null;
         hitActivated = false;
         myGameObject.SetActive(false);
-        MGameMain.GetInstance().gameFlow.AddDokodemoTransferAtList(this);
+        MGameMain.GetInstance().gameFlow.RemoveDokodemoAtList(this);
         base.Uninstall(onComplete);
     }
 

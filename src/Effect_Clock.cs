@@ -91,6 +91,7 @@ public class Effect_Clock : Effect {
 		CacheGameObject.SetActive(false);
         // The ring is hidden here because it is not a child of this object.
         ringSprite.enabled=false;
+        if (onComplete != null) onComplete();
 	}
 	#endregion
 

@@ -18,7 +18,8 @@ public class FlowState_SkyBonus:FlowState
     private int itemIndex;
 	private float bonustimeFlyedDistance;
 	/// <summary>
-	/// Never set in this class; the progress bar and the end check divide by it.
+	/// The bonus stage's end point, set when its data is read; the progress bar and the end check
+	/// divide by it.
 	/// </summary>
 	private float maxDistance;
 	BonusState nowState=BonusState.Ready;
@@ -136,6 +137,7 @@ public class FlowState_SkyBonus:FlowState
 					gameFlow.ResetLayerHeight();
 		
 					bonusData=gameMain.ReadBounsStageData();
+					maxDistance=bonusData.endpointPosition;
 					
 					itemIndex=0;
 					

@@ -1072,7 +1072,7 @@ public class GameData
         strBld.Append('"').Append(NamesMgr.IS_WINNER).Append("\":").Append(overMission ? 1 : 0).Append(",\n");
         // Score is rounded to an int. Coin is written as a float and may show decimals.
         strBld.Append('"').Append(NamesMgr.FIGHT_SCORE).Append("\":").Append(UnityEngine.Mathf.RoundToInt(Once_score)).Append(",\n");
-        strBld.Append('"').Append(NamesMgr.FIGHT_REWARD_GOLD).Append("\":").Append(Once_coin).Append(",\n");
+        strBld.Append('"').Append(NamesMgr.FIGHT_REWARD_GOLD).Append("\":").Append(Once_coin.ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(",\n");
         strBld.Append('"').Append(NamesMgr.FIGHT_REWARD_DIAMOND).Append("\":").Append(Once_Diamond).Append(",\n");
         strBld.Append('"').Append(NamesMgr.FIGHT_STRENGTH_RELIVE_TIMES).Append("\":").Append(saveInfo_DIAMOND_RESURRECT).Append(",\n");
         strBld.Append('"').Append(NamesMgr.FIGHT_REWARD_TOOLS).Append("\":").Append(itemUsed).Append(",\n");

@@ -1600,7 +1600,7 @@ public class MGameFlow : MonoBehaviour {
         // Pet rescue charges are used before general ones.
         if(gameData.dropSaveForPet > 0) {
             gameData.dropSaveForPet--;
-        } else {
+        } else if(gameData.dropSave > 0) {
             gameData.dropSave--;
         }
 

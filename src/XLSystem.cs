@@ -20,7 +20,7 @@ public class XLSystem
         try
         {
             // The stream starts with a short count, then that many machines read in order; a read
-            // failure leaves earlier machines filled and later slots null.
+            // failure is passed on to the caller.
             int num = stream.readShort();
             this._machines = new XLMachine[num];
             for (int i = 0; i < num; i++)
@@ -29,9 +29,9 @@ public class XLSystem
                 this._machines[i].readData(stream);
             }
         }
-        catch (System.Exception e)
+        catch (System.Exception)
         {
-            e.ToString();
+            throw;
         }
     }
 

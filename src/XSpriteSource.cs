@@ -127,8 +127,8 @@ public class XSpriteSource
 				}else{
 					LoadSpriteMaterial(sprite_path,i,filename,shader,matkey,onLoaded);
 					
-					// onLoaded can fire more than once for one request: here immediately, and
-					// again from LoadSpriteMaterial when its texture load completes.
+					// onLoaded fires more than once for one request: here immediately, and again
+					// from LoadSpriteMaterial once the material has its texture.
 					onLoaded(i);
 				}
 			}
@@ -173,6 +173,7 @@ public class XSpriteSource
 			}, "spx");
 		} else {
 			reAddMaterial(tex, mat,matkey);
+			onLoaded (idindex);
 		}
 	}
 
@@ -569,9 +570,9 @@ public class XSpriteSource
 					int index = tileid[j];
 					
 					float blx = data.Tile[index,0];
-					float bly = data.Tile[index,1];
+					float bly = 1 - data.Tile[index,1];
 					
-					for(int k = 1;k<4;k++)
+					for(int k = 0;k<4;k++)
 					{
 						int _k = k*2;
 						float x = data.Tile[index,_k];
@@ -580,15 +581,13 @@ public class XSpriteSource
 						
 						uvs.Add(new Vector2(x,y));
 						// Corners are placed relative to the first corner (blx, bly), with each
-						// tile's first corner at its position; only three vertices are added per
-						// tile.
+						// tile's first corner at its position; four vertices are added per tile.
 						vertices.Add((new Vector3((x - blx) * width,(y-bly) * height,0)) + position[j]);
 					}
 					
 					
-					// Indices step by 6 per tile while vertices step by 3, so from the second tile
-					// on they do not match the vertices added.
-					int m = j * 6;
+					// Two triangles over the tile's four vertices (corners 1,2,3 and 2,1,0).
+					int m = j * 4;
 					
 					ids.Add(1+m);
 					ids.Add(2+m);
@@ -684,13 +683,10 @@ public class XSpriteSource
 					len += prev_d.magnitude;
 				}
 					
-				// Builds the unit perpendicular to the segment direction; for a purely vertical
-				// segment p_d.x is 0 and _x becomes infinite.
-				float _y1 = Mathf.Sqrt(((p_d.x * p_d.x)/((-p_d.y*-p_d.y)+(p_d.x*p_d.x))));
-				float _x = -p_d.y / p_d.x;
-										
-				Vector2 up_pot = new Vector2(_x * _y1, _y1);
-				Vector2 dwn_pot = new Vector2(_x * -_y1, -_y1);
+				// Builds the unit perpendicular to the segment direction, turned so that its y is not
+				// negative; a purely vertical segment gets (-p_d.y, 0).
+				Vector2 up_pot = p_d.x < 0 ? new Vector2(p_d.y, -p_d.x) : new Vector2(-p_d.y, p_d.x);
+				Vector2 dwn_pot = -up_pot;
 				
 				// plen grows with the distance travelled: with space 100, after 50 units plen is
 				// 0.5, and it can exceed 1 past the spacing.

@@ -169,6 +169,19 @@ public class FightTests : TestWorld
 		Assert.Equal(10, result["hero_define"][0]["hero_distance"].AsInt);
 		Assert.Equal(300, result["fight_loss_info"][0][1].AsInt);
 		Assert.Equal(0, result["fight_distance_list"].Count);
+
+		// a coin count with a fraction, on a device whose locale writes a decimal comma
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			data.Once_coin = 2.5f;
+			Assert.Equal(2.5f, JSON.Parse(data.GetGameResultJson())["fight_data"]["fight_reward_gold"].AsFloat);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]
@@ -304,5 +317,72 @@ public class FightTests : TestWorld
 		Assert.Equal(MGameMain.JumpType.FixedTime, main.jumpType);
 		Assert.Equal(-3f, main.RoleGravity);
 		Assert.Equal(12f, main.RoleJumpSpeed);
+	}
+	// The fight's scene object (MGameMain and its MGameFlow), as far as MGameFlow.Init gets without prefabs.
+	MGameFlow FightFlow(MGameMain main)
+	{
+		MGameFlow flow = main.gameObject.AddComponent<MGameFlow>();
+		main.gameFlow = flow;
+		Assert.Throws<NullReferenceException>(() => flow.Init(main));
+		return flow;
+	}
+
+	[Fact]
+	public void AFallIsRescuedOnceByChance_ThenByACharge_ThenKills()
+	{
+		MGameMain main = new GameObject("MGameMain").AddComponent<MGameMain>();
+		data.InitOnceGameData(LauncherJson("{\"fight_mode\":1}"));
+		MGameFlow flow = FightFlow(main);
+		GameObject pet = new GameObject("pet");
+		pet.AddComponent<MagnetObject>();
+		main.currentPet = pet.AddComponent<PetBase>();
+		GameObject roleObject = new GameObject("role");
+		roleObject.SetActive(false);
+		roleObject.AddComponent<XSprite>();
+		roleObject.AddComponent<MagnetObject>();
+		roleObject.AddComponent<BuffableObject>();
+		GameCharacter role = roleObject.AddComponent<GameCharacter>();
+		roleObject.SetActive(true);
+		role.banChangAction = true;
+
+		data.probDropSaveOnceProb = 1;
+		flow.RoleDropOutScreen(role);
+		Assert.Equal(0, data.dropSave);
+		data.dropSave = 1;
+		flow.RoleDropOutScreen(role);
+		Assert.Equal(0, data.dropSave);
+		Assert.Equal(100f, data.Once_hp);
+		flow.RoleDropOutScreen(role);
+		Assert.Equal(0f, data.Once_hp);
+	}
+	[Fact]
+	public void ACopyReturnedToThePoolIsReused_AndAReturnedPortalLeavesTheFlowsList()
+	{
+		MGameMain main = new GameObject("MGameMain").AddComponent<MGameMain>();
+		main.guiPanel = new GameObject("gui").AddComponent<UIPanel>();
+		MGameFlow flow = FightFlow(main);
+		ObjectFactory.InitFactory();
+
+		GameObject portalObject = new GameObject("portal");
+		portalObject.SetActive(false);
+		DokodemoTransfer portalPrefab = portalObject.AddComponent<DokodemoTransfer>();
+		portalPrefab.maskCamera = new GameObject("mask").AddComponent<Camera>();
+		portalPrefab.unusedPauseComponents = new Behaviour[0];
+		portalObject.SetActive(true);
+		DokodemoTransfer portal = (DokodemoTransfer)ObjectFactory.CreateObject(portalPrefab, main.transform);
+		var portals = (System.Collections.Generic.List<DokodemoTransfer>)typeof(MGameFlow)
+			.GetField("onSceneDokodemoTransfer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(flow);
+		Assert.Equal(new[] { portal }, portals);
+		ObjectFactory.DeteleObject(portal);
+		Assert.Empty(portals);
+
+		UISprite ring = new GameObject("ring").AddComponent<UISprite>();
+		new GameObject("Helo").transform.parent = ring.transform;
+		GameObject clockObject = new GameObject("clock");
+		clockObject.SetActive(false);
+		clockObject.AddComponent<Effect_Clock>().ringSpritePrefab = ring;
+		Effect_Clock clock = (Effect_Clock)ObjectFactory.CreateObject(clockObject, main.transform);
+		ObjectFactory.DeteleObject(clock);
+		Assert.Same(clock, ObjectFactory.CreateObject(clockObject, main.transform));
 	}
 }

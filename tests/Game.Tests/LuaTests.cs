@@ -139,6 +139,13 @@ function misuse_unprotected() DataBase.Instance:ReadCustom() end");
 		StartGameScene("return type(GameManager.startGame), type(MiddleApi.buyMarketGoods), type(DataBase.Instance)");
 		Assert.NotNull(LuaScriptMgr.Instance);
 		Assert.Equal(new object[] { "function", "function", "userdata" }, LuaScriptMgr.Instance.DoFile("main.lua"));
+
+		// the scene loads again (a fight's end returns to it): its new Client goes, the first one stays
+		Client first = Client.GetInstance();
+		Engine.LoadScene("game");
+		Engine.Step();
+		Assert.True(first != null);
+		Assert.Same(first, Client.GetInstance());
 	}
 
 	[Fact]

@@ -117,14 +117,11 @@ public class SkyTests : TestWorld
 	}
 
 	[Fact]
-	public void ACutStreamKeepsTheMachinesReadBeforeTheCut()
+	public void ACutStreamFailsTheParse()
 	{
 		XLSystem ai = new XLSystem();
 		ai.SetObserver(new Boss());
-		ai.Parse(new XInStream(Machine(2)));
-		ai.ChangeMachine(0);
-		Assert.Equal(XLState.IDLE, ai.GetStateValueAt(0));
-		Assert.Throws<System.NullReferenceException>(() => ai.ChangeMachine(1));
+		Assert.Throws<System.IO.EndOfStreamException>(() => ai.Parse(new XInStream(Machine(2))));
 	}
 
 	[Fact]

@@ -72,4 +72,33 @@ public class SpriteTests : TestWorld
 		Assert.Contains("cut short", e.Message);
 		Assert.Equal(-1, XSpriteSource.Instance.LoadSprite(cut, "cut", null, f, "", 1));
 	}
+	[Fact]
+	public void ASheetLoadsAgainAfterRelease_AndCustomFramesFollowTheirTilesAndPaths()
+	{
+		string dir = Path.Combine(PersistentPath, "res", "test");
+		Directory.CreateDirectory(dir);
+		File.WriteAllBytes(Path.Combine(dir, "hero.sin"), Sin());
+		File.WriteAllBytes(Path.Combine(dir, "hero.png"), BlankPng);
+		DllApi.initialize(Application.streamingAssetsPath, Application.persistentDataPath, Application.dataPath, "1.0");
+		XLoader.instance.dataloader = new LoadScript();	// as Client sets it up
+		XSpriteSource source = XSpriteSource.Instance;
+		List<int> loaded = new List<int>();
+		source.LoadSpriteFromExternal(null, "res/test/hero", XSpriteData.DataFormat.TIANI, loaded.Add, "Sprites/Default", 1);
+		source.Release();
+		// the texture is still cached: only the sheet's data and material load again
+		source.LoadSpriteFromExternal(null, "res/test/hero", XSpriteData.DataFormat.TIANI, loaded.Add, "Sprites/Default", 1);
+		Assert.Equal(new[] { 0, 0 }, loaded);
+
+		// tile 0 (16x16 at the texture's top-left) drawn with its first corner at (10, 20)
+		XCustomSpriteFrame tile = source.CustomFrameData("tile", "res/test/hero", new List<int> { 0 },
+			new List<Vector3> { new Vector3(10, 20) }, new List<Color>(), XSpriteData.DataFormat.TIANI, "");
+		Assert.Equal(new[] { new Vector3(10, 20), new Vector3(26, 20), new Vector3(10, 4), new Vector3(26, 4) }, tile.vertices);
+		Assert.Equal(new[] { 1, 2, 3, 2, 1, 0 }, tile.ids);
+
+		// a strip 10 wide straight up: the first point has no width, the next is 5 to either side
+		source.LoadSpriteFromExternal(null, "res/test/hero", XSpriteData.DataFormat.Rectangles, loaded.Add, "Sprites/Default", 1);
+		XCustomSpriteFrame strip = source.CustomFrameData("strip", "res/test/hero", new List<int> { 0 },
+			new List<Vector3> { Vector3.zero, new Vector3(0, 100) }, new List<Color>(), XSpriteData.DataFormat.Rectangles, "", 1, new[] { 0, 10, 10 });
+		Assert.Equal(new[] { Vector3.zero, new Vector3(-5, 100), new Vector3(5, 100), Vector3.zero }, strip.vertices);
+	}
 }
