@@ -26,14 +26,20 @@ public class SpriteTests : TestWorld
 		return b.ToArray();
 	}
 
-	[Fact]
-	public void XSpriteFromStreamingAssetsPlaysAnActionThenCallsBack()
+	// res/test/hero (.sin and .png) in the game's files, and the native plug-in pointed at them
+	void ShipHero()
 	{
 		string dir = Path.Combine(PersistentPath, "res", "test");
 		Directory.CreateDirectory(dir);
 		File.WriteAllBytes(Path.Combine(dir, "hero.sin"), Sin());
 		File.WriteAllBytes(Path.Combine(dir, "hero.png"), BlankPng);
 		DllApi.initialize(Application.streamingAssetsPath, Application.persistentDataPath, Application.dataPath, "1.0");
+	}
+
+	[Fact]
+	public void XSpriteFromStreamingAssetsPlaysAnActionThenCallsBack()
+	{
+		ShipHero();
 
 		XSprite sp = new GameObject("hero").AddXSpriteComponent("res/test/hero");
 		int over = 0;
@@ -72,14 +78,11 @@ public class SpriteTests : TestWorld
 		Assert.Contains("cut short", e.Message);
 		Assert.Equal(-1, XSpriteSource.Instance.LoadSprite(cut, "cut", null, f, "", 1));
 	}
+
 	[Fact]
 	public void ASheetLoadsAgainAfterRelease_AndCustomFramesFollowTheirTilesAndPaths()
 	{
-		string dir = Path.Combine(PersistentPath, "res", "test");
-		Directory.CreateDirectory(dir);
-		File.WriteAllBytes(Path.Combine(dir, "hero.sin"), Sin());
-		File.WriteAllBytes(Path.Combine(dir, "hero.png"), BlankPng);
-		DllApi.initialize(Application.streamingAssetsPath, Application.persistentDataPath, Application.dataPath, "1.0");
+		ShipHero();
 		XLoader.instance.dataloader = new LoadScript();	// as Client sets it up
 		XSpriteSource source = XSpriteSource.Instance;
 		List<int> loaded = new List<int>();
